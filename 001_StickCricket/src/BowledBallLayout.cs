@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class BowledBallLayout : MonoBehaviour
+{
+    public GameObject TrailStandardGameObject;
+    public GameObject TrailSpecialGameObject;
+}

@@ -1,0 +1,10 @@
+namespace PriveZa.Screens.Transitions
+{
+    public interface ITransition
+    {
+        /// <summary>
+        /// The duration is an int in milliseconds.
+        /// </summary>
+        int DurationInMilliSeconds { get; }
+    }
+}

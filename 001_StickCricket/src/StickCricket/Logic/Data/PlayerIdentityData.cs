@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace StickCricket.Logic.Data
+{
+	[System.Serializable]
+	public class PlayerIdentityData
+	{
+		public Color uiDisplayColour;
+		public Gradient ballTrailGradient;
+	}
+}

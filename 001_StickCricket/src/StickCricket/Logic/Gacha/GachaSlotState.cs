@@ -1,0 +1,23 @@
+using StickCricket.Generated._Assets._Menus._Game;
+using StickCricket.Logic.Meta.Boxes;
+using StickCricket.Logic.Meta.Data.Boxes;
+using StickCricket.Logic.Meta.Rewards;
+using PriveZa.Managers;
+using PriveZa.Utilities;
+
+using UnityEngine;
+
+namespace StickCricket.Logic.Gacha
+{
+    /// <summary>
+    /// Members are listed in the order a slot moves through them, from empty to unlocking to ready
+    /// to open.
+    /// </summary>
+    public enum GachaSlotState
+    {
+        Empty,
+        HasBoxNotUnlocking,
+        UnlockingGacha,
+        BoxReadyToOpen
+    }
+}

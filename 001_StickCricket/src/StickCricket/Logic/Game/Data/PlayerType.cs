@@ -1,0 +1,11 @@
+using System;
+
+namespace StickCricket.Logic.Game.Data
+{
+    [Serializable]
+    public enum PlayerType : uint
+    {
+        Human = 0,
+        AI = 1
+    }
+}

@@ -1,0 +1,9 @@
+using StickCricket.Logic.Game.Data;
+
+namespace StickCricket.Logic.Game.PlayerView
+{
+    public interface IPlayerViewFactory
+    {
+        public IPlayerView Create(PlayerData playerData);
+    }
+}

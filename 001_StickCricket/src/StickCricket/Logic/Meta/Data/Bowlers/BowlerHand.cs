@@ -1,0 +1,11 @@
+using System;
+
+namespace StickCricket.Logic.Meta.Data.Bowlers
+{
+    [Serializable]
+    public enum BowlerHand
+    {
+        Right,
+        Left
+    }
+}

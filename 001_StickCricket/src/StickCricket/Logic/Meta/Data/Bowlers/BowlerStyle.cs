@@ -1,0 +1,16 @@
+using System;
+
+namespace StickCricket.Logic.Meta.Data.Bowlers
+{
+    [Serializable]
+    public enum BowlerStyle
+    {
+        Slow,
+        Medium,
+        Fast,
+        Finger,
+        Wrist,
+        FastInSwing,
+        FastOutSwing
+    }
+}

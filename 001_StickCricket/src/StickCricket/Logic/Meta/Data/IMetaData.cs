@@ -1,0 +1,7 @@
+namespace StickCricket.Logic.Meta.Data
+{
+    public interface IMetaData
+    {
+        public uint ID { get; }
+    }
+}

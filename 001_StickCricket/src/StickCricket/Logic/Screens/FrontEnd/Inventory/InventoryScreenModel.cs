@@ -1,0 +1,6 @@
+namespace StickCricket.Logic.Screens.FrontEnd.Inventory
+{
+	public class InventoryScreenModel : EmptyScreenModel
+	{
+	}
+}

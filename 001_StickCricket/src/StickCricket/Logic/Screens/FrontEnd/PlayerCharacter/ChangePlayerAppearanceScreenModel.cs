@@ -1,0 +1,11 @@
+namespace StickCricket.Logic.Screens.FrontEnd.PlayerCharacter
+{
+    using Data;
+
+    /// <summary>
+    /// Appearance screen needs no model state.
+    /// </summary>
+    public class ChangePlayerAppearanceScreenModel : EmptyScreenModel
+    {
+    }
+}

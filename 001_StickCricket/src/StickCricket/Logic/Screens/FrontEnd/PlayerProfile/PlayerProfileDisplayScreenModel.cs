@@ -1,0 +1,9 @@
+namespace StickCricket.Logic.Screens.FrontEnd.PlayerProfile
+{
+    using UnityEngine;
+
+    /// <inheritdoc />
+    public class PlayerProfileDisplayScreenModel : EmptyScreenModel
+    {
+    }
+}

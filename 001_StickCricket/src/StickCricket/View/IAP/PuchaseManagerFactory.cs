@@ -1,0 +1,11 @@
+using PriveZa.IAP;
+using UnityEngine.SceneManagement;
+
+namespace StickCricket.View.IAP {
+    public static class PuchaseManagerFactory
+    {
+        public static IPurchaseManager Create() {
+            return new UnityPurchaseManager();
+        }
+    }
+}

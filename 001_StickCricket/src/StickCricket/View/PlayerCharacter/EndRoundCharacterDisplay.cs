@@ -1,0 +1,63 @@
+using StickCricket.View.Core;
+
+using Tech.Unity;
+
+using UnityEngine;
+
+namespace StickCricket.View.PlayerCharacter
+{
+   /// <summary>
+   /// Wraps the end-round scene object and exposes six spawn points and plinths. Player index 0
+   /// maps to slot 1.
+   /// </summary>
+   public class EndRoundCharacterDisplay : Physical
+   {
+      private readonly EndRoundCharacterDisplayLayout Layout;
+
+      private readonly Transform[] PlayerSpawnPoints;
+      private readonly MeshRenderer[] PlayerPlinthRenderers;
+
+
+      protected override object PrefabKey => null;
+
+      public EndRoundCharacterDisplay(Scope scope, GameObject gameObject)
+         : base(scope, gameObject, GameGlobals.AssetManager, false, "EndRoundCharacterDisplay")
+      {
+         Layout = new EndRoundCharacterDisplayLayout(GameObject);
+         PlayerSpawnPoints = new []
+         {
+            Layout.CharacterSpawnPoint1,
+            Layout.CharacterSpawnPoint2,
+            Layout.CharacterSpawnPoint3,
+            Layout.CharacterSpawnPoint4,
+            Layout.CharacterSpawnPoint5,
+            Layout.CharacterSpawnPoint6
+         };
+
+         PlayerPlinthRenderers = new[]
+         {
+            Layout.CharacterPlinth1,
+            Layout.CharacterPlinth2,
+            Layout.CharacterPlinth3,
+            Layout.CharacterPlinth4,
+            Layout.CharacterPlinth5,
+            Layout.CharacterPlinth6
+         };
+      }
+
+      /// <summary>
+      /// Valid indices are 0 to 5. Anything else throws IndexOutOfRangeException.
+      /// </summary>
+      public Transform GetSpawnPointForPlayerIndex(int index)
+      {
+         return PlayerSpawnPoints[index];
+      }
+
+      public MeshRenderer GetPlinthForPlayerIndex(int index)
+      {
+         return PlayerPlinthRenderers[index];
+      }
+   }
+
+
+}

@@ -1,0 +1,12 @@
+namespace Tech.General
+{
+    /// <summary>
+    /// Severity of a message: Info, Warning, or Error.
+    /// </summary>
+    public enum LogLevel
+    {
+        Info,
+        Warning,
+        Error
+    }
+}
