@@ -1,7 +1,6 @@
 using StickCricket.Logic.Consumables;
 using StickCricket.Logic.Core;
 using StickCricket.Logic.DevOptions;
-using StickCricket.Logic.RuntimeAnalytics;
 using UnityEngine;
 
 public class DevFrontEndMenu : MonoBehaviour

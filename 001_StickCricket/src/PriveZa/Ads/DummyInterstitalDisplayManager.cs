@@ -26,7 +26,7 @@ namespace PriveZa.Ads
         /// </summary>
         public bool CanShowAd(DisplayAdTypes location)
         {
-            if (location == DisplayAdTypes.AfterMatch && !Data.InterstitialAfterMatch)
+            if (location == DisplayAdTypes.FromGame && !Data.InterstitialAfterMatch)
                 return false;
 
             if (location == DisplayAdTypes.FromMenuChange && !Data.InterstitialDuringMenus)

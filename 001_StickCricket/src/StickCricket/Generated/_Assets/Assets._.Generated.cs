@@ -1,4 +1,65 @@
 namespace StickCricket.Generated._Assets {
+    public enum Audio {
+        ambient_large,
+        ball_body,
+        ball_pitch,
+        bat_whoosh,
+        button,
+        buzzer,
+        cheering_large,
+        cheering_medium,
+        cheering_T20,
+        crowd_boo,
+        ding,
+        ding1,
+        heart_beat_loop,
+        hit,
+        hit_big,
+        stumps,
+        swipe,
+        thud,
+        tick,
+    }
+    public enum Avatars {
+        TutorialBot,
+    }
+    public enum BatsmenAvatars {
+        AryanKapoor_sml,
+        DavidJohnson_sml,
+        Sticky_sml,
+        TyroneHenderson_sml,
+    }
+    public enum CardSprites {
+        card_bat_back,
+        card_bowler_back,
+        card_uncollected_bat_back,
+        card_uncollected_bowler_back,
+    }
+    public enum Carousel {
+        LevelCarouselSettings,
+        LevelSelectCarousel,
+        LevelSelectCarouselItem,
+        ModeCarouselSettings,
+        ModeSelectCarousel,
+        ModeSelectCarouselItem,
+    }
+    public enum DailyReward {
+        DailyRewardPanel,
+    }
+    public enum GachaSprites {
+        box_buy1,
+        box_buy2,
+        box_buy3,
+        box_free,
+        box_trophy,
+        box_win1,
+        box_win2,
+        box_win3,
+        box_win4,
+    }
+    public enum Game {
+        Game_Camera,
+    }
     /// <summary>
     /// Generated from the asset folders, so member names must match resource names exactly;
     /// regenerate rather than hand-edit. Members carry implicit values from their position, so code
@@ -11,6 +72,13 @@ namespace StickCricket.Generated._Assets {
         Level2_SCG3,
         Level3_Dubai,
         Level4_Bowl,
+    }
+    public enum LevelSelectIcons {
+        LOGO_EVENT_id_0,
+        LOGO_EVENT_id_1,
+        LOGO_EVENT_id_2,
+        LOGO_EVENT_id_3,
+        LOGO_EVENT_id_4,
     }
     /// <summary>
     /// Members are in ordinal string order rather than screen flow, so the names come from the

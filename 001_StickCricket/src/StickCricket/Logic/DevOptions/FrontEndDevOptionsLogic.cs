@@ -9,10 +9,8 @@ using StickCricket.Logic.Meta;
 using Tech.General;
 using System.Collections.Generic;
 using StickCricket.Logic.Meta.Data.Cards;
-using StickCricket.Logic.StickSection.Meta;
+using StickCricket.Logic.Screens.FrontEnd;
 using UnityEngine;
-using StickCricket.Logic.Notifications;
-using StickCricket.Logic.Gachas;
 
 namespace StickCricket.Logic.DevOptions
 {
@@ -28,7 +26,7 @@ namespace StickCricket.Logic.DevOptions
 
 		public static void GotoPlayerProfile()
 		{
-			Globals.SectionController.CurrentSection.TransitionToScreen((int)FrontEndScreenTypes.PlayerProfile);
+			Globals.SectionController.CurrentSection.TransitionToScreen((int)FrontEndScreenType.PlayerProfileDisplay);
 		}
 
 		public static void SpendAllSoft()

@@ -1,6 +1,7 @@
 using StickCricket.Logic.Core;
 using StickCricket.Logic.Data;
 using StickCricket.Logic.OnBoarding;
+using StickCricket.Logic.Screens.FrontEnd;
 
 namespace StickCricket.Logic.DevOptions
 {
@@ -18,7 +19,7 @@ namespace StickCricket.Logic.DevOptions
 
 		public static void WinRound()
 		{
-			Globals.SectionController.CurrentSection.TransitionToScreen((int)FrontEndScreenTypes.PlayerProfile);
+			Globals.SectionController.CurrentSection.TransitionToScreen((int)FrontEndScreenType.PlayerProfileDisplay);
 		}
 
 		public static void SkipOnBoarding()

@@ -72,7 +72,7 @@ namespace StickCricket.Logic.Gacha
 			rewardsModel.GachaOpening = gacha;
 			AnalyticsUtility.LogFreeBoxClaimed();
 			rewardsModel.FromScreen = FrontEndScreenType.MainMenu;
-			Globals.SectionController.CurrentSection.TransitionToScreen((int)FrontEndScreenType.GachaRewards, false);
+			Globals.SectionController.CurrentSection.TransitionToScreen((int)FrontEndScreenType.GachaReward, false);
 			if (GachaOpened != null) GachaOpened();
 		}
 

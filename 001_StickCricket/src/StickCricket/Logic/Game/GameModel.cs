@@ -1,6 +1,4 @@
-using StickCricket.Logic.Game.CPU;
 using StickCricket.Logic.Game.Data;
-using StickCricket.Logic.Game.GameControllers;
 using StickCricket.Logic.Game.Scoring;
 using Tech.General;
 

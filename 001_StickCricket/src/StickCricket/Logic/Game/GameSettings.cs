@@ -13,9 +13,9 @@ namespace StickCricket.Logic.Game
     public class GameSettings
     {
         public readonly GameMode Mode;
-        public readonly Stadium StadiumData;
+        public readonly Meta.Data.Stadiums.Stadium StadiumData;
 
-        public GameSettings(GameMode mode, Stadium stadiumData)
+        public GameSettings(GameMode mode, Meta.Data.Stadiums.Stadium stadiumData)
         {
             Mode = mode;
             StadiumData = stadiumData;
@@ -40,7 +40,7 @@ namespace StickCricket.Logic.Game
             uint stadiumDataID = reader.GetUInt();
             // If no stadium has the ID, Find gives null, and later calls to ToBytes or Equals
             // would then throw.
-            Stadium stadiumData = MetaData.Instance.AllStadiums.Find((stadium) => stadium.ID == stadiumDataID);
+            Meta.Data.Stadiums.Stadium stadiumData = MetaData.Instance.AllStadiums.Find((stadium) => stadium.ID == stadiumDataID);
 
             return new GameSettings(mode, stadiumData);
         }
@@ -89,7 +89,7 @@ namespace StickCricket.Logic.Game
                 int hashCode = -1796936918;
                 hashCode = hashCode * -1521134295 + EqualityComparer<GameMode>.Default.GetHashCode(Mode);
                 // Hashes the Stadium object and not its ID, while Equals compares IDs.
-                hashCode = hashCode * -1521134295 + EqualityComparer<Stadium>.Default.GetHashCode(StadiumData);
+                hashCode = hashCode * -1521134295 + EqualityComparer<Meta.Data.Stadiums.Stadium>.Default.GetHashCode(StadiumData);
                 return hashCode;
             }
         }

@@ -14,7 +14,7 @@ namespace StickCricket.Logic.Game
         /// distance exactly equal to a threshold falls into the band below it, and anything at or
         /// below DistanceForScore1 scores Zero.
         /// </summary>
-        public ScoreType GetScoreForDistance(Stadium currentStadium, float distance)
+        public ScoreType GetScoreForDistance(Meta.Data.Stadiums.Stadium currentStadium, float distance)
         {
             if (distance > currentStadium.DistanceForScore3)
             {

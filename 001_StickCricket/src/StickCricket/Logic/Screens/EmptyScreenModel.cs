@@ -1,6 +1,4 @@
 using PriveZa.Data;
-using PriveZa.Data.Generics;
-using PriveZa.Finance;
 using PriveZa.Screens.Models;
 using UnityEngine;
 

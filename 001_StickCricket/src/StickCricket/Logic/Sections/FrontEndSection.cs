@@ -1,6 +1,7 @@
 using System.Collections;
 using StickCricket.Logic.Screens;
 using StickCricket.Logic.Screens.FrontEnd;
+using StickCricket.Logic.Screens.FrontEnd.Common;
 using StickCricket.Logic.Screens.FrontEnd.Common.BottomNavigation;
 using StickCricket.Logic.Screens.FrontEnd.Common.TopConsumablesScreen;
 using PriveZa.Screens.Controller;
@@ -70,11 +71,11 @@ namespace StickCricket.Logic.Sections
         /// </summary>
         private IEnumerator loadCommonScreensAsync()
         {
-            _bottomNavigationScreen = (BottomNavigationScreenPresenter)CommonScreenFactory.CreatePresenter((int)CommonScreenType.BottomNavigationBar);
+            _bottomNavigationScreen = (BottomNavigationScreenPresenter)CommonScreenFactory.CreatePresenter((int)CommonScreenType.BottomNavigation);
             AddDependant(_bottomNavigationScreen);
             yield return _bottomNavigationScreen.LoadAsync();
 
-            _topConsumablesScreen = (TopConsumablesScreenPresenter)CommonScreenFactory.CreatePresenter((int)CommonScreenType.ConsumablesScreen);
+            _topConsumablesScreen = (TopConsumablesScreenPresenter)CommonScreenFactory.CreatePresenter((int)CommonScreenType.TopConsumables);
             AddDependant(_topConsumablesScreen);
             yield return _topConsumablesScreen.LoadAsync();
         }

@@ -41,7 +41,7 @@ namespace StickCricket.View.Ads
 
         public bool CanShowAd(DisplayAdTypes location)
         {
-            if (location == DisplayAdTypes.AfterMatch)
+            if (location == DisplayAdTypes.FromGame)
             {
                 if (!_data.InterstitialAfterMatch)
                     return false;

@@ -46,7 +46,7 @@ namespace StickCricket.View.Ads
             // callback only runs once an ad is available.
             while (!Monetization.IsReady(placementId))
             {
-                yield return new WaitForSeconds(0.2f);
+                yield return 0.2f;
             }
 
             if (Monetization.IsReady(placementId))

@@ -58,7 +58,7 @@ namespace StickCricket.View.Audio
             GameView.HumanPlayerView.Batter.BatterStruck += batterStruck;
 
             // Other players' round scores are heard only in Batting Royale mode.
-            if (GameScreenModel.GameRunner.GameModel.Settings.Mode.Type == Logic.Game.Modes.ModeType.BattingRoyale)
+            if (GameScreenModel.GameRunner.GameModel.Settings.Mode.Type == Logic.Game.Modes.ModeType.BattleRoyale)
             {
                 GameScreenModel.GameRunner.PlayerRoundScoreReceived += OtherPlayerOut;
             }

@@ -57,7 +57,7 @@ namespace StickCricket.View.Game
     /// Built from a full PlayerData. Only a SingleCharacter display gets the standard and special
     /// bat trails.
     /// </summary>
-    public BatterPhysical(Scope scope, PlayerData playerData, CharacterDisplay displayLocation, bool useHelmet, string name = "BatterPhysical")
+    public BatterPhysical(Scope scope, PlayerData playerData, CharacterDisplay displayLocation, bool useHelmet = true, string name = "BatterPhysical")
       : base(scope, name)
     {
       _activePlayerData = playerData;
@@ -173,7 +173,7 @@ namespace StickCricket.View.Game
         if (_activePlayerData != Globals.PlayerData.GetDataModel<PlayerDataModel>().GetPlayerData())
         {
           if (_currentDisplayLocation == CharacterDisplay.Lobby || _currentDisplayLocation == CharacterDisplay.EndRound) //Only for this we do a chance to cheer
-            _batterAnimatorController.SelectMenuIdle((int)currentUniformTier);
+            _batterAnimatorController.SelectMenuIdle((int)currentUniformTier, true);
           else
             _batterAnimatorController.SelectMenuIdle((int)currentUniformTier, false);
         }

@@ -1,10 +1,7 @@
 using UnityEngine;
 
-using Tech.Extensions;
-using Tech.Attributes;
 using Tech.Unity;
 
-using StickCricket.Logic.Model;
 using StickCricket.Logic.View;
 using StickCricket.View.Utility;
 using StickCricket.View;

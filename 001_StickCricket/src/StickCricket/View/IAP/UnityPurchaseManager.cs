@@ -1,15 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Stores;
 using StickCricket.Logic.Meta;
 using Tech.General;
-using UI;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.Purchasing.Extension;
 using Object = System.Object;
-using PurchaseManager = UnityEngine.Purchasing.PurchaseManager;
 
 namespace StickCricket.View.IAP {
     public class UnityPurchaseManager : IStoreListener, PriveZa.IAP.IPurchaseManager

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 
 using StickCricket.Logic;
-using StickCricket.Logic.BotBrains;
 using StickCricket.Logic.Core;
 using StickCricket.Logic.Data;
 using StickCricket.Logic.Game;
@@ -10,12 +9,9 @@ using StickCricket.Logic.Game.Data;
 using StickCricket.Logic.Game.GameCreator;
 using StickCricket.Logic.Game.Player;
 using StickCricket.Logic.Meta;
-using StickCricket.Logic.Meta.Data.Abilities;
-using StickCricket.Logic.Meta.Flow;
 using StickCricket.Logic.Networking;
 using StickCricket.Logic.Networking.Packets;
 using StickCricket.Logic.Networking.Servers;
-using StickCricket.Logic.SaveSystems;
 using StickCricket.View.Game.PlayerView;
 using StickCricket.View.PlayerCharacter;
 

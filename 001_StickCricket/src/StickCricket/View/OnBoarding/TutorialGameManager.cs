@@ -13,7 +13,6 @@ using Tech.Flow;
 using StickCricket.Logic.Screens.Game.OverInterstitial;
 using StickCricket.Logic.Utility.Analytics;
 using StickCricket.Logic.Screens.Game.RoundLostScreen;
-using StickCricket.View.Screens.Game.OverInterstitial;
 using Tech.Unity;
 using StickCricket.Logic.Networking.Servers;
 using StickCricket.Logic.Networking.Packets;

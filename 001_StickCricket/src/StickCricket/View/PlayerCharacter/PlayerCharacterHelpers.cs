@@ -9,7 +9,7 @@ namespace StickCricket.View.PlayerCharacter
       /// range-checked, so an out-of-range character type still produces an enum value with no
       /// named member.
       /// </summary>
-      public static object GetPrefabKeyFromCharacterType(Logic.PlayerCharacter.CharacterType characterType, bool getNonHelmetVersion)
+      public static object GetPrefabKeyFromCharacterType(this Logic.PlayerCharacter.CharacterType characterType, bool getNonHelmetVersion = false)
       {
          //All characters are just their int enum values - 1
          int characterValue = (ushort)characterType - 1;

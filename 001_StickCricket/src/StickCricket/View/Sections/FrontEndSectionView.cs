@@ -1,13 +1,9 @@
 using System.Collections;
 using StickCricket.Generated._Assets;
-using StickCricket.Generated._Assets._Scenes;
 using StickCricket.Logic.Core;
 using StickCricket.Logic.Screens.FrontEnd.OnBoarding;
 using StickCricket.View.Core;
-using StickCricket.View.Core.Gameplay.Player;
-using StickCricket.View.Gameplay;
 using StickCricket.View.Screens;
-using StickCricket.View.Screens.FrontEnd.OnBoarding;
 using Tech;
 using Tech.Flow;
 using Tech.General;

@@ -2,14 +2,10 @@ using System.Collections;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using StickCricket.Generated._Assets;
-using StickCricket.Generated._Assets._Scenes;
 using StickCricket.Logic.Core;
 using StickCricket.Logic.Screens.Game;
-using StickCricket.Logic.Screens.Game.ScoreCalculations.RunoutDecisions;
 using StickCricket.Logic.Utility.Analytics;
 using StickCricket.View.Core;
-using StickCricket.View.Core.Gameplay.Player;
-using StickCricket.View.Gameplay;
 using StickCricket.View.Screens;
 using StickCricket.View.Screens.Game;
 using Tech.Flow;
@@ -79,7 +75,7 @@ namespace StickCricket.View.Sections
         {
             // Ambience loads before the base content, so _ambients is ready before the game can
             // start.
-            var ambients = GameGlobals.AssetManager.LoadAsync<AudioClip>(Audio.ambient_large, this);
+            var ambients = GameGlobals.AssetManager.LoadAsync<AudioClip>(Generated._Assets.Audio.ambient_large, this);
             yield return ambients;
             _ambients = ambients.Value;
             yield return base.LoadAllContent();

@@ -16,14 +16,10 @@ using StickCricket.Logic.Game.GameCreator;
 using Tech.Flow;
 using StickCricket.Logic.Game.GameRunner;
 using Game = StickCricket.View.Game;
-using PriveZa.Game;
 using StickCricket.Logic.Screens.Game;
-using StickCricket.Logic.Game.Records;
-using StickCricket.Logic.Seasons;
 using Tech.Unity;
 using StickCricket.Logic.Data;
 using StickCricket.Logic.Sections;
-using StickCricket.Logic.Seasons.SeasonRules;
 
 namespace StickCricket.View.Tutorial
 {

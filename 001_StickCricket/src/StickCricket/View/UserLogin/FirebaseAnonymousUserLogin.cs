@@ -59,7 +59,7 @@ namespace StickCricket.View.UserLogin
                 FirebaseUser user = task.Result;
                 IsLoggedIn = true;
                 Globals.UserLoginManager.IsLoggedIn = true;
-                Debug.LogFormat("User signed in successfully: {0} ({1})", user.DisplayName, user.UserId);
+                UnityEngine.Debug.LogFormat("User signed in successfully: {0} ({1})", user.DisplayName, user.UserId);
 
 
             });

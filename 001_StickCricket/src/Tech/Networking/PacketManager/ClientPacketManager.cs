@@ -50,16 +50,16 @@ namespace Tech.Networking.PacketManager
                                                     ClientDisconnected -= onClientConnectionFailed;
                                                 });
 
-            // The second argument is LiteNetLib's connection key. The server must expect the same
-            // key to accept the connection.
-            var client = new NetManager( Listener, "StickCricket_ServerConnection" );
+            var client = new NetManager( Listener );
             if( !client.Start() )
             {
                 futureConnectionResult.SetValue( false );
                 Log.Error("Server is null. Failed to Start Socket Connection");
             }
 
-            _server = client.Connect( ServerIPAddress, portNumber );
+            // The third argument is LiteNetLib's connection key. The server must expect the same
+            // key to accept the connection.
+            _server = client.Connect( ServerIPAddress, portNumber, "StickCricket_ServerConnection" );
             if( _server == null )
             {
                 futureConnectionResult.SetValue( false );

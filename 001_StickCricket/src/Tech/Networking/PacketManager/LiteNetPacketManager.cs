@@ -22,7 +22,7 @@ namespace Tech.Networking.PacketManager
         /// <summary>
         /// Reads from the socket, so this is only valid after ConnectToLiteNetSocket.
         /// </summary>
-        protected int NumberOfConnectedPeers { get { return _socketConnection.PeersCount; } }
+        protected int NumberOfConnectedPeers { get { return _socketConnection.ConnectedPeersCount; } }
         
         private NetManager _socketConnection;
 
@@ -91,10 +91,7 @@ namespace Tech.Networking.PacketManager
 
         private System.Net.IPEndPoint getEndPointFromNetPeer( NetPeer peer )
         {
-            // Host must be a literal IP address; IPAddress.Parse throws FormatException on a host
-            // name.
-            var address = System.Net.IPAddress.Parse( peer.EndPoint.Host );
-            return new System.Net.IPEndPoint( address, peer.EndPoint.Port );
+            return new System.Net.IPEndPoint( peer.Address, peer.Port );
         }
         
         /// <summary>
@@ -106,27 +103,25 @@ namespace Tech.Networking.PacketManager
             var packetData = new NetDataWriter();
             byte[] packetBytes = packet.GetBytes();
             // Length-prefixed so that OnNetworkReceive can read it back with GetBytesWithLength.
-            packetData.PutBytesWithLength( packetBytes, 0, packetBytes.Length );
+            packetData.PutBytesWithLength( packetBytes, 0, (ushort)packetBytes.Length );
             
-            peer.Send( packetData, SendOptions.ReliableOrdered );
+            peer.Send( packetData, DeliveryMethod.ReliableOrdered );
             
             if( flush )
             {
-                _socketConnection.Flush();
+                _socketConnection.TriggerUpdate();
             }
         }
         
         private NetPeer getConnectedPeerFromEndPoint( System.Net.IPEndPoint endPoint )
         {
-            // Peers match on host string and port, so the address text must equal the peer's
-            // EndPoint.Host exactly.
-            var netEndPoint = new NetEndPoint( endPoint.Address.ToString(), endPoint.Port );
-            return ConnectedPeers.Find( p => areNetEndPointsTheSame( p.EndPoint, netEndPoint ) );
+            // Peers match on address and port.
+            return ConnectedPeers.Find( p => areNetEndPointsTheSame( p, endPoint ) );
         }
         
-        private bool areNetEndPointsTheSame( NetEndPoint endPoint, NetEndPoint other )
+        private bool areNetEndPointsTheSame( System.Net.IPEndPoint endPoint, System.Net.IPEndPoint other )
         {
-            return  endPoint.Host == other.Host &&
+            return  endPoint.Address.Equals( other.Address ) &&
                 endPoint.Port == other.Port;
         }
         
@@ -154,7 +149,7 @@ namespace Tech.Networking.PacketManager
 
         protected virtual void onPeerConnected( NetPeer peer )
         {
-            Log.Info("Peer Connected: " + peer.EndPoint, true ); 
+            Log.Info("Peer Connected: " + peer, true ); 
             // A duplicate connect is logged as an error but still raises ClientConnected.
             if( !ConnectedPeers.Contains( peer ) )
             {
@@ -169,22 +164,23 @@ namespace Tech.Networking.PacketManager
             notifyOfClientConnection( endPoint );
         }
         
-        protected virtual void OnNetworkReceive( NetPeer peer, NetDataReader reader )
+        protected virtual void OnNetworkReceive( NetPeer peer, NetPacketReader reader, byte channel, DeliveryMethod deliveryMethod )
         {
             var packetBytes = reader.GetBytesWithLength();
+            reader.Recycle();
             
             var sender = getEndPointFromNetPeer( peer );
             receivePacket( packetBytes, sender );
         }
         
-        protected virtual void OnNetworkReceiveUnconnected( NetEndPoint remoteEndPoint, NetDataReader reader, UnconnectedMessageType messageType )
+        protected virtual void OnNetworkReceiveUnconnected( System.Net.IPEndPoint remoteEndPoint, NetPacketReader reader, UnconnectedMessageType messageType )
         {
             Log.Info("Receive Unconnected from: " + remoteEndPoint, true );
         }
         
         protected virtual void OnPeerDisconnected( NetPeer peer, DisconnectInfo disconnectInfo )
         {
-            Log.Info("Peer Disconnected: " + peer.EndPoint + ". Reason = " + disconnectInfo.Reason, true );
+            Log.Info("Peer Disconnected: " + peer + ". Reason = " + disconnectInfo.Reason, true );
 
             var endPoint = getEndPointFromNetPeer( peer );
             // A known peer raises ClientDisconnected. An unknown peer while Connecting means the
@@ -204,7 +200,7 @@ namespace Tech.Networking.PacketManager
             }
         }
         
-        protected virtual void OnNetworkError( NetEndPoint endPoint, int socketErrorCode )
+        protected virtual void OnNetworkError( System.Net.IPEndPoint endPoint, System.Net.Sockets.SocketError socketErrorCode )
         {
             Log.Error("Network error for end point: " + endPoint + ". Error Code = " + socketErrorCode );
         }

@@ -35,7 +35,11 @@ namespace Tech.Networking.PacketManager {
 
 		protected override Future<bool> ConnectPacketManager(int portNumber) {
 			var future   = new Future<bool>();
-			var listener = new NetManager(Listener, 15000, "StickCricket_ServerConnection");
+			var listener = new NetManager(Listener);
+			Listener.ConnectionRequestEvent += request => {
+				if(listener.ConnectedPeersCount < 15000) request.AcceptIfKey("StickCricket_ServerConnection");
+				else request.Reject();
+			};
 			var success  = listener.Start(portNumber);
 			// The future is already resolved on return, so Arrived handlers added later run
 			// immediately.

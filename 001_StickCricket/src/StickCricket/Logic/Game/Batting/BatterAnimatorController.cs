@@ -1,3 +1,4 @@
+using StickCricket.Logic.Game.Data;
 using Tech.Flow;
 using UnityEngine;
 using Random = Tech.General.Random;

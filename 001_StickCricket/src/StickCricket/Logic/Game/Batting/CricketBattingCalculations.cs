@@ -25,7 +25,7 @@ namespace StickCricket.Logic.Game.Batting
         /// above zero.
         /// </summary>
         public HitBallLaunchData GetLaunchData(GameScreenModel gameModel, BowlingAction deliveryData, float strikeTimingOffset, BattingAction batAction,
-                                               Vector3 batterPos, Vector3 ballReleasePos, int skillDifference)
+                                               Vector3 batterPos, Vector3 ballReleasePos, int skillDifference = 0)
         {
             var timingEval = CalculateTimingEvaluation(gameModel, strikeTimingOffset, skillDifference);
 

@@ -126,7 +126,7 @@ namespace StickCricket.Logic.Game.Batting
                 _currentSkillDifference = StatsToTimingWindowHelper.GetSkillDifference(deliveryData, GameModel.GameRunner.HumanPlayerView.CurrentOpponentBowlerID, GameModel.GameRunner.HumanPlayerView.CurrentOpponentBowlerLevel,
                     GameModel.Player.CardDeck.BatDeckCardID, GameModel.Player.CardDeck.BatDeckCardLevel, isSpecialShot);
 
-                Log.Info("attempt to strike ball at " + ballTime + " with difference at " + ballOffsetTime, addContext: true);
+                Log.Info("attempt to strike ball at " + ballTime + " with difference at " + ballOffsetTime);
 
                 // Late and early limits are each half the skill-adjusted timing range.
                 if (ballOffsetTime > (GameModel.DefaultBatterStats.GetCurrentTimingRange(_currentSkillDifference) / 2.0f))
@@ -138,7 +138,7 @@ namespace StickCricket.Logic.Game.Batting
                     if (deliveryData.LeaveShotDismissal)
                     {
                         BatterOut = true;
-                        Log.Info("Out!", addContext: true);
+                        Log.Info("Out!");
                     }
 
                     BatterPhysical.BatterAnimatorController.AnimateShot(_currentBattingAction, 1.0f);
@@ -156,7 +156,7 @@ namespace StickCricket.Logic.Game.Batting
                     if (deliveryData.LeaveShotDismissal)
                     {
                         BatterOut = true;
-                        Log.Info("Out!", addContext: true);
+                        Log.Info("Out!");
                     }
 
                     BatterPhysical.BatterAnimatorController.AnimateShot(_currentBattingAction, 1.0f);
@@ -179,7 +179,7 @@ namespace StickCricket.Logic.Game.Batting
                 if (deliveryData.WrongShotDismissal)
                 {
                     BatterOut = true;
-                    Log.Info("Out!", addContext: true);
+                    Log.Info("Out!");
                 }
 
                 WrongShotSelection?.Invoke();
@@ -203,7 +203,7 @@ namespace StickCricket.Logic.Game.Batting
 
         private void doSuccessfulBallStrike(BowlingAction deliveryData, float currentTiming)
         {
-            Log.Info("Final ball time = " + BallStrikeTime, addContext: true);
+            Log.Info("Final ball time = " + BallStrikeTime);
 
             // Timing is taken from the recorded strike time, not from currentTiming.
             var ballOffset = BallStrikeTime - deliveryData.BallPerfectTime;
@@ -225,7 +225,7 @@ namespace StickCricket.Logic.Game.Batting
             if (deliveryData.LeaveShotDismissal)
             {
                 BatterOut = true;
-                Log.Info("Out!", addContext: true);
+                Log.Info("Out!");
             }
 
             // A body hit happens only when the right input was used on a mid-left or upper-left

@@ -12,7 +12,7 @@ namespace StickCricket.Logic.Game.Batting
         /// bowler's timing stat. For example, a Fast stat of 7 and a timing of 4 give 3. Ball types
         /// with no case count as 0. Levels are 1-based.
         /// </summary>
-        public static int GetSkillDifference(BowlingAction bowlAction, uint bowlerCardID, int bowlerLevel, uint batCardID, int batLevel, bool isSpecialShot)
+        public static int GetSkillDifference(BowlingAction bowlAction, uint bowlerCardID, int bowlerLevel, uint batCardID, int batLevel, bool isSpecialShot = false)
         {
             Card bowlerCard = MetaData.Instance.CardsData[bowlerCardID];
 

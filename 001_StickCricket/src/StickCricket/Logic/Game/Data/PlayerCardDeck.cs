@@ -165,7 +165,7 @@ namespace StickCricket.Logic.Game.Data
         /// </summary>
         public static PlayerCardDeck CreateRandomPlayerDeckForOppositionPlayer(uint stadiumID, PlayerCardDeck oppositionCardDeck)
         {
-            Stadium stadium = MetaData.Instance.StadiumData[stadiumID];
+            Meta.Data.Stadiums.Stadium stadium = MetaData.Instance.StadiumData[stadiumID];
             // Tiers start at 1 while stadium IDs start at 0, so stadium 0 unlocks cards with
             // UnlockLevel up to 1.
             uint playerTier = stadiumID + 1;

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Net;
 using StickCricket.Logic.Consumables;
@@ -127,16 +128,16 @@ namespace StickCricket.Logic.Game.GameCreator
                 {
                     NetworkMessage networkMessage = MessageQueue.Dequeue();
                     // Packets of other types are dequeued and dropped.
-                    if (networkMessage.Packet.PacketID == PacketType.GameData)
+                    if (networkMessage.Packet.PacketID == (uint) PacketType.GameData)
                     {
                         futureGameData.SetValue(new GameData(networkMessage.Packet.GetBytes()));
                     }
-                    else if (networkMessage.Packet.PacketID == PacketType.PlayerJoinedLobby)
+                    else if (networkMessage.Packet.PacketID == (uint) PacketType.PlayerJoinedLobby)
                     {
                         PlayerJoinedLobby playerJoinedLobby = new PlayerJoinedLobby(networkMessage.Packet.GetBytes());
                         AddPlayer(playerJoinedLobby.PlayerData);
                     }
-                    else if (networkMessage.Packet.PacketID == PacketType.PlayerLeftLobby)
+                    else if (networkMessage.Packet.PacketID == (uint) PacketType.PlayerLeftLobby)
                     {
                         PlayerLeftLobby playerLeftLobby = new PlayerLeftLobby(networkMessage.Packet.GetBytes());
                         RemovePlayer(playerLeftLobby.PlayerData);

@@ -286,7 +286,7 @@ namespace StickCricket.Logic.Game.GameRunner
             bool anyConnectedPlayers = false;
             for (int i = 0; i < playersStillInGame.Length; i++)
             {
-                if (playersStillInGame[i].PlayerType == PlayerType.Human && playersStillInGame[i].PlayerState == PlayerState.Playing)
+                if (playersStillInGame[i].PlayerType == PlayerType.Human && playersStillInGame[i].PlayerState == PlayerState.InGame)
                 {
                     anyConnectedPlayers = true;
                     Logger.Info($"Player still in game: {playersStillInGame[i]}", true);

@@ -8,6 +8,8 @@ namespace StickCricket.Logic.Game.Modes
         BattleRoyale = 2,
         Tutorial = 3,
         Custom = 4,
+        Cricket = 5,
+        Standard = 6,
     }
 
     /// <summary>

@@ -32,7 +32,7 @@ namespace StickCricket.Logic.Game.Server
             return botPlayerData;
         }
 
-        private static PlayerData createRandomBotForStadium(Stadium stadium, List<PlayerData> excludedData,
+        private static PlayerData createRandomBotForStadium(Meta.Data.Stadiums.Stadium stadium, List<PlayerData> excludedData,
             PlayerCardDeck oppositionCardDeck, int targetTrophyCount, int botIndex)
         {
             ServerBotData botData = null;
@@ -82,7 +82,7 @@ namespace StickCricket.Logic.Game.Server
                 trophyCount, customisationData, cardDeck, PlayerType.AI, -1, PlayerState.InGame);
         }
 
-        private static int getRandomNumberOfStarsForStadium(Stadium stadium, int targetTrophyCount)
+        private static int getRandomNumberOfStarsForStadium(Meta.Data.Stadiums.Stadium stadium, int targetTrophyCount)
         {
             // Range is target minus losses to target plus wins, scaled by SecondSweepModifier and
             // floored at 0; e.g. target 100, loss 10, win 20, modifier 2 gives 80..140.

@@ -8,7 +8,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Activities;
 using StickCricket.Logic.Game.Modes;
 using StickCricket.Logic.Networking.Packets;
 using Random = Tech.General.Random;
@@ -146,7 +145,7 @@ namespace StickCricket.Logic.Game.Server
 
             if (!string.IsNullOrEmpty(futureBotID.Value))
             {
-                var serverPlayerData = new ServerPlayerData(BotCreator.PickRandomBotForSlotIndex(GameSettings, ServerPlayers.Count,ServerPlayers.Select(sp => sp.PlayerData).ToList(), oppositionCardDeck, TargetTrophyCount, BotID));
+                var serverPlayerData = new ServerPlayerData(BotCreator.PickRandomBotForSlotIndex(GameSettings, ServerPlayers.Count,ServerPlayers.Select(sp => sp.PlayerData).ToList(), oppositionCardDeck, TargetTrophyCount, BotID), null);
                 serverPlayerData.PlayerData.PlayerID = futureBotID.Value;
                 AddPlayer(serverPlayerData);
             }

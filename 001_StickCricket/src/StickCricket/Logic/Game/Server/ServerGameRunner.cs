@@ -2,6 +2,7 @@ using StickCricket.Logic.Game.BowlerSelection;
 using StickCricket.Logic.Game.Data;
 using StickCricket.Logic.Game.GameRunner;
 using StickCricket.Logic.Game.Modes;
+using StickCricket.Logic.Game.Player;
 using StickCricket.Logic.Game.Server.PlayerViews;
 using StickCricket.Logic.Networking.Packets;
 using System.Collections;
@@ -346,7 +347,7 @@ namespace StickCricket.Logic.Game.Server
                 {
                     // A human who is no longer Playing counts as done, so disconnected players
                     // never block the wait.
-                    var isReadyForGame = serverPlayerView.PlayerData.PlayerState != PlayerState.Playing || serverPlayerView.HasSelectedBowler;
+                    var isReadyForGame = serverPlayerView.PlayerData.PlayerState != PlayerState.InGame || serverPlayerView.HasSelectedBowler;
                     if (!isReadyForGame)
                     {
                         return false;
@@ -361,7 +362,7 @@ namespace StickCricket.Logic.Game.Server
         {
             foreach (ServerPlayerView serverPlayerView in ServerPlayerViews)
             {
-                if(serverPlayerView.PlayerData.PlayerType == PlayerType.Human && serverPlayerView.PlayerData.PlayerState == PlayerState.Playing)
+                if(serverPlayerView.PlayerData.PlayerType == PlayerType.Human && serverPlayerView.PlayerData.PlayerState == PlayerState.InGame)
                 {
                     if (serverPlayerView.HasSelectedBowler)
                     {
@@ -380,7 +381,7 @@ namespace StickCricket.Logic.Game.Server
                 // Only humans who are still Playing and have reported ready count here.
                 if (serverPlayerView.PlayerData.PlayerType == PlayerType.Human)
                 {
-                    if (serverPlayerView.PlayerData.PlayerState == PlayerState.Playing && serverPlayerView.IsReadyForGame)
+                    if (serverPlayerView.PlayerData.PlayerState == PlayerState.InGame && serverPlayerView.IsReadyForGame)
                     {
                         return true;
                     }
@@ -396,7 +397,7 @@ namespace StickCricket.Logic.Game.Server
             {
                 if(serverPlayerView.PlayerData.PlayerType == PlayerType.Human)
                 {
-                    if (serverPlayerView.PlayerData.PlayerState == PlayerState.Playing && serverPlayerView.IsReadyForNextOver)
+                    if (serverPlayerView.PlayerData.PlayerState == PlayerState.InGame && serverPlayerView.IsReadyForNextOver)
                     {
                         return true;
                     }
@@ -412,7 +413,7 @@ namespace StickCricket.Logic.Game.Server
             {
                 if (serverPlayerView.PlayerData.PlayerType == PlayerType.Human)
                 {
-                    if (serverPlayerView.PlayerData.PlayerState == PlayerState.Playing && serverPlayerView.IsReadyForNextTurn)
+                    if (serverPlayerView.PlayerData.PlayerState == PlayerState.InGame && serverPlayerView.IsReadyForNextTurn)
                     {
                         return true;
                     }
@@ -428,7 +429,7 @@ namespace StickCricket.Logic.Game.Server
             {
                 if (serverPlayerView.PlayerData.PlayerType == PlayerType.Human)
                 {
-                    var isReadyForGame = serverPlayerView.PlayerData.PlayerState != PlayerState.Playing || serverPlayerView.IsReadyForGame;
+                    var isReadyForGame = serverPlayerView.PlayerData.PlayerState != PlayerState.InGame || serverPlayerView.IsReadyForGame;
                     if (!isReadyForGame)
                     {
                         return false;
@@ -445,7 +446,7 @@ namespace StickCricket.Logic.Game.Server
             {
                 if (serverPlayerView.PlayerData.PlayerType == PlayerType.Human)
                 {
-                    var isReadyForGame = serverPlayerView.PlayerData.PlayerState != PlayerState.Playing || serverPlayerView.IsReadyForNextOver;
+                    var isReadyForGame = serverPlayerView.PlayerData.PlayerState != PlayerState.InGame || serverPlayerView.IsReadyForNextOver;
                     if (!isReadyForGame)
                     {
                         return false;
@@ -462,7 +463,7 @@ namespace StickCricket.Logic.Game.Server
             {
                 if (serverPlayerView.PlayerData.PlayerType == PlayerType.Human)
                 {
-                    var isReadyForGame = serverPlayerView.PlayerData.PlayerState != PlayerState.Playing || serverPlayerView.IsReadyForNextTurn;
+                    var isReadyForGame = serverPlayerView.PlayerData.PlayerState != PlayerState.InGame || serverPlayerView.IsReadyForNextTurn;
                     if (!isReadyForGame)
                     {
                         // Logged on each failed poll, so this repeats every frame until the player
@@ -482,7 +483,7 @@ namespace StickCricket.Logic.Game.Server
             {
                 if (serverPlayerView.PlayerData.PlayerType == PlayerType.Human)
                 {
-                    if (serverPlayerView.PlayerData.PlayerState == PlayerState.Playing)
+                    if (serverPlayerView.PlayerData.PlayerState == PlayerState.InGame)
                     {
                         return true;
                     }
@@ -502,7 +503,7 @@ namespace StickCricket.Logic.Game.Server
             {
                 if (serverPlayerView.PlayerData.PlayerType == PlayerType.Human)
                 {
-                    var isPlaying = serverPlayerView.PlayerData.PlayerState == PlayerState.Playing && !serverPlayerView.IsReadyForGame;
+                    var isPlaying = serverPlayerView.PlayerData.PlayerState == PlayerState.InGame && !serverPlayerView.IsReadyForGame;
                     if (isPlaying)
                     {
                         Logger.Info("Disconnecting player " + serverPlayerView.PlayerData.PlayerName + " as they took too long to be ready for game.");
@@ -519,7 +520,7 @@ namespace StickCricket.Logic.Game.Server
             {
                 if (serverPlayerView.PlayerData.PlayerType == PlayerType.Human)
                 {
-                    var isPlaying = serverPlayerView.PlayerData.PlayerState == PlayerState.Playing && !serverPlayerView.HasSelectedBowler;
+                    var isPlaying = serverPlayerView.PlayerData.PlayerState == PlayerState.InGame && !serverPlayerView.HasSelectedBowler;
                     if (isPlaying)
                     {
                         Logger.Info("Disconnecting player " + serverPlayerView.PlayerData.PlayerName + " as they took too long to be select bowler.");
@@ -536,7 +537,7 @@ namespace StickCricket.Logic.Game.Server
             {
                 if(serverPlayerView.PlayerData.PlayerType == PlayerType.Human)
                 {
-                    var isPlaying = serverPlayerView.PlayerData.PlayerState == PlayerState.Playing && !serverPlayerView.IsReadyForNextOver;
+                    var isPlaying = serverPlayerView.PlayerData.PlayerState == PlayerState.InGame && !serverPlayerView.IsReadyForNextOver;
                     if (isPlaying)
                     {
                         Logger.Info("Disconnecting player " + serverPlayerView.PlayerData.PlayerName + " as they took too long to be ready for over.");
@@ -557,7 +558,7 @@ namespace StickCricket.Logic.Game.Server
             {
                 if (serverPlayerView.PlayerData.PlayerType == PlayerType.Human)
                 {
-                    var isPlaying = serverPlayerView.PlayerData.PlayerState == PlayerState.Playing && !serverPlayerView.IsReadyForNextTurn;
+                    var isPlaying = serverPlayerView.PlayerData.PlayerState == PlayerState.InGame && !serverPlayerView.IsReadyForNextTurn;
                     if (isPlaying)
                     {
                         Logger.Info("Disconnecting player " + serverPlayerView.PlayerData.PlayerName + " as they took too long to be ready for turn.");

@@ -5,7 +5,6 @@ using StickCricket.Logic.Meta;
 using StickCricket.Logic.Networking.Packets;
 using Tech.Flow;
 using Tech.General;
-using Tech.Networking.PacketManager.Transmission;
 using Tech.Networking.PacketManager;
 using System.Collections;
 using StickCricket.Logic.Meta.Data.Bowlers;

@@ -49,7 +49,7 @@ namespace StickCricket.Logic.Networking.Packets
                 var id = deliveryIDs[i];
                 // A peer with a different table, or a corrupt payload, could send an ID outside
                 // the table. Such an ID is rejected rather than indexed.
-                if (id < 0 || id >= AllBowlingActions.BowlingActions.Length)
+                if (id < 0 || id >= AllBowlingActions.BowlingActions.Count)
                 {
                     throw new InvalidOperationException("Unknown delivery ID " + id);
                 }

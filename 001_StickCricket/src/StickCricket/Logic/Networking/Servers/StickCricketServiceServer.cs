@@ -1,5 +1,4 @@
 using StickCricket.Logic.Core;
-using StickCricket.Logic.Networking.Services;
 using Tech.Flow;
 using Tech.Networking;
 using Tech.Networking.PacketManager;

@@ -8,6 +8,7 @@ namespace StickCricket.Logic.Utility.Analytics
         LostConnection,
         KnockedOut,
         BowledOut,
-        Won
+        Won,
+        LostTooEarly
     }
 }

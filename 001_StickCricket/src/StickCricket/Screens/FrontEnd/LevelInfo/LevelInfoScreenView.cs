@@ -6,11 +6,11 @@ namespace StickCricket.Screens.FrontEnd.LevelInfo
     using StickCricket.Logic.Sections;
     using StickCricket.View.Core;
     using StickCricket.View.Screens.View;
-    using PriveZa.Asset;
     using PriveZa.Screens.Presenter;
     using UnityEngine;
     using UnityEngine.UI;
     using StickCricket.Generated;
+    using _Assets = StickCricket.Generated._Assets;
     using System.Collections.Generic;
     using TMPro;
 

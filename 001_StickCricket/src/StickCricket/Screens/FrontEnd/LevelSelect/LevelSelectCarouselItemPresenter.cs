@@ -12,7 +12,6 @@ namespace StickCricket.Screens.FrontEnd.LevelSelect
     using StickCricket.Logic.Screens.FrontEnd.LevelInfo;
     using StickCricket.Logic.Screens.FrontEnd.Lobby;
     using StickCricket.Logic.Screens.FrontEnd.Shop;
-    using StickCricket.Logic.Screens.FrontEnd.LevelHolder;
     using StickCricket.Logic.Screens.PopUps;
     using StickCricket.Logic.Screens.PopUps.GoPopUp;
     using StickCricket.Logic.Utility.Analytics;
@@ -95,7 +94,7 @@ namespace StickCricket.Screens.FrontEnd.LevelSelect
 
             lisModel.SetData(StadiumData);
 
-            Globals.SectionController.CurrentSection.TransitionToScreen((int)FrontEndScreenType.LevelInfoScreen, false);
+            Globals.SectionController.CurrentSection.TransitionToScreen((int)FrontEndScreenType.LevelInfo, false);
         }
 
         private void updateUI()

@@ -1,4 +1,5 @@
 using StickCricket.Generated;
+using _Assets = StickCricket.Generated._Assets;
 using StickCricket.Logic.Screens.Game;
 using StickCricket.Logic.Meta.Data.Bowlers;
 using StickCricket.View.Meta.Combined;

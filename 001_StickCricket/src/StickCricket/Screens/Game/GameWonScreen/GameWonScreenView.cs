@@ -4,6 +4,7 @@ using StickCricket.Logic.Screens.Game.GameWonScreen;
 using StickCricket.Logic.Sections;
 using StickCricket.View.Screens.View;
 using StickCricket.Generated;
+using _Assets = StickCricket.Generated._Assets;
 using UnityEngine.UI;
 
 namespace StickCricket.Screens.Game.GameWonScreen

@@ -1,14 +1,13 @@
 using System;
 using System.Collections;
-using CommandTalk;
 using StickCricket.Logic.Core;
 using StickCricket.View.Screens.Game.GameLeaderboardScreen.EndOfRoundPlayerFrame;
 using StickCricket.View.Sections;
 using StickCricket.Generated;
+using _Assets = StickCricket.Generated._Assets;
 using StickCricket.Logic.Game.Scoring;
 using StickCricket.Logic.Screens.Game;
 using StickCricket.Logic.Screens.Game.ResultScreen;
-using StickCricket.Logic.Screens.Game.Scoreboard;
 using StickCricket.Logic.Sections;
 using StickCricket.View.Core;
 using StickCricket.View.Players;

@@ -11,19 +11,17 @@ using StickCricket.Logic.Screens.Game.RoundLostScreen;
 using StickCricket.Logic.Sections;
 using StickCricket.View.Core;
 using StickCricket.View.PlayerCharacter;
-using StickCricket.View.Screens.Flow;
 using StickCricket.View.Screens.FrontEnd;
 using StickCricket.View.Screens.Game.GameRewardsScreen;
-using StickCricket.View.Screens.Game.RoundLost;
 using StickCricket.View.Screens.View;
 using StickCricket.View.Sections;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
 using StickCricket.Generated;
+using _Assets = StickCricket.Generated._Assets;
 using StickCricket.View.Screens.FrontEnd.Gacha;
 using StickCricket.Logic.Meta.Data.Boxes;
-using StickCricket.View.Core.Assets;
 using StickCricket.View.Screens.Inventory;
 
 namespace StickCricket.Screens.Game.RoundLost

@@ -9,10 +9,8 @@ using StickCricket.Logic.Game.Data;
 using StickCricket.Logic.Meta.Data.Bowlers;
 using StickCricket.Logic.Meta.Data.Cards;
 using Random = UnityEngine.Random;
-using StickCricket.View.Game.World;
 using StickCricket.Logic;
 using StickCricket.Logic.Game;
-using StickCricket.View.Active.Ball;
 using StickCricket.Logic.Game.Camera;
 using StickCricket.Logic.Game.Modes;
 using StickCricket.Logic.Networking.Packets;
@@ -20,7 +18,6 @@ using StickCricket.Logic.Networking.Servers;
 using StickCricket.Logic.Screens.Game;
 using StickCricket.Logic.Sections;
 using StickCricket.View.Core;
-using StickCricket.View.Game.Environment;
 using StickCricket.View.Game.Sequences;
 using StickCricket.View.Meta.Combined;
 using StickCricket.View.PlayerCharacter;
@@ -161,7 +158,7 @@ namespace StickCricket.View.Game.PlayerView
 
         private void loadPhysicals()
         {
-            _batterPhysical = AddDependant(new BatterPhysical(Scope, PlayerData, CharacterDisplay.None));
+            _batterPhysical = AddDependant(new BatterPhysical(Scope, PlayerData, CharacterDisplay.None, true));
             var gameData = Globals.PlayerData.GetDataModel<GameScreenModel>();
 
             // Only the first player other than the local one gets an opponent batter, so a single
@@ -170,7 +167,7 @@ namespace StickCricket.View.Game.PlayerView
             {
                 if (gameData.GameScorerModel.AllPlayers[i] != gameData.Player)
                 {
-                    _opponentBatterPhysical = AddDependant(new BatterPhysical(Scope, gameData.GameScorerModel.AllPlayers[i], CharacterDisplay.None));
+                    _opponentBatterPhysical = AddDependant(new BatterPhysical(Scope, gameData.GameScorerModel.AllPlayers[i], CharacterDisplay.None, true));
                     break;
                 }
             }

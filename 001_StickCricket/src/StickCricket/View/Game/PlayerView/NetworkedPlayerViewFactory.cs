@@ -7,7 +7,6 @@ using StickCricket.Logic.Networking.Servers;
 using StickCricket.View.Game.PlayerView;
 using StickCricket.View.Tutorial;
 using Tech.General;
-using LogType = Tech.General.LogType;
 
 namespace StickCricket.View.Game.PlayerView
 {

@@ -68,7 +68,7 @@ namespace StickCricket.View.Game.PlayerView {
 			while (true) {
 				if (RoundsToScores.ContainsKey(currentRound)) {
 					futureScore.SetValue(RoundsToScores[currentRound]);
-					Log.Info($"{nameof(RemotePlayerView)}.{nameof(waitForRoundScore)} => Player: {PlayerData.PlayerName}, Score: {futureScore.Value}", addCallingFunctionToMessage: true);
+					Log.Info($"{nameof(RemotePlayerView)}.{nameof(waitForRoundScore)} => Player: {PlayerData.PlayerName}, Score: {futureScore.Value}");
 					yield break;
 				}
 				yield return null;

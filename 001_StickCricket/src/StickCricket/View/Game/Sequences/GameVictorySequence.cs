@@ -4,7 +4,6 @@ using StickCricket.Logic.Core;
 using StickCricket.Logic.Game.Data;
 using StickCricket.Logic.Meta;
 using StickCricket.View.Core;
-using Tech.Data;
 using Tech.Flow;
 using Tech.Unity;
 using UnityEngine;

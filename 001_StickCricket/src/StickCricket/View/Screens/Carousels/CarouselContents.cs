@@ -1,5 +1,5 @@
 using System;
-using StickCricket.View.Screens.Globals;
+using StickCricket.Logic.Core;
 using StickCricket.View.Utility;
 using Tech.Unity;
 using TMPro;

@@ -1,6 +1,5 @@
 using System;
 using StickCricket.View.Core;
-using PriveZa.Utility.CoreInput;
 using UnityEngine;
 using UnityEngine.EventSystems;
 

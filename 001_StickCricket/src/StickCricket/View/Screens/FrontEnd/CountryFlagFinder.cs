@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using StickCricket.Generated;
+using _Assets = StickCricket.Generated._Assets;
 using StickCricket.View.Core;
 using Tech.Unity;
 using UnityEngine;

@@ -25,7 +25,6 @@ using StickCricket.View.Screens.FrontEnd.Shop;
 using PriveZa.Screens.Controller;
 using PriveZa.Screens.Presenter;
 using Tech.Flow;
-using Tech.Logging;
 
 namespace StickCricket.View.Screens.FrontEnd
 {

@@ -7,7 +7,7 @@ using Tech.Unity;
 using UnityEngine;
 using UnityEngine.UI;
 
-using static StickCricket.Generated._Assets;
+using _Assets = StickCricket.Generated._Assets;
 using static StickCricket.Generated._Assets.Audio;
 
 namespace StickCricket.View.Screens.FrontEnd

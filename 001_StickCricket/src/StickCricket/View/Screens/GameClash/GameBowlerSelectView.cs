@@ -1,4 +1,5 @@
 using StickCricket.Generated;
+using _Assets = StickCricket.Generated._Assets;
 using StickCricket.Logic.Game.Data;
 using StickCricket.View.Screens.GameClash.BowlerSelect;
 using StickCricket.View.Utility;

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using StickCricket.Generated;
+using _CardSprites = StickCricket.Generated._Assets._CardSprites;
 using StickCricket.Logic.Meta.Data.Cards;
 using Tech.Flow;
 using Tech.Unity;

@@ -1,4 +1,3 @@
-using StickCricket.Lists.Radio.Wrapper;
 using StickCricket.Logic.Meta.Data.Cards;
 using StickCricket.View.Core;
 using StickCricket.View.Flow;

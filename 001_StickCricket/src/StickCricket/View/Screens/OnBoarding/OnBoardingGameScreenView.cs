@@ -5,7 +5,6 @@ using StickCricket.Logic.Data;
 using StickCricket.Logic.Meta.Data.Cards;
 using StickCricket.Logic.OnBoarding;
 using StickCricket.View.Core;
-using StickCricket.View.CoreFramework;
 using StickCricket.View.Flow;
 using StickCricket.View.OnBoarding;
 using Tech.Flow;
@@ -15,6 +14,7 @@ using UnityEngine;
 
 namespace StickCricket.View.Screens.OnBoarding
 {
+    using Assets = StickCricket.Generated._Assets;
     /// <summary>
     /// Shows one overlay per first-match tutorial state and reports the player's taps back to the
     /// tutorial runner.
@@ -128,7 +128,7 @@ namespace StickCricket.View.Screens.OnBoarding
         /// </summary>
         private void activeStateComplete()
         {
-            var currentState = GameGlobals.PlayerData.GetDataModel<OnBoardingDataModel>().CurrentOnBoardingState;
+            var currentState = Globals.PlayerData.GetDataModel<OnBoardingDataModel>().CurrentOnBoardingState;
             
             // If nothing is tracked as active, the overlay is looked up again from the saved state
             // so it can still be hidden.

@@ -1,19 +1,16 @@
 using System;
 using Microsoft.Win32.SafeHandles;
 using StickCricket.Generated;
-using StickCricket.Logic.Animations;
 using StickCricket.Logic.Core;
 using StickCricket.Logic.Data;
 using StickCricket.Logic.Meta.Data.Boxes;
 using StickCricket.Logic.Meta.Data.Cards;
 using StickCricket.Logic.OnBoarding;
-using StickCricket.Logic.OnBoarding.Metrics;
 using StickCricket.Logic.Screens.FrontEnd.Inventory;
 using StickCricket.Logic.Screens.FrontEnd.MainMenu;
 using StickCricket.Logic.Screens.FrontEnd.OnBoarding;
 using StickCricket.Logic.Screens.PopUps;
 using StickCricket.View.Core;
-using StickCricket.View.CoreFramework;
 using StickCricket.View.Screens.FrontEnd.Inventory;
 using StickCricket.View.Screens.PopUps;
 using PriveZa.Screens.Presenter;
@@ -25,6 +22,7 @@ using UnityEngine.UI;
 
 namespace StickCricket.View.Screens.OnBoarding
 {
+    using Assets = StickCricket.Generated._Assets;
     /// <summary>
     /// Menu tutorial overlay. It shows one step at a time and raises StepClosed when the player
     /// dismisses that step.
@@ -103,7 +101,7 @@ namespace StickCricket.View.Screens.OnBoarding
                      // current field text is saved as the name, even if it is empty.
                      _layout.PlayerProfileButton.interactable = false;
                      _currentActiveObj =_layout.OBState_ProfilePopupGameObject;
-                     GameGlobals.PlayerData.GetDataModel<PlayerDataModel>().SetPlayerName(_layout.ProfileNameInputField.text);
+                     Globals.PlayerData.GetDataModel<PlayerDataModel>().SetPlayerName(_layout.ProfileNameInputField.text);
                      break;
                  case OnBoardingStates.MainMenu_3_NewMatch:
                      _currentActiveObj =_layout.OBState_NextMatchGameObject;
@@ -130,7 +128,7 @@ namespace StickCricket.View.Screens.OnBoarding
 
         private void updatePlayerName(string updatedName)
         {
-            GameGlobals.PlayerData.GetDataModel<PlayerDataModel>().SetPlayerName(updatedName);
+            Globals.PlayerData.GetDataModel<PlayerDataModel>().SetPlayerName(updatedName);
         }
 
         

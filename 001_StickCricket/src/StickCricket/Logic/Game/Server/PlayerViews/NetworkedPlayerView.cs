@@ -129,9 +129,9 @@ namespace StickCricket.Logic.Game.Server.PlayerViews
 
         private void onPacketReceived(PlayerData playerData, Packet packet)
         {
-            if (PlayerData == playerData &&  PlayerData.PlayerState == PlayerState.Active)
+            if (PlayerData == playerData &&  PlayerData.PlayerState == PlayerState.InGame)
             {
-                if (packet.PacketID == (ushort) NetworkedPackets.PlayerRoundScore)
+                if (packet.PacketID == (ushort) PacketType.PlayerRoundScore)
                 {
                     var roundScore = new PlayerRoundScore(packet.GetBytes());
                     
@@ -139,30 +139,30 @@ namespace StickCricket.Logic.Game.Server.PlayerViews
                     Logger.Info(debugInfo);
                     RoundsToScores[roundScore.RoundNumber] = roundScore.RoundScore;
                 }
-                else if (packet.PacketID == (ushort) NetworkedPackets.PlayerBallStrike)
+                else if (packet.PacketID == (ushort) PacketType.PlayerBallStrike)
                 {
                     var ballStrike = new PlayerBallStrike(packet.GetBytes());
                     GameMessenger.SendPacketToOtherPlayers(ServerPlayerData, ballStrike);
                 }
-                else if (packet.PacketID == (ushort) NetworkedPackets.ReadyForGame)
+                else if (packet.PacketID == (ushort) PacketType.ReadyForGame)
                 {
                     Logger.Info($"{playerData.PlayerName} Ready for Game");
                     IsReadyForGame = true;
                 }
-                else if (packet.PacketID == (ushort) NetworkedPackets.ReadyForOver)
+                else if (packet.PacketID == (ushort) PacketType.ReadyForOver)
                 {
                     Logger.Info($"{playerData.PlayerName} Ready for Over");
                     IsReadyForNextOver = true;
                 }
-                else if (packet.PacketID == (ushort) NetworkedPackets.ReadyForTurn)
+                else if (packet.PacketID == (ushort) PacketType.ReadyForRound)
                 {
                     Logger.Info($"{playerData.PlayerName} Ready for Turn");
                     IsReadyForNextTurn = true;
                 }
-                else if (packet.PacketID == (ushort) NetworkedPackets.BowlerSelection)
+                else if (packet.PacketID == (ushort) PacketType.BowlerSelection)
                 {
                     Logger.Info($"{playerData.PlayerName} Selected Bowler");
-                    var bowlerSelection = new BowlerSelection(packet.GetBytes());
+                    var bowlerSelection = new Networking.Packets.BowlerSelection(packet.GetBytes());
                     SelectedBowlerID = bowlerSelection.SelectedBowlerID;
                     SelectedBowlerLevel = bowlerSelection.SelectedBowlerLevel;
                     HasSelectedBowler = true;

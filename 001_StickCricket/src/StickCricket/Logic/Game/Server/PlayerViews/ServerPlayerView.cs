@@ -1,4 +1,3 @@
-using Tech.Attributes;
 using Tech.Flow;
 using Tech.General;
 using StickCricket.Logic.Game.Data;

@@ -31,7 +31,7 @@ namespace StickCricket.Logic.Game.Server.PlayerViews
 
         private readonly IScoreGenerator ScoreGenerator;
         
-        public TutorialAIPlayerView(ServerPlayerData data, GameMessenger gameMessenger, ILogger serverLogger, int botID) : base(data, gameMessenger, serverLogger)
+        public TutorialAIPlayerView(ServerPlayerData data, GameMessenger gameMessenger, Tech.General.ILogger serverLogger, int botID) : base(data, gameMessenger, serverLogger)
         {
             ConnectivityCalculator.RegisterLatency(0);
             _scoreIndex = 0;

@@ -2,14 +2,13 @@ using StickCricket.Logic.Core;
 using StickCricket.Logic.Data;
 using StickCricket.Logic.Sections;
 
-using PriveZa.Data.Generics;
 using PriveZa.Screens.Presenter;
 
 namespace StickCricket.Logic.Screens.FrontEnd.Inventory
 {
 	public class InventoryScreenPresenter : FrontEndScreenPresenter<IInventoryScreenView, InventoryScreenModel>
 	{
-		public override int ScreenID { get { return (int)FrontEndScreenType.Inventory; } }
+		public override int ScreenID { get { return (int)FrontEndScreenType.CardInventory; } }
 		public override bool ShowBottomNavigationBar { get { return true; } }
 		public override bool ShowTopConsumablesBar { get { return true; } }
 	

@@ -22,7 +22,7 @@ namespace StickCricket.Logic.Screens.FrontEnd.Loading
         #endregion
 
         /// <inheritdoc />
-        public override int ScreenID => (int) FrontEndScreenType.Loading;
+        public override int ScreenID => -1;
 
         public const string DefaultLoadingText = "Loading...";
 

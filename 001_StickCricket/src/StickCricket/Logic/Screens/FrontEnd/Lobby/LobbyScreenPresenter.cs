@@ -12,13 +12,11 @@ namespace StickCricket.Logic.Screens.FrontEnd.Lobby
     using Logic.Utility;
     using Logic.Utility.Analytics;
     using Meta.Data.Stadiums;
-    using Meta.Screens;
-    using Meta.Screens.PopUps;
+    using Logic.Networking;
     using Screens.Game;
     using Sections;
     using PriveZa.Screens.Transitions;
     using Tech.Flow;
-    using Tech.Flow.Database;
     using Tech.General;
 
     /// <summary>
@@ -69,7 +67,7 @@ namespace StickCricket.Logic.Screens.FrontEnd.Lobby
 
         #region Screen Properties
 
-        public override int ScreenID => (int) FrontEndScreenType.Lobby;
+        public override int ScreenID => (int) FrontEndScreenType.HeadToHeadLobby;
         /// <summary>
         /// Back is never enabled here, so quitting through goBackAScreenIfPossible currently does
         /// nothing.
@@ -106,7 +104,7 @@ namespace StickCricket.Logic.Screens.FrontEnd.Lobby
 
         private void onGameCreatorFinished(GameCreationResult gameCreationResult)
         {
-            if (gameCreationResult.Error == GameCreationError.None)
+            if (gameCreationResult.Error == ServerError.None)
             {
                 startGame(gameCreationResult.GameRunner);
             }

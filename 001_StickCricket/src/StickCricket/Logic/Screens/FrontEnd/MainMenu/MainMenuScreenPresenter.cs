@@ -7,7 +7,7 @@ namespace StickCricket.Logic.Screens.FrontEnd.MainMenu
     using Screens.PopUps;
     using Sections;
     using Tech.Flow;
-    using View.Ads;
+    using StickCricket.View.Ads;
 
     /// <summary>
     /// Main menu presenter; owns the daily reward state and the rate game prompt.

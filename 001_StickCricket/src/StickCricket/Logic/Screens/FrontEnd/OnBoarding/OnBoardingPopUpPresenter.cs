@@ -5,6 +5,7 @@ namespace StickCricket.Logic.Screens.FrontEnd.OnBoarding
     using Data;
     using Logic.OnBoarding;
     using PopUps;
+    using Gacha = StickCricket.Logic.Gacha;
 
     /// <summary>
     /// Drives the first time tutorial as a state machine stored in the onboarding data model; each
@@ -106,8 +107,8 @@ namespace StickCricket.Logic.Screens.FrontEnd.OnBoarding
                     break;
                 case OnBoardingStates.Menu_Loading:
                     // Gives the tutorial its starting box in slot zero, only if that slot is still
-                    // locked, so re-entering does not add a second one.
-                    if (Globals.GachasManager.GachaSlotManager.Slots[0].SlotData.SlotState == Gacha.GachaSlotState.Locked)
+                    // empty, so re-entering does not add a second one.
+                    if (Globals.GachasManager.GachaSlotManager.Slots[0].SlotData.SlotState == Gacha.GachaSlotState.Empty)
                     {
                         Globals.GachasManager.GachaSlotManager.AddGacha(0);
                     }

@@ -2,7 +2,6 @@ namespace StickCricket.Logic.Screens.FrontEnd.Settings
 {
     using Core;
     using Logic.Utility;
-    using Meta.Screens.PopUps;
     using Sections;
     using Tech.Flow;
     using Utility;

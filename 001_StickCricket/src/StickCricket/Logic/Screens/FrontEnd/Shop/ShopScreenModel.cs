@@ -2,7 +2,6 @@ namespace StickCricket.Logic.Screens.FrontEnd.Shop
 {
     using System;
     using Data;
-    using Meta.Screens;
 
     /// <summary>
     /// Holds which shop item is displayed and events that let the view scroll to a currency

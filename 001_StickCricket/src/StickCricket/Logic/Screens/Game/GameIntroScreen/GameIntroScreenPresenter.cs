@@ -15,6 +15,6 @@ namespace StickCricket.Logic.Screens.Game.GameIntroScreen
         {
         }
 
-        public override int ScreenID => (int)GameScreenType.GameIntro;
+        public override int ScreenID => (int)GameScreenType.Intro;
     }
 }

@@ -22,7 +22,7 @@ namespace StickCricket.Logic.Screens.Game.GameWonScreen
         /// </summary>
         void onContinueButtonPressed()
         {
-            Section.TransitionToScreen(GameScreenType.Result);
+            Section.TransitionToScreen(GameScreenType.ResultScreen);
         }
     }
 }

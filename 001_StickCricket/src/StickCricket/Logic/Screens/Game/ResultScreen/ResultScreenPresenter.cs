@@ -15,7 +15,7 @@ namespace StickCricket.Logic.Screens.Game.ResultScreen
             View.ContinueButtonPressed += onContinueButtonClicked;
         }
 
-        public override int ScreenID => (int)GameScreenType.Result;
+        public override int ScreenID => (int)GameScreenType.ResultScreen;
 
         protected override void PostLoad()
         {
@@ -33,7 +33,7 @@ namespace StickCricket.Logic.Screens.Game.ResultScreen
 
         void onContinueButtonClicked()
         {
-            Section.TransitionToScreen(GameScreenType.Rewards);
+            Section.TransitionToScreen(GameScreenType.GameRewards);
         }
 
         void setupLeaderboardUI()

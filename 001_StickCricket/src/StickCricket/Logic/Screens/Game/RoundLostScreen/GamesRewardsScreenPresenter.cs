@@ -28,7 +28,7 @@ namespace StickCricket.Logic.Screens.Game.RoundLostScreen
             View.RewardsScreenActive += onRewardsScreenActive;
         }
 
-        public override int ScreenID => (int)GameScreenType.Rewards;
+        public override int ScreenID => (int)GameScreenType.GameRewards;
 
         void onConitueButtonPressed()
         {
@@ -50,7 +50,7 @@ namespace StickCricket.Logic.Screens.Game.RoundLostScreen
                 {
                     setupHeadToHeadUI();
                 }
-                else if(mode.Type == GameModeType.BattleRoyal)
+                else if(mode.Type == ModeType.BattleRoyale)
                 {
                     setupBattleRoyalUI();
                 }

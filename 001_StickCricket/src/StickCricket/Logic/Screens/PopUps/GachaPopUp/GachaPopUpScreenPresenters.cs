@@ -1,6 +1,7 @@
 using StickCricket.Logic.Consumables;
 using StickCricket.Logic.Core;
 using StickCricket.Logic.Gacha;
+using StickCricket.Logic.Screens.FrontEnd;
 using StickCricket.Logic.Screens.FrontEnd.Shop;
 using StickCricket.Logic.Sections;
 using System;
@@ -155,7 +156,7 @@ namespace StickCricket.Logic.Screens.PopUps.GachaPopUp
             {
                 // Without enough hard currency, the shop opens on the hard currency section.
                 Globals.PlayerData.GetDataModel<ShopScreenModel>().GotoHard();
-                Globals.SectionController.CurrentSection.TransitionToScreen(FrontEndScreenType.Shop);
+                Globals.SectionController.CurrentSection.TransitionToScreen((int)FrontEndScreenType.Shop);
             }
         }
     }

@@ -62,7 +62,7 @@ namespace StickCricket.Logic.Screens.PopUps.StorePopUp
 
             // Dismissed before the transition so the paused screen resumes first.
             DismissPopUp();
-            Globals.SectionController.CurrentSection.TransitionToScreen((int)FrontEndScreenType.GachaOpening);
+            Globals.SectionController.CurrentSection.TransitionToScreen((int)FrontEndScreenType.GachaReward);
         }
     }
 }

@@ -63,7 +63,7 @@ namespace StickCricket.Logic.Screens.PopUps.UpdateRewardPopup
 
             // Dismissed before transitioning so the paused screen resumes first.
             DismissPopUp();
-            Globals.SectionController.CurrentSection.TransitionToScreen((int)FrontEndScreenType.GachaOpening);
+            Globals.SectionController.CurrentSection.TransitionToScreen((int)FrontEndScreenType.GachaReward);
         }
     }
 }

@@ -8,7 +8,6 @@ using StickCricket.View.Screens.FrontEnd.Common.TopConsumables;
 using PriveZa.Screens.Controller;
 using PriveZa.Screens.Presenter;
 using Tech.Flow;
-using Tech.Logging;
 
 namespace StickCricket.View.Screens.FrontEnd.Common
 {

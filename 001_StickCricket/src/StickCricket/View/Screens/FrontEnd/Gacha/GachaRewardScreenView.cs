@@ -5,21 +5,12 @@ using Spine;
 using Spine.Unity;
 using StickCricket.Logic.Consumables;
 using StickCricket.Logic.Core;
-using StickCricket.Logic.Core.Analytics;
 using StickCricket.Logic.Data;
 using StickCricket.Logic.Meta;
 using StickCricket.Logic.Meta.Data.Cards;
 using StickCricket.Logic.Screens.FrontEnd;
 using StickCricket.Logic.Screens.FrontEnd.Gacha;
-using StickCricket.Logic.Screens.PopUps.CardPopUps;
 using StickCricket.Logic.Sections;
-using StickCricket.Tech.Complex.API;
-using StickCricket.Tech.Complex.API.Game.UserVariant;
-using StickCricket.Tech.Complex.API.Infrastructure.PlayerService;
-using StickCricket.Tech.Facebook;
-using StickCricket.Tech.Unity.Attributes;
-using StickCricket.Tech.Unity.Humanizer;
-using StickCricket.Tech.Unity.ServiceLocator;
 using StickCricket.View.Core;
 using StickCricket.View.Screens.FrontEnd.Gacha.RewardCards;
 using StickCricket.View.Screens.Inventory;
@@ -135,9 +126,9 @@ namespace StickCricket.View.Screens.FrontEnd.Gacha
                 // SetupUI runs twice on currency cards: once generically through
                 // setupGachaRewardCard with strings, then the typed overload with raw ints.
                 SoftGachaRewardCardView card = _masterSoftGachaRewardCard.CloneInstantiate<SoftGachaRewardCardView>();
-                setupGachaRewardCard(card, Model.GachaOpening.Rewards.SoftCurrencyAmount, GameGlobals.ConsumablesManager.GetConsumableAmount(ConsumableType.SoftCurrency));
+                setupGachaRewardCard(card, Model.GachaOpening.Rewards.SoftCurrencyAmount, Globals.ConsumablesManager.GetConsumableAmount(ConsumableType.SoftCurrency));
 
-                card.SetupUI(Model.GachaOpening.Rewards.SoftCurrencyAmount, GameGlobals.ConsumablesManager.GetConsumableAmount(ConsumableType.SoftCurrency));
+                card.SetupUI(Model.GachaOpening.Rewards.SoftCurrencyAmount, Globals.ConsumablesManager.GetConsumableAmount(ConsumableType.SoftCurrency));
 
                 setupCardView(CardType.Soft, index);
 
@@ -149,9 +140,9 @@ namespace StickCricket.View.Screens.FrontEnd.Gacha
             {
 
                 HardGachaRewardCardView card = _masterHardGachaRewardCard.CloneInstantiate<HardGachaRewardCardView>();
-                setupGachaRewardCard(card, Model.GachaOpening.Rewards.HardCurrencyAmount, GameGlobals.ConsumablesManager.GetConsumableAmount(ConsumableType.HardCurrency));
+                setupGachaRewardCard(card, Model.GachaOpening.Rewards.HardCurrencyAmount, Globals.ConsumablesManager.GetConsumableAmount(ConsumableType.HardCurrency));
 
-                card.SetupUI(Model.GachaOpening.Rewards.HardCurrencyAmount, GameGlobals.ConsumablesManager.GetConsumableAmount(ConsumableType.HardCurrency));
+                card.SetupUI(Model.GachaOpening.Rewards.HardCurrencyAmount, Globals.ConsumablesManager.GetConsumableAmount(ConsumableType.HardCurrency));
 
                 setupCardView(CardType.Hard, index);
 
@@ -336,13 +327,13 @@ namespace StickCricket.View.Screens.FrontEnd.Gacha
 
                 case CardType.Hard:
                     cardView = _masterHardCardView.CloneInstantiate<BaseCardView>();
-                    cardView.SetupCurrencyCard(Model.GachaOpening.Rewards.HardCurrencyAmount, GameGlobals.ConsumablesManager.GetConsumableAmount(ConsumableType.HardCurrency));
+                    cardView.SetupCurrencyCard(Model.GachaOpening.Rewards.HardCurrencyAmount, Globals.ConsumablesManager.GetConsumableAmount(ConsumableType.HardCurrency));
 
                     break;
 
                 case CardType.Soft:
                     cardView = _masterSoftCardView.CloneInstantiate<BaseCardView>();
-                    cardView.SetupCurrencyCard(Model.GachaOpening.Rewards.SoftCurrencyAmount, GameGlobals.ConsumablesManager.GetConsumableAmount(ConsumableType.SoftCurrency));
+                    cardView.SetupCurrencyCard(Model.GachaOpening.Rewards.SoftCurrencyAmount, Globals.ConsumablesManager.GetConsumableAmount(ConsumableType.SoftCurrency));
                     break;
 
                 default:

@@ -11,15 +11,13 @@ using StickCricket.Logic.Screens.FrontEnd.Shop;
 using StickCricket.Logic.Screens.PopUps.GoPopUp;
 using StickCricket.View.Screens.Inventory;
 using TMPro;
-using Tech.Extensions;
 using Tech.Flow;
 using Tech.Unity;
-using Tech.Unity.External;
 using UnityEngine;
 using UnityEngine.UI;
 
-using static StickCricket.Generated._Assets;
-using static StickCricket.Generated._Assets._Menus;
+using _Assets = StickCricket.Generated._Assets;
+using _Menus = StickCricket.Generated._Assets._Menus;
 using static StickCricket.Generated._Assets._Menus.Inventory;
 
 using StickCricket.View.Flow;
@@ -48,7 +46,7 @@ namespace StickCricket.View.Screens.FrontEnd.Inventory
 
         public BatCardDetailPopupView(Scope scope) : base(scope)
         {
-            _insertedCardView = new BaseCardView(scope, CardType.Bat);
+            _insertedCardView = new BaseCardView(scope, CardType.Bat, true);
         }
 
         protected override object PrefabKey => CardBatDetail;

@@ -2,8 +2,9 @@ namespace StickCricket.View.Screens.FrontEnd.Inventory
 {
 	using System;
 	using StickCricket.Generated._Assets._Menus;
+	using _Assets = StickCricket.Generated._Assets;
 	using StickCricket.Logic.Consumables;
-	using StickCricket.Logic.Core.Globals;
+	using StickCricket.Logic.Core;
 	using StickCricket.Logic.Data;
 	using StickCricket.Logic.Meta;
 	using StickCricket.Logic.Meta.Data.Bowlers;
@@ -18,7 +19,7 @@ namespace StickCricket.View.Screens.FrontEnd.Inventory
 	using Tech.Unity;
 	using UnityEngine;
 	using UnityEngine.UI;
-	using View.Flow;
+	using StickCricket.View.Flow;
 
 	/// <summary>
 	/// Detail panel for one bowler card: current, next and max level stats, plus upgrade and use
@@ -279,7 +280,7 @@ namespace StickCricket.View.Screens.FrontEnd.Inventory
 						Globals.PlayerData.GetDataModel<ShopScreenModel>().GotoSoft();
 						// First switches the shop model to the soft currency section, then moves
 						// to the Shop screen.
-						Globals.SectionController.CurrentSection.TransitionToScreen((int)ScreenType.Shop, false);
+						Globals.SectionController.CurrentSection.TransitionToScreen((int)Logic.Screens.FrontEnd.FrontEndScreenType.Shop, false);
 
 					},
 					"GO");

@@ -2,16 +2,17 @@ namespace StickCricket.View.Screens.FrontEnd.Inventory
 {
 	using System;
 	using StickCricket.Generated._Assets._Menus;
+	using _Assets = StickCricket.Generated._Assets;
 	using StickCricket.Logic.Data;
 	using StickCricket.Logic.Meta.Data.Bowlers;
 	using StickCricket.Logic.Meta.Data.Cards;
 	using StickCricket.Logic.Screens.FrontEnd.Inventory;
 	using StickCricket.View.Screens.Inventory;
-	using Logic.Core.Globals;
+	using Logic.Core;
 	using Tech.Unity;
 	using UnityEngine;
 	using UnityEngine.UI;
-	using View.Flow;
+	using StickCricket.View.Flow;
 
 	/// <summary>
 	/// Lets the player pick one of four deck bowlers and compare it with the selected card before

@@ -2,14 +2,15 @@ namespace StickCricket.View.Screens.FrontEnd.Inventory
 {
 	using System;
 	using StickCricket.Generated._Assets._Menus;
+	using _Assets = StickCricket.Generated._Assets;
 	using StickCricket.Logic.Data;
 	using StickCricket.Logic.Meta.Data.Cards;
 	using StickCricket.Logic.Screens.FrontEnd.Inventory;
-	using Logic.Core.Globals;
+	using Logic.Core;
 	using Tech.Unity;
 	using UnityEngine;
 	using UnityEngine.UI;
-	using View.Flow;
+	using StickCricket.View.Flow;
 
 	/// <summary>
 	/// Side-by-side comparison of a selected bat card with a deck bat card. Only the selected

@@ -2,11 +2,12 @@ namespace StickCricket.View.Screens.FrontEnd.Inventory
 {
 	using System;
 	using StickCricket.Generated._Assets._Menus;
+	using _Assets = StickCricket.Generated._Assets;
 	using StickCricket.Logic.Data;
 	using StickCricket.Logic.Meta.Data.Cards;
 	using StickCricket.Logic.Screens.FrontEnd.Inventory;
 	using Tech.Unity;
-	using View.Flow;
+	using StickCricket.View.Flow;
 
 	/// <summary>
 	/// Single card detail popup for either card type. The use button is hidden, so CardSelected is

@@ -7,20 +7,17 @@ namespace StickCricket.View.Screens.FrontEnd.Inventory
     using StickCricket.Logic.Screens.FrontEnd.Inventory;
     using StickCricket.Logic.Data;
     using StickCricket.Logic.Game.Data;
-    using StickCricket.Logic.Game.Skins;
     using StickCricket.Logic.Meta;
     using StickCricket.Logic.Meta.Data.Cards;
-    using StickCricket.Logic.Meta.Data.Skins;
     using StickCricket.Logic.Sections;
     using StickCricket.View.Core;
-    using StickCricket.View.Screens.FrontEnd.LevelStore;
     using PriveZa.Screens.Presenter;
-    using StickCricket.View.Screens.Gameplay;
     using StickCricket.View.Screens.Inventory;
     using StickCricket.View.Screens.View;
 
     using UnityEngine;
     using StickCricket.Generated;
+    using _Assets = StickCricket.Generated._Assets;
 
     /// <summary>
     /// Screen listing the player's deck (four bowler cards and one bat card), the collected cards
@@ -125,7 +122,7 @@ namespace StickCricket.View.Screens.FrontEnd.Inventory
                 _playerBowlerDeckCards[i].AnchorBaseCardToParent(_layout.PlayerBowlerDeckCardParents[i].gameObject, Vector2.zero);
                 
                 InventoryCardData cardData = InventoryModel.OwnedCards[playerDeck.BowlerDeckCardIDs[i]];
-                _playerBowlerDeckCards[i].SetupCard(cardData, bypassAnchoring: false);
+                _playerBowlerDeckCards[i].SetupCard(cardData, false);
 
                 _playerBowlerDeckCards[i].OnCardSelected += OnDeckCardClicked;
             }
@@ -134,7 +131,7 @@ namespace StickCricket.View.Screens.FrontEnd.Inventory
 
             _playerBatDeckCard = _masterBatCollectedCardView.CloneInstantiate<BaseCardView>();
             _playerBatDeckCard.AnchorBaseCardToParent(_layout.PlayerBatDeckCardParent.gameObject, Vector2.zero);
-            _playerBatDeckCard.SetupCard(batCardData, bypassAnchoring: false);
+            _playerBatDeckCard.SetupCard(batCardData, false);
             _playerBatDeckCard.OnCardSelected += OnDeckCardClicked;
             
         }
@@ -167,11 +164,11 @@ namespace StickCricket.View.Screens.FrontEnd.Inventory
             for (int i = 0; i < _playerBowlerDeckCards.Length; i++)
             {
                 InventoryCardData cardData = InventoryModel.OwnedCards[playerDeck.BowlerDeckCardIDs[i]];
-                _playerBowlerDeckCards[i].SetupCard(cardData, bypassAnchoring: false);
+                _playerBowlerDeckCards[i].SetupCard(cardData, false);
             }
 
             InventoryCardData batCardData = InventoryModel.OwnedCards[playerDeck.BatDeckCardID];
-            _playerBatDeckCard.SetupCard(batCardData, bypassAnchoring: false);
+            _playerBatDeckCard.SetupCard(batCardData, false);
         }
 
 
@@ -266,7 +263,7 @@ namespace StickCricket.View.Screens.FrontEnd.Inventory
                     
                     cardView.AnchorBaseCardToParent(_layout.PlayerCollectedCardsRectTransform.gameObject, targetPos);
                     
-                    cardView.SetupCard(datas[i], bypassAnchoring: false);
+                    cardView.SetupCard(datas[i], false);
                     cardView.OnCardSelected += onCollectedCardClicked;
                     
                     _collectedCardViews.Add(cardView);
@@ -326,7 +323,7 @@ namespace StickCricket.View.Screens.FrontEnd.Inventory
                     
                 // Uncollected cards are set up by ID at level 0 since there is no owned inventory
                 // entry for them.
-                cardView.SetupCard(uncollectedCards[i].ID, level: 0);
+                cardView.SetupCard(uncollectedCards[i].ID, cardLevel: 0);
                 _unCollectedCardViews.Add(cardView);
             }
 
@@ -429,14 +426,14 @@ namespace StickCricket.View.Screens.FrontEnd.Inventory
             {
                 if (_playerBowlerDeckCards[i].CardID == cardID)
                 {
-                    _playerBowlerDeckCards[i].SetupCard(cardData, bypassAnchoring: false);
+                    _playerBowlerDeckCards[i].SetupCard(cardData, false);
                     return;
                 }
             }
 
             if (_playerBatDeckCard.CardID == cardID)
             {
-                _playerBatDeckCard.SetupCard(cardData, bypassAnchoring: false);
+                _playerBatDeckCard.SetupCard(cardData, false);
                 return;
             }
 
@@ -444,7 +441,7 @@ namespace StickCricket.View.Screens.FrontEnd.Inventory
             {
                 if (_collectedCardViews[i].CardID == cardID)
                 {
-                    _collectedCardViews[i].SetupCard(cardData, bypassAnchoring: false);
+                    _collectedCardViews[i].SetupCard(cardData, false);
                     return;
                 }
             }

@@ -7,7 +7,6 @@ using Tech.General;
 using StickCricket.View.Screens.View;
 using UnityEngine;
 using Tech.Unity;
-using Tech.Unity.ObjectBinding;
 using StickCricket.Logic.Consumables;
 using StickCricket.Logic.Core;
 using StickCricket.Logic.Data;
@@ -99,6 +98,7 @@ namespace StickCricket.View.Screens.FrontEnd.LevelSelect
         protected override void PostLoad()
         {
             base.PostLoad();
+            new LevelSelectScreenLayout(Physical.GameObject).BackButton.onClick.AddListener(onBackButtonPressed);
             
             // itemPresenterCreator runs as the views are made, so _itemPresenters is filled from
             // here on.

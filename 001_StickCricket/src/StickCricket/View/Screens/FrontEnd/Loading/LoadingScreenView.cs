@@ -1,13 +1,9 @@
 using System.Collections;
 using StickCricket.Logic.Screens.FrontEnd.Loading;
-using StickCricket.Screens.FrontEnd.Loading;
 using StickCricket.View.Screens.View;
-using PriveZa.Assets.Procedural;
 using PriveZa.Screens.Presenter;
-using PriveZa.View.Core;
 using TMPro;
 using Tech.Flow;
-using Tech.Unity.Utils;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,4 +1,5 @@
 using StickCricket.Generated;
+using _Assets = StickCricket.Generated._Assets;
 using StickCricket.Logic.Sections;
 
 namespace StickCricket.View.Screens.FrontEnd.Lobby

@@ -37,7 +37,7 @@ namespace StickCricket.View.Screens.FrontEnd.Lobby
         private TextMeshProUGUI _potText;
 
         private Transform _playerSpawnPoint;
-        private PlayerCharacter.PlayerCharacter _playerCharacter;
+        private StickCricket.View.PlayerCharacter.PlayerCharacter _playerCharacter;
         private BaseCardView[] _deckCardViews;
 
         public LobbyPlayerItemView(Scope scope, GameObject prefab, BaseCardView cardView) : base(scope, "StickCricketPhysical")
@@ -135,7 +135,7 @@ namespace StickCricket.View.Screens.FrontEnd.Lobby
             _potText.text = Globals.PlayerData.GetDataModel<Logic.Screens.FrontEnd.Lobby.LobbyScreenModel>().GameSettings.StadiumData.EntryFee.ToString();
             _playerColourImage.color = playerIdentity.uiDisplayColour;
 
-            _playerCharacter = new PlayerCharacter.PlayerCharacter(Scope, data, CharacterDisplay.Lobby, _playerSpawnPoint, false);
+            _playerCharacter = new StickCricket.View.PlayerCharacter.PlayerCharacter(Scope, data, CharacterDisplay.Lobby, _playerSpawnPoint, false);
 
             // The card data must hold at least as many bowler IDs and levels as the slot has card
             // views.

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using StickCricket.Generated;
+using _Assets = StickCricket.Generated._Assets;
 using StickCricket.Logic.Ads;
 using StickCricket.Logic.Core;
 using StickCricket.Logic.Data;
@@ -10,7 +11,6 @@ using StickCricket.Logic.Meta;
 using StickCricket.Logic.Screens;
 using StickCricket.Logic.Screens.FrontEnd.MainMenu;
 using StickCricket.Logic.Screens.Game;
-using StickCricket.Logic.Screens.LoadingScreen;
 using StickCricket.Logic.Screens.PopUps;
 using StickCricket.Logic.Screens.PopUps.UpdateRewardPopup;
 using StickCricket.Logic.Sections;
@@ -29,7 +29,6 @@ using UnityEngine.UI;
 using Tech.General;
 using Tech.Flow;
 using StickCricket.Logic.Screens.FrontEnd.OnBoarding;
-using StickCricket.Logic.MatchAwards;
 
 namespace StickCricket.View.Screens.FrontEnd.MainMenu
 {

@@ -1,5 +1,6 @@
 using System;
 using StickCricket.Generated;
+using _Assets = StickCricket.Generated._Assets;
 using StickCricket.Logic.Core;
 using StickCricket.Logic.Data;
 using StickCricket.Logic.Meta;
@@ -7,7 +8,6 @@ using StickCricket.Logic.Meta.Data.Uniforms;
 using StickCricket.Logic.PlayerCharacter;
 using StickCricket.Logic.Screens.FrontEnd.PlayerCharacter;
 using StickCricket.Logic.Screens.PopUps;
-using StickCricket.Logic.Screens.PopUps.Confirmation;
 using StickCricket.Logic.Sections;
 using StickCricket.View.Core;
 using StickCricket.View.Screens.View;
@@ -21,7 +21,6 @@ using Tech.Flow;
 using Tech.General;
 using StickCricket.View.PlayerCharacter;
 using StickCricket.View.Utility;
-using StickCricket.Logic.Screens.FrontEnd.PlayerStore;
 
 namespace StickCricket.View.Screens.FrontEnd.PlayerCharacter
 {

@@ -324,7 +324,7 @@ namespace StickCricket.View.Screens.FrontEnd.PlayerCharacter
                     // Switches the shop model to hard currency before the transition so the shop
                     // opens on that tab.
                     C.PlayerData.GetDataModel<ShopScreenModel>().GotoHard();
-                    FrontEndSection.TransitionToScreen(Logic.Data.ScreenType.Shop_Soft);
+                    FrontEndSection.TransitionToScreen((int)FrontEndScreenType.Shop);
                 }, "GO");
                 C.PopUps.Show(PopUpScreenType.Go);
             }

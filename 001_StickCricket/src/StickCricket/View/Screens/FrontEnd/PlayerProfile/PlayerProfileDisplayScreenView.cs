@@ -4,6 +4,7 @@ namespace StickCricket.View.Screens.FrontEnd.PlayerProfile
     using System;
     using System.Collections;
     using StickCricket.Generated;
+    using _Assets = StickCricket.Generated._Assets;
     using StickCricket.View.Core;
     using StickCricket.View.PlayerCharacter;
     using StickCricket.View.Screens.View;

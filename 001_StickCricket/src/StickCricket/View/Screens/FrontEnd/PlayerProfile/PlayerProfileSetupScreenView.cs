@@ -1,6 +1,7 @@
 namespace StickCricket.View.Screens.FrontEnd.PlayerProfile
 {
     using StickCricket.Generated;
+    using _Assets = StickCricket.Generated._Assets;
     using StickCricket.Logic.Core;
     using StickCricket.Logic.Data;
     using StickCricket.View.Core;

@@ -4,11 +4,11 @@ namespace StickCricket.View.Screens.FrontEnd.Settings
    
     using UnityEngine;
     using Generated;
+    using _Assets = StickCricket.Generated._Assets;
     using StickCricket.View.Utility;
     using Tech.Unity;
     using TMPro;
 
-    using CameraView = StickCricket.View.CameraManager.CameraView;
     /// <summary>
     /// Disclaimer overlay; the back button hides it and then raises BackButtonPressed.
     /// </summary>

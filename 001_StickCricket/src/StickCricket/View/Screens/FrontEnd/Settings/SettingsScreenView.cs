@@ -1,10 +1,10 @@
 namespace StickCricket.View.Screens.FrontEnd.Settings
 {
     using StickCricket.Generated;
+    using _Assets = StickCricket.Generated._Assets;
     using StickCricket.Logic.Core;
     using StickCricket.Logic.Data;
     using StickCricket.Logic.Screens.FrontEnd.Settings;
-    using StickCricket.View.CameraManager;
     using StickCricket.View.Core;
     using StickCricket.View.Screens.PopUps;
     using StickCricket.View.Screens.View;

@@ -1,18 +1,15 @@
 using System;
 using Tech.Flow;
 using UnityEngine;
-using CricketCore.Logic.Screens.FrontEnd.Shop;
 using StickCricket.View.Screens.View;
 using StickCricket.Logic.Sections;
 using StickCricket.Logic.Screens.FrontEnd.Shop;
-using StickCricket.Logic.Screens.View;
 using StickCricket.Logic.Meta;
 using StickCricket.View.Screens.FrontEnd.Shop.ShopItems;
 using System.Collections.Generic;
 using StickCricket.Generated;
+using _Assets = StickCricket.Generated._Assets;
 using StickCricket.Logic.Core;
-using StickCricket.Audio;
-using CricketCore.Logic.Screens.GameOptions;
 using StickCricket.View.Screens.FrontEnd.Shop.ShopScroller;
 using StickCricket.Logic.Meta.Data.Currency;
 

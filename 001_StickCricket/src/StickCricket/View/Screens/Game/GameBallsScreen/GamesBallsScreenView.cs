@@ -111,7 +111,7 @@ namespace StickCricket.View.Screens.Game.GameBallsScreen
             {
                 headToHeadLogic(roundScores);
             }
-            else if(mode.Type == ModeType.BattleRoyal)
+            else if(mode.Type == ModeType.BattleRoyale)
             {
                 battleRoyalLogic(roundScores);
             }

@@ -22,7 +22,7 @@ namespace StickCricket.View.Screens.Game.GameRewardsScreen
                 return new HeadToHeadGameRewardsScreenView(section);
             }
             
-            if (gameMode.Type == GameModeType.BattleRoyale)
+            if (gameMode.Type == ModeType.BattleRoyale)
             {
                 return new BattleRoyalGameScreenView(section);
             }

@@ -1,5 +1,6 @@
 using System.Collections;
 using StickCricket.Generated;
+using _Assets = StickCricket.Generated._Assets;
 using StickCricket.Logic.Core;
 using StickCricket.Logic.Game.Data;
 using StickCricket.Logic.Game.Scoring;

@@ -41,6 +41,7 @@ using System.Collections;
  
  namespace StickCricket.View.Screens.Game.GameplayScreen
  {
+     using Core = StickCricket.Logic.Core;
      /// <summary>
      /// Gameplay screen shared by the head-to-head and battle royale views: loads batting, batter,
      /// identity and audio data, starts the game runner and routes the finish of a match to the
@@ -143,7 +144,7 @@ using System.Collections;
                  Core.Globals.PlayerData.GetDataModel<GameScreenModel>().DefaultBatterStats = _defaultBatStats;
              };
              
-             Future<PlayerIdentitiesObject> futurePlayerIdentities = GameGlobals.AssetManager.LoadAsync<PlayerIdentitiesObject>(Players.Player_Identities_Data, this);
+             Future<PlayerIdentitiesObject> futurePlayerIdentities = GameGlobals.AssetManager.LoadAsync<PlayerIdentitiesObject>(Generated._Assets.Players.Player_Identities_Data, this);
              loadBarrier.AddBlocker(futurePlayerIdentities);
              futurePlayerIdentities.Deleted += t =>
              {
@@ -202,14 +203,14 @@ using System.Collections;
                  // Battle royale: a winner gets the victory sequence and GameWon, a loser goes
                  // straight to results. Head-to-head always plays the victory sequence, with
                  // playerWon saying which way it went.
-                 if (gameMode.Type == GameModeType.BattleRoyale)
+                 if (gameMode.Type == ModeType.BattleRoyale)
                  {
                      if (playerWon)
                      {
                          Log.Info("Player Won");
  
                          HumanPlayerView.DoGameVictory(true);
-                         GameGlobals.AudioManager.PlayOneShotAudioAsync(Audio.cheering_T20, SectionScope);
+                         GameGlobals.AudioManager.PlayOneShotAudioAsync(Generated._Assets.Audio.cheering_T20, SectionScope);
                          this.Section.TransitionToScreen(GameScreenType.GameWon);
                      }
                      else
@@ -221,7 +222,7 @@ using System.Collections;
                  else if (gameMode.UsesHeadToHeadRules())
                  {
                      HumanPlayerView.DoGameVictory(playerWon);
-                     GameGlobals.AudioManager.PlayOneShotAudioAsync(Audio.cheering_T20, SectionScope);
+                     GameGlobals.AudioManager.PlayOneShotAudioAsync(Generated._Assets.Audio.cheering_T20, SectionScope);
  
                      this.Section.TransitionToScreen(GameScreenType.GameWon);
                  }
@@ -234,7 +235,7 @@ using System.Collections;
              // other mode shows rewards.
              HumanPlayerView.PlayerVictoryComplete += () =>
              {
-                 if (Model.GameRunner.GameModel.Settings.Mode.Type == GameModeType.BattleRoyale)
+                 if (Model.GameRunner.GameModel.Settings.Mode.Type == ModeType.BattleRoyale)
                  {
                      this.Section.TransitionToScreen(GameScreenType.ResultScreen);
                  }
@@ -252,7 +253,7 @@ using System.Collections;
              // Elimination checks are only hooked for battle royale, both after each over and
              // after each round.
              GameMode selectedGameMode = Model.GameRunner.GameModel.Settings.Mode;
-             if (selectedGameMode.Type == GameModeType.BattleRoyale)
+             if (selectedGameMode.Type == ModeType.BattleRoyale)
              {
                  Model.GameRunner.OverFinished += data =>
                  {
@@ -299,7 +300,7 @@ using System.Collections;
              {
                  if (playerScore.LastRoundHasScoreFor > 0)
                  {
-                     result = playerScore.LastRoundScore.HasLostWicket ? MatchResult.LostWicket : MatchResult.LostTooEarly;
+                     result = playerScore.LastRoundScore.HasLostWicket ? MatchResult.BowledOut : MatchResult.LostTooEarly;
                  }
                  else
                  {
@@ -420,7 +421,7 @@ using System.Collections;
              {
                  if (eliminatedPlayers[i] == Model.Player)
                  {
-                     if (Model.GameRunner.GameModel.Settings.Mode.Type == GameModeType.BattleRoyale)
+                     if (Model.GameRunner.GameModel.Settings.Mode.Type == ModeType.BattleRoyale)
                      {
                          Section.TransitionToScreen(GameScreenType.ResultScreen);
                      }
@@ -440,7 +441,7 @@ using System.Collections;
                  // Compares against PlayerIndex, so these IDs are player indices, not player data.
                  if (eliminatedPlayerIDs[i] == Model.PlayerIndex)
                  {
-                     if (Model.GameRunner.GameModel.Settings.Mode.Type == GameModeType.BattleRoyale)
+                     if (Model.GameRunner.GameModel.Settings.Mode.Type == ModeType.BattleRoyale)
                      {
                          Section.TransitionToScreen(GameScreenType.ResultScreen);
                      }

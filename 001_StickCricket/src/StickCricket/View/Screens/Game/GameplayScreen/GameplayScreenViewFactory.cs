@@ -21,7 +21,7 @@ using System;
                  return new HeadToHeadGameplayScreenView(section);
              }
  
-             if (gameMode.Type == GameModeType.BattleRoyale)
+             if (gameMode.Type == ModeType.BattleRoyale)
              {
                  return new BattleRoyaleGameplayScreenView(section);
              }

@@ -36,7 +36,7 @@ namespace StickCricket.View.Screens.Game.GameplayScreen
         public GeneralGameplayUIView(BaseGameplayScreenLayout layout, GameplayScreenView GameView) : base("Service")
         {
             this._layout = layout;
-            GameScreenModel = Core.Globals.PlayerData.GetDataModel<GameScreenModel>();
+            GameScreenModel = Logic.Core.Globals.PlayerData.GetDataModel<GameScreenModel>();
 
             var model = GameScreenModel.GameRunner;
             model.OverStarted += updateOversTextStartOver;

@@ -18,7 +18,7 @@ namespace StickCricket.View.Screens.Game.ResultsScreen
             var modeType = Globals.PlayerData.GetDataModel<GameScreenModel>().GameRunner.GameModel.Settings.Mode.Type;
             switch (modeType)
             {
-                case ModeType.BattleRoyal:
+                case ModeType.BattleRoyale:
                     return new StickCricket.View.Screens.Game.GameIntroScreen.BattleRoyaleGameIntroScreenView(section);
                 case ModeType.HeadToHead:
                 case ModeType.Tutorial:

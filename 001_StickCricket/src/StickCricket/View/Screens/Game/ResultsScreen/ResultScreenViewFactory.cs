@@ -23,7 +23,7 @@ namespace StickCricket.View.Screens.Game.ResultsScreen
 			{
 				return new HeadToHeadResultScreenView(section);
 			}
-			else if(gameMode.Type == GameModeType.BattleRoyale)
+			else if(gameMode.Type == ModeType.BattleRoyale)
 			{
 				return new BattleRoyaleResultScreenView(section);
 			}

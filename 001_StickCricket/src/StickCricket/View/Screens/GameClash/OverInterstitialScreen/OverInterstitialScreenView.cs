@@ -1,11 +1,11 @@
 using System.Collections;
 using System.Collections.Generic;
 using StickCricket.Generated;
+using _Assets = StickCricket.Generated._Assets;
 using StickCricket.Logic.Core;
 using StickCricket.Logic.Data;
 using StickCricket.Logic.Game.Data;
 using StickCricket.Logic.Game.GameRunner;
-using StickCricket.Logic.Game.Model;
 using StickCricket.Logic.Game.Scoring;
 using StickCricket.Logic.Meta;
 using StickCricket.Logic.Meta.Data.Bats;

@@ -1,5 +1,6 @@
 using System;
 using StickCricket.Generated;
+using _Assets = StickCricket.Generated._Assets;
 using StickCricket.View.Core;
 using StickCricket.View.Meta.Combined;
 using StickCricket.View.Utility;

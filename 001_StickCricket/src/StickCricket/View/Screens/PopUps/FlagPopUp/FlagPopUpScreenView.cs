@@ -1,10 +1,5 @@
 using System;
 using StickCricket.Logic.Screens.PopUps.FlagPopUp;
-using StickCricket.Logic.Screens.PopUps.LanguagePopUp;
-using StickCricket.Logic.Screens.PopUps.RulesPopUp;
-using StickCricket.View.Screens.PopUps.LanguagePopUp;
-using StickCricket.View.Screens.PopUps.RulesPopUp;
-using StickCricket.View.CoreFramework;
 using StickCricket.Generated;
 using StickCricket.Logic.Screens.FrontEnd.PlayerProfile;
 using StickCricket.View.Screens.FrontEnd.PlayerProfile;
@@ -12,6 +7,7 @@ using StickCricket.View.Screens.PopUps;
 
 namespace StickCricket.View.Screens.PopUps.FlagPopUp
 {
+    using Assets = StickCricket.Generated._Assets;
     /// <summary>
     /// Flag picker popup. It closes when a flag is chosen or the list asks to close.
     /// </summary>

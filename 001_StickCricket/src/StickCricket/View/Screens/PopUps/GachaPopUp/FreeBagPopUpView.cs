@@ -1,11 +1,11 @@
 using System;
 
 using StickCricket.Logic.Screens.PopUps.GachaPopUp;
-using StickCricket.View.CoreFramework;
 using StickCricket.Generated;
 
 namespace StickCricket.View.Screens.PopUps.GachaPopUp
 {
+    using Assets = StickCricket.Generated._Assets;
     /// <summary>
     /// Free bag popup whose only action is closing.
     /// </summary>

@@ -6,10 +6,10 @@ using StickCricket.Logic.Meta.Data.Boxes;
 using StickCricket.Logic.Screens.FrontEnd.MainMenu;
 using StickCricket.Logic.Screens.PopUps.GachaPopUp;
 using StickCricket.View.Core;
-using StickCricket.View.CoreFramework;
 
 namespace StickCricket.View.Screens.PopUps.GachaPopUp
 {
+    using Assets = StickCricket.Generated._Assets;
     /// <summary>
     /// Popup for a bag slot. It either starts an unlock or offers to fast-track the bag currently
     /// unlocking.
@@ -41,7 +41,7 @@ namespace StickCricket.View.Screens.PopUps.GachaPopUp
             _layout.FastTrackCostText.text = fastTrackCost;
             // Red marks a fast-track cost the player cannot pay.
             _layout.FastTrackCostText.color = canWeFastTrack ? UnityEngine.Color.white : UnityEngine.Color.red;
-            var boxSprites = GameGlobals.PlayerData.GetDataModel<MainMenuScreenModel>().BoxSprites;
+            var boxSprites = Globals.PlayerData.GetDataModel<MainMenuScreenModel>().BoxSprites;
             // The box's sprite asset key must exist in the main menu BoxSprites.
             _layout.BoxSprite.sprite = boxSprites[GameGlobals.MetaData.BoxesData[box.ID].GameData.SpriteAsset];
         }
@@ -67,10 +67,10 @@ namespace StickCricket.View.Screens.PopUps.GachaPopUp
         {
             // Only valid while a slot is unlocking. The timer text is cut at the first '.', so a
             // TimeSpan of 1.02:03:04 shows only "1".
-            var time = GameGlobals.GachasManager.GachaSlotManager.GetSlotUnlocking().GetTimeUntilOpened().ToString();
+            var time = Globals.GachasManager.GachaSlotManager.GetSlotUnlocking().GetTimeUntilOpened().ToString();
             var Strings = time.Split('.');
             _layout.CountdownTimerText.text = Strings[0];
-            _layout.FastTrackCostText.text = GameGlobals.GachasManager.GachaSlotManager.GetSlotUnlocking().GetFastTrackCost().ToString();
+            _layout.FastTrackCostText.text = Globals.GachasManager.GachaSlotManager.GetSlotUnlocking().GetFastTrackCost().ToString();
         }
         
         /// <summary>

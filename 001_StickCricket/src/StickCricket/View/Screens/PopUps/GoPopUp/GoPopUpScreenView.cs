@@ -2,9 +2,7 @@ using System;
 using StickCricket.Generated;
 using StickCricket.Logic.Core;
 using StickCricket.Logic.Meta.Data.Cards;
-using StickCricket.Logic.Screens.PopUps.GemShop;
 using StickCricket.Logic.Screens.PopUps.GoPopUp;
-using StickCricket.View.CoreFramework;
 using Tech.General;
 using TMPro;
 using UnityEngine.UI;
@@ -12,6 +10,7 @@ using StickCricket.View.Analytics;
 
 namespace StickCricket.View.Screens.PopUps.GoPopUp
 {
+    using Assets = StickCricket.Generated._Assets;
     /// <summary>
     /// Message popup with a Go action. Close and Go are separate events, and Go does not dismiss
     /// the popup itself.

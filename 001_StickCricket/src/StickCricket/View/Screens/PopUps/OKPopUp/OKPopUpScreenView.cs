@@ -2,9 +2,7 @@ using System;
 using StickCricket.Generated;
 using StickCricket.Logic.Core;
 using StickCricket.Logic.Meta.Data.Cards;
-using StickCricket.Logic.Screens.PopUps.GemShop;
 using StickCricket.Logic.Screens.PopUps.OKPopUp;
-using StickCricket.View.CoreFramework;
 using Tech.General;
 using TMPro;
 using UnityEngine.UI;
@@ -12,6 +10,7 @@ using StickCricket.View.Analytics;
 
 namespace StickCricket.View.Screens.PopUps.OKPopUp
 {
+    using Assets = StickCricket.Generated._Assets;
     /// <summary>
     /// Plain message popup. Both the close and OK buttons dismiss it without any other result.
     /// </summary>

@@ -1,14 +1,12 @@
 using System;
 using StickCricket.Generated._Assets;
+using _Menus = StickCricket.Generated._Assets._Menus;
 using StickCricket.Logic.Core;
 using StickCricket.Logic.Meta.Data.Boxes;
 using StickCricket.Logic.Meta.Data.Currency;
-using StickCricket.Logic.Screens.FrontEnd.DeckConfiguration;
 using StickCricket.Logic.Screens.FrontEnd.MainMenu;
 using StickCricket.Logic.Screens.PopUps.StorePopUp;
 using StickCricket.View.Core;
-using StickCricket.View.Gameplay.Player.SpriteSheets;
-using StickCricket.View.Screens.FrontEnd.DeckConfiguration.Card;
 using TMPro;
 using Tech.Unity;
 using UnityEngine;

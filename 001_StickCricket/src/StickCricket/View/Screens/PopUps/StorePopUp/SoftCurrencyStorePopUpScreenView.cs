@@ -1,5 +1,6 @@
 using System;
 using StickCricket.Generated._Assets;
+using _Menus = StickCricket.Generated._Assets._Menus;
 using StickCricket.Logic.Meta.Data.Currency;
 using StickCricket.Logic.Screens.PopUps.StorePopUp;
 using TMPro;

@@ -13,7 +13,7 @@ namespace StickCricket.Logic.Screens.FrontEnd.Common.BottomNavigation
 {
 	public class BottomNavigationScreenPresenter : GarteNoScreenPresenter<IBottomNavigationScreenView, BottomNavigationScreenModel, FrontEndSection>
 	{
-		public override int ScreenID {get {return (int)FrontEndScreenType.BottomNavigation;}}
+		public override int ScreenID {get {return (int)CommonScreenType.BottomNavigation;}}
 
 		public BottomNavigationScreenPresenter(IScreenView view, FrontEndSection section) : base((IBottomNavigationScreenView)view, section, "GarteNoScreenPresenter")
 		{
@@ -27,7 +27,7 @@ namespace StickCricket.Logic.Screens.FrontEnd.Common.BottomNavigation
 	    {
 	        Section.TransitionToScreen(FrontEndScreenType.MainMenu);
 
-	        Globals.AdsManager.ShowInterstital(AdPlacementUtility.GetPlacmentString(AdPlacementTypes.DisplayAdvertising), adType: DisplayAdTypes.FromMenuChange);
+	        Globals.AdsManager.ShowInterstital(AdPlacementUtility.GetPlacmentString(AdPlacementTypes.DisplayAdvertising), true, DisplayAdTypes.FromMenuChange);
 	    }
     }
 }

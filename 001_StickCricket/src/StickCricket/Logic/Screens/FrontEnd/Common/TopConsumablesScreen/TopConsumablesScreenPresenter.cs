@@ -22,7 +22,7 @@ namespace StickCricket.Logic.Screens.FrontEnd.Common.TopConsumablesScreen
 {
 	public class TopConsumablesScreenPresenter : GarteNoScreenPresenter<ITopConsumablesScreenView, TopConsumablesScreenModel, FrontEndSection>
 	{
-	    public override int ScreenID { get { return (int)FrontEndScreenType.TopBar; } }
+	    public override int ScreenID { get { return (int)CommonScreenType.TopConsumables; } }
 
 		private bool _isAddingSoft;
 		private bool _isAddingTrophies;
@@ -59,12 +59,12 @@ namespace StickCricket.Logic.Screens.FrontEnd.Common.TopConsumablesScreen
 
         private void gotoProfileScreen()
         {
-            Section.TransitionToScreen((int)FrontEndScreenType.Profile, false);
+            Section.TransitionToScreen((int)FrontEndScreenType.PlayerProfileDisplay, false);
         }
 
         private void gotoSettingsScreen()
         {
-            Section.TransitionToScreen((int)FrontEndScreenType.SettingsMenu, false);
+            Section.TransitionToScreen((int)FrontEndScreenType.Settings, false);
         }
 
         private void goToShop()
@@ -79,7 +79,7 @@ namespace StickCricket.Logic.Screens.FrontEnd.Common.TopConsumablesScreen
         {
             Section.TransitionToScreen(FrontEndScreenType.MainMenu);
 
-            Globals.AdsManager.ShowInterstital(AdPlacementUtility.GetPlacmentString(AdPlacementTypes.DisplayAdvertising), adType: StickCricket.View.Ads.DisplayAdTypes.FromMenuChange);
+            Globals.AdsManager.ShowInterstital(AdPlacementUtility.GetPlacmentString(AdPlacementTypes.DisplayAdvertising), true, StickCricket.View.Ads.DisplayAdTypes.FromMenuChange);
 		}
 
 		private void consumableSubtracted(ConsumableType type, int amount)

@@ -9,7 +9,7 @@ namespace StickCricket.View.Meta.Game.Data.Bats
         public uint ID { get; private set; }
         
         // The material to set onto the 3D bat in the Cricket ball launcher
-        public Bats BatMaterial;
+        public Generated._Assets._Game._Batter.Bats BatMaterial;
 
         public Alternate_Shots SpecialBattingAction;
         

@@ -1,5 +1,6 @@
 using System;
 using StickCricket.Generated;
+using _Assets = StickCricket.Generated._Assets;
 using StickCricket.Logic.Screens.FrontEnd.Common.BottomNavigation;
 using StickCricket.Logic.Sections;
 using StickCricket.View.Core;

@@ -1,5 +1,6 @@
 using System;
 using StickCricket.Generated;
+using _Assets = StickCricket.Generated._Assets;
 using StickCricket.Logic.Consumables;
 using StickCricket.Logic.Core;
 using StickCricket.Logic.Data;

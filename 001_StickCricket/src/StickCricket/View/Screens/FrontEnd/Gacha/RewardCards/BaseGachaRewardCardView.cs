@@ -1,15 +1,12 @@
 using StickCricket.Logic.Core;
 using StickCricket.Logic.Data;
 using StickCricket.Logic.Meta.Data.Cards;
-using StickCricket.Tech.Unity.Attributes;
 using StickCricket.View.Core;
 using StickCricket.View.Screens.Inventory;
 using StickCricket.View.Utility;
 using PriveZa.Screens.Presenter;
 using TMPro;
 using UnityEngine.UI;
-using StickCricket.Tech.Unity;
-using StickCricket.Tech.Unity.ServiceLocator;
 using StickCricket.Generated;
 
 namespace StickCricket.View.Screens.FrontEnd.Gacha.RewardCards

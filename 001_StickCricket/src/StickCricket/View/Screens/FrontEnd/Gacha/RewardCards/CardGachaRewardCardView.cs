@@ -14,8 +14,8 @@ using UnityEngine.UI;
 using StickCricket.Logic.Utility.Analytics;
 using StickCricket.View.Screens.FrontEnd.Gacha;
 
-using static StickCricket.Generated._Assets;
-using static StickCricket.Generated._Assets._Menus;
+using _Assets = StickCricket.Generated._Assets;
+using _Menus = StickCricket.Generated._Assets._Menus;
 using static StickCricket.Generated._Assets._Menus.Gacha;
 
 namespace StickCricket.View.Screens.FrontEnd.Gacha.RewardCards
@@ -59,7 +59,7 @@ namespace StickCricket.View.Screens.FrontEnd.Gacha.RewardCards
             _startingAmount = _total - _amount;
             
             if (card.CardType == CardType.Bat) {
-                _cardView = new BaseCardView(Scope, _layout.BatCardObject);
+                _cardView = new BaseCardView(Scope, _layout.BatCardObject, true);
                 
                 // Entries is indexed by CardLevel here, so this reads the next level's entry,
                 // whose CardUpgrade is the card count needed to reach it.
@@ -68,7 +68,7 @@ namespace StickCricket.View.Screens.FrontEnd.Gacha.RewardCards
             else if (card.CardType == CardType.Bowler) {
                 _nextAmount = MetaData.Instance.BowlerStats[card.CardData.ItemID].Entries[card.CardLevel].CardUpgrade;
 
-                _cardView = new BaseCardView(Scope, _layout.BowlerCardObject);
+                _cardView = new BaseCardView(Scope, _layout.BowlerCardObject, true);
             }
             
             SetTotalText($"{_startingAmount} / {_nextAmount}");

@@ -9,8 +9,8 @@ using Tech.Unity;
 using UnityEngine;
 using UnityEngine.UI;
 
-using static StickCricket.Generated._Assets;
-using static StickCricket.Generated._Assets._Menus;
+using _Assets = StickCricket.Generated._Assets;
+using _Menus = StickCricket.Generated._Assets._Menus;
 using static StickCricket.Generated._Assets._Menus.Gacha;
 
 namespace StickCricket.View.Screens.FrontEnd.Gacha.RewardCards

@@ -3,13 +3,9 @@ namespace StickCricket.View.Screens.FrontEnd.Shop.ShopItems
     using StickCricket.Logic.Core;
     using StickCricket.Logic.Meta.Data.Currency;
     using StickCricket.Logic.Screens.PopUps;
-    using StickCricket.Logic.Screens.PopUps.PromptPopUp;
-    using StickCricket.Logic.Screens.PopUps.PromptPopUp.Data;
     using StickCricket.Logic.Screens.PopUps.StorePopUp;
     using StickCricket.Logic.Utility.Analytics;
-    using PriveZa.Action;
     using PriveZa.Core;
-    using PriveZa.Notifications;
     using System;
     using Tech.General;
     using Action = System.Action;

@@ -3,6 +3,7 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using StickCricket.Generated._Assets;
+using _Assets = StickCricket.Generated._Assets;
 using StickCricket.Logic.Meta.Data.Currency;
 using StickCricket.Meta;
 using StickCricket.Meta.Gacha;

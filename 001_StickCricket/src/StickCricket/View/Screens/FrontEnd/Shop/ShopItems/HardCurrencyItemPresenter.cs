@@ -4,7 +4,6 @@ namespace StickCricket.View.Screens.FrontEnd.Shop.ShopItems
     using StickCricket.Logic.Core;
     using StickCricket.Logic.Meta.Data.Currency;
     using StickCricket.Logic.Utility.Analytics;
-    using PriveZa.Notifications;
     using Tech.General;
     /// <summary>
     /// Shop entry that buys premium currency through the purchase manager.

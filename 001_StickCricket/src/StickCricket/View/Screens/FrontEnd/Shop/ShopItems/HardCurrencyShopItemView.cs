@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using StickCricket.Logic.Meta.Data.Currency;
 using StickCricket.Generated._Assets;
+using _Assets = StickCricket.Generated._Assets;
 using StickCricket.Generated._Assets._ShopUI._CurrencyItems;
 using StickCricket.Logic.Core;
 using StickCricket.View.Core;
@@ -11,7 +12,6 @@ using StickCricket.View.Screens.FrontEnd.Shop.ShopScroller;
 using TMPro;
 using Tech.Unity;
 using Tech.Flow;
-using Tech.Value;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -4,8 +4,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using StickCricket.Logic.Core;
 using StickCricket.Logic.Consumables;
-using PriveZa.Services;
-using CricketCore.Logic.Screens.Designer;
 using UnityEngine.UI;
 using StickCricket.Logic.Meta.Data.Currency;
 using StickCricket.Logic.Screens.PopUps;
@@ -13,10 +11,7 @@ using StickCricket.Logic.Meta;
 using StickCricket.View.Screens.FrontEnd.Shop.ShopScroller;
 using StickCricket.Generated;
 using StickCricket.View.Utility;
-using PriveZa.Data.Consumables;
 using Tech.General;
-using CricketCore.View.Screens.Meta.Designer.DesignerColourGrid;
-using StickCricket.View.Screens.FrontEnd.Shop.ShopScroller.ShopIcons;
 
 namespace StickCricket.View.Screens.FrontEnd.Shop.ShopItems
 {

@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using StickCricket.Logic.Core;
 using StickCricket.Generated;
+using _Assets = StickCricket.Generated._Assets;
 using StickCricket.Logic.Game.Data;
 using StickCricket.Logic.Game.Scoring;
 using Tech.Unity;

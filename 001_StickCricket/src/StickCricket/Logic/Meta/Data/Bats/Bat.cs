@@ -1,0 +1,8 @@
+namespace StickCricket.Logic.Meta.Data.Bats
+{
+    public class Bat
+    {
+        public uint ID;
+        public string SpecialShot;
+    }
+}

@@ -1,0 +1,6 @@
+namespace StickCricket.Logic.Screens.PopUps.FlagPopUp
+{
+    public interface IFlagPopUpScreenView : IPopUpScreenView
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace StickCricket.Logic.Screens.PopUps.GachaPopUp
+{
+    public interface IRunBagPopUpView : IPopUpScreenView
+    {
+    }
+}

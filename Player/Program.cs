@@ -1,0 +1,146 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+namespace Player
+{
+    /// <summary>
+    /// The host's part of the game: what the engine's player does. It opens the main scene (or a scene holding the
+    /// components named as arguments), runs the frames at a fixed step and feeds them typed input.
+    /// Commands (standard input, or a file named as the first argument):
+    /// click PATH|LABEL, type PATH TEXT, tap left|right, key KEYCODE, wait SECONDS, show, quit.
+    /// </summary>
+    public static class Program
+    {
+        private const float FrameStep = 1f / 30f;
+
+        public static int Main(string[] args)
+        {
+            TextReader commands = Console.In;
+            var components = new List<string>();
+            foreach (var arg in args)
+            {
+                if (File.Exists(arg)) commands = new StreamReader(arg);
+                else components.Add(arg);
+            }
+            if (components.Count == 0) components.Add("StickCricket.View.Core.StickCricketMain");
+            if (!OpenScene(components)) return 1;
+
+            string line;
+            while (!Engine.QuitRequested && (line = commands.ReadLine()) != null)
+            {
+                if (!Run(line.Trim())) break;
+            }
+            return 0;
+        }
+
+        /// <summary>Creates one GameObject per component type name and adds the component, as a scene would.</summary>
+        public static bool OpenScene(IEnumerable<string> typeNames)
+        {
+            var game = Assembly.Load("Game");
+            foreach (var name in typeNames)
+            {
+                var type = game.GetTypes().FirstOrDefault(t => t.FullName == name || t.Name == name);
+                if (type == null || !typeof(Component).IsAssignableFrom(type))
+                {
+                    Console.WriteLine($"The component {name} isn't there.");
+                    return false;
+                }
+                new GameObject(type.Name).AddComponent(type);
+            }
+            return true;
+        }
+
+        /// <summary>Runs one command; false on quit.</summary>
+        public static bool Run(string line)
+        {
+            var parts = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length == 0) return true;
+            switch (parts[0])
+            {
+                case "click":
+                    var target = Find(line.Substring(6).Trim());
+                    var button = target == null ? null : target.GetComponents<UnityEngine.UI.Button>().FirstOrDefault();
+                    if (button != null) Engine.Click(button);
+                    else Engine.ClickGui(line.Substring(6).Trim());
+                    Wait(FrameStep);
+                    break;
+                case "type":
+                    var field = Find(parts[1]);
+                    var input = field == null ? null : field.GetComponents<TMPro.TMP_InputField>().FirstOrDefault();
+                    if (input != null) Engine.TypeInto(input, parts.Length > 2 ? parts[2] : "");
+                    else Engine.TypeGui(parts.Length > 2 ? parts[2] : "");
+                    Wait(FrameStep);
+                    break;
+                case "tap":
+                    Engine.Tap(new Vector2(parts[1] == "left" ? Screen.width * 0.25f : Screen.width * 0.75f, Screen.height * 0.5f));
+                    Wait(FrameStep);
+                    break;
+                case "key":
+                    Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), parts[1]));
+                    Wait(FrameStep);
+                    break;
+                case "wait":
+                    Wait(float.Parse(parts[1], CultureInfo.InvariantCulture));
+                    break;
+                case "show":
+                    Show();
+                    break;
+                case "quit":
+                    return false;
+                default:
+                    Console.WriteLine($"Unknown command: {line}");
+                    break;
+            }
+            return true;
+        }
+
+        public static void Wait(float seconds)
+        {
+            for (float t = 0; t < seconds - 0.0001f && !Engine.QuitRequested; t += FrameStep) Engine.Step(FrameStep);
+        }
+
+        /// <summary>The active object at a hierarchy path, without creating anything.</summary>
+        public static GameObject Find(string path)
+        {
+            var names = path.Split('/');
+            var level = Roots().Select(g => g.transform).ToList();
+            Transform found = null;
+            foreach (var name in names)
+            {
+                found = level.FirstOrDefault(t => t.name == name && t.gameObject.activeInHierarchy);
+                if (found == null) return null;
+                level = Enumerable.Range(0, found.childCount).Select(found.GetChild).ToList();
+            }
+            return found == null ? null : found.gameObject;
+        }
+
+        public static void Show()
+        {
+            foreach (var root in Roots()) Show(root.transform, 0);
+            foreach (var label in Engine.GuiButtonsLastFrame) Console.WriteLine($"[button] {label}");
+        }
+
+        private static IEnumerable<GameObject> Roots()
+        {
+            return Engine.LiveObjects.OfType<GameObject>().Where(g => g.transform.parent == null && g.activeInHierarchy);
+        }
+
+        private static void Show(Transform node, int depth)
+        {
+            var tmp = node.GetComponents<TMPro.TMP_Text>().FirstOrDefault();
+            var ui = node.GetComponents<UnityEngine.UI.Text>().FirstOrDefault();
+            var shown = tmp != null ? $": \"{tmp.text}\"" : ui != null ? $": \"{ui.text}\"" : "";
+            Console.WriteLine($"{new string(' ', depth * 2)}{node.name}{shown}");
+            for (int i = 0; i < node.childCount; i++)
+            {
+                var child = node.GetChild(i);
+                if (child.gameObject.activeSelf) Show(child, depth + 1);
+            }
+        }
+    }
+}

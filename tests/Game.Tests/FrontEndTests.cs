@@ -1,0 +1,223 @@
+using System.Linq;
+using StickCricket.Logic.Consumables;
+using StickCricket.Logic.Core;
+using StickCricket.Logic.Data;
+using StickCricket.Logic.Gacha;
+using StickCricket.Logic.Meta;
+using StickCricket.Logic.Meta.Data.Uniforms;
+using StickCricket.Logic.PlayerCharacter;
+using StickCricket.Logic.Screens.FrontEnd;
+using StickCricket.Logic.Screens.PopUps;
+using StickCricket.Logic.Sections;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+using static Game.Tests.TestBoot;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The front-end jobs, each driven from the main menu through the shown screens' own buttons.
+    /// </summary>
+    public class FrontEndTests
+    {
+        private static bool isUnder(Component c, string ancestorName)
+        {
+            for (Transform t = c.transform.parent; t != null; t = t.parent)
+            {
+                if (t.name == ancestorName)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>Taps a level select card; a card off centre first scrolls, then takes the second tap.</summary>
+        private static void tapStadium(int index)
+        {
+            EventTrigger trigger = Engine.LiveObjects.OfType<LevelSelectCarouselLayout>()
+                .Where(l => l.gameObject.activeInHierarchy).ElementAt(index).GetComponent<EventTrigger>();
+            for (int tap = 0; tap < 2 && CurrentScreen == (int)FrontEndScreenType.LevelSelect && !Globals.PopUps.IsShowingPopUp; tap++)
+            {
+                Engine.FireTrigger(trigger, EventTriggerType.PointerDown, Vector2.zero);
+                Engine.FireTrigger(trigger, EventTriggerType.PointerUp, Vector2.zero);
+                Frames(20);
+            }
+        }
+
+        private static void openLevelSelect()
+        {
+            Click(Shown<MainMenuScreenLayout>().PlayButton);
+            RunUntil(() => CurrentScreen == (int)FrontEndScreenType.LevelSelect);
+            Frames(10);
+        }
+
+        [Fact]
+        public void LevelSelect_RefusesALockedStadium_AndSendsAPlayerShortOfCoinsToTheShop()
+        {
+            StartAtMainMenu();
+            SetAmount(ConsumableType.Trophies, 0);
+            SetAmount(ConsumableType.SoftCurrency, 0);
+            openLevelSelect();
+
+            int locked = MetaData.Instance.AllStadiums.FindLastIndex(s => s.TrophyUnlock > 0 &&
+                !Globals.PlayerData.GetDataModel<MetaDataModel>().StadiumsUnlocked.Contains(s.ID));
+            tapStadium(locked);
+            Assert.Equal((int)FrontEndScreenType.LevelSelect, CurrentScreen);
+            Assert.False(Globals.PopUps.IsShowingPopUp);
+
+            tapStadium(0);
+            Assert.Equal(PopUpScreenType.Go, Globals.PopUps.CurrentPopUp.Type);
+            Click(ShownButton("GoButton"));
+            RunUntil(() => CurrentScreen == (int)FrontEndScreenType.Shop);
+        }
+
+        [Fact]
+        public void Lobby_ConnectsToTheLocalServer_AndStartsTheGameSection()
+        {
+            StartAtMainMenu();
+            SetAmount(ConsumableType.Trophies, 0);
+            int fee = (int)MetaData.Instance.AllStadiums[0].EntryFee;
+            SetAmount(ConsumableType.SoftCurrency, fee + 100);
+            openLevelSelect();
+
+            tapStadium(0);
+            RunUntil(() => CurrentScreen == (int)FrontEndScreenType.HeadToHeadLobby);
+            RunUntil(() => Globals.SectionController.CurrentSection is GameSection, 1200);
+            Assert.Equal(100, Globals.ConsumablesManager.GetConsumableAmount(ConsumableType.SoftCurrency));
+        }
+
+        [Fact]
+        public void BoxSlot_Unlocks_AndOpensToTheRevealScreen()
+        {
+            StartAtMainMenu();
+            GachaSlotManager slots = Globals.GachasManager.GachaSlotManager;
+            slots.AddGacha(0);
+            int index = slots.Slots.FindIndex(s => s.SlotData.SlotState == GachaSlotState.HasBoxNotUnlocking);
+            SetAmount(ConsumableType.HardCurrency, 100000);
+            Frames(5);
+            GachaSlotLayout slot = Shown<GachaLayout>().Slots[index].GetComponent<GachaSlotLayout>();
+
+            Click(slot.StartUnlockingButton);
+            Click(Shown<GachaPopUpLayout>().UnlockButton);
+            Assert.Equal(GachaSlotState.UnlockingGacha, slots.Slots[index].SlotData.SlotState);
+
+            int cost = slots.Slots[index].GetFastTrackCost();
+            Click(slot.FastTrackBoxButton);
+            Click(Shown<GachaPopUpLayout>().FastTrackButton);
+            Assert.Equal(GachaSlotState.BoxReadyToOpen, slots.Slots[index].SlotData.SlotState);
+            Assert.Equal(100000 - cost, Globals.ConsumablesManager.GetConsumableAmount(ConsumableType.HardCurrency));
+
+            Click(slot.OpenBoxButton);
+            RunUntil(() => CurrentScreen == (int)FrontEndScreenType.GachaReward);
+            Assert.Equal(GachaSlotState.Empty, slots.Slots[index].SlotData.SlotState);
+        }
+
+        [Fact]
+        public void Shop_BuysSoftCurrencyWithHardCurrency()
+        {
+            StartAtMainMenu();
+            SetAmount(ConsumableType.HardCurrency, 100000);
+            SetAmount(ConsumableType.SoftCurrency, 0);
+            Click(Shown<MainMenuScreenLayout>().StoreButton);
+            RunUntil(() => CurrentScreen == (int)FrontEndScreenType.Shop);
+
+            SoftCurrencyShopItemLayout item = Engine.LiveObjects.OfType<SoftCurrencyShopItemLayout>().First(l => l.gameObject.activeInHierarchy);
+            int cost = int.Parse(item.PriceText.text);
+            int quantity = int.Parse(item.AmountText.text);
+            Click(item.PurchaseButton);
+            Click(Shown<SoftStorePopUpLayout>().PurchaseButton);
+
+            Assert.Equal(100000 - cost, Globals.ConsumablesManager.GetConsumableAmount(ConsumableType.HardCurrency));
+            Assert.Equal(quantity, Globals.ConsumablesManager.GetConsumableAmount(ConsumableType.SoftCurrency));
+        }
+
+        [Fact]
+        public void CardUpgrade_SpendsCoins_AndRaisesTheLevel()
+        {
+            StartAtMainMenu();
+            CardInventoryDataModel inventory = Globals.PlayerData.GetDataModel<CardInventoryDataModel>();
+            uint batID = Globals.PlayerData.GetDataModel<PlayerDataModel>().CardDeck.BatDeckCardID;
+            inventory.AddCards(StickCricket.Logic.Meta.Data.Cards.CardType.Bat, batID, 1000);
+            InventoryCardData card = inventory.OwnedCards[batID];
+            int level = card.CardLevel;
+            int cost = (int)MetaData.Instance.BatStats[card.CardData.ItemID].Entries[level].CardCost;
+            SetAmount(ConsumableType.SoftCurrency, cost + 50);
+
+            Click(Shown<MainMenuScreenLayout>().CardsButton);
+            RunUntil(() => CurrentScreen == (int)FrontEndScreenType.CardInventory);
+            Frames(10);
+            Click(Shown<InventoryScreenLayout>().PlayerBatDeckCardParent.GetChild(0).GetComponent<BaseCardLayout>()._CardButton);
+            Click(Shown<BatCardDetailPopupLayout>().UpgradeButton);
+
+            Assert.Equal(level + 1, inventory.OwnedCards[batID].CardLevel);
+            Assert.Equal(50, Globals.ConsumablesManager.GetConsumableAmount(ConsumableType.SoftCurrency));
+        }
+
+        [Fact]
+        public void Uniform_IsBought_ThenAnotherIsEquipped()
+        {
+            StartAtMainMenu();
+            SetAmount(ConsumableType.Trophies, 100000);
+            SetAmount(ConsumableType.HardCurrency, 100000);
+            PlayerCustomisationDataModel owned = Globals.PlayerData.GetDataModel<PlayerCustomisationDataModel>();
+            CustomisationData character = Globals.PlayerData.GetDataModel<PlayerDataModel>().CharacterData;
+            Click(Shown<MainMenuScreenLayout>().AvatarButton);
+            RunUntil(() => CurrentScreen == (int)FrontEndScreenType.ChangePlayerAppearance);
+            Frames(10);
+            Click(Shown<ChangePlayerScreenLayout>()._uniformsTabButton);
+
+            Button tier2 = Engine.LiveObjects.OfType<Button>().First(b => b.gameObject.name == "SwatchButton" && isUnder(b, "Tier2") && b.gameObject.activeInHierarchy);
+            Click(tier2);
+            Click(Shown<ChangePlayerScreenLayout>()._buybuttonButton);
+            Uniform bought = MetaData.Instance.UniformData[(uint)character.UniformID];
+            Assert.Equal(UniformTiers.Tier_2, bought.UniformTier);
+            Assert.True(owned.DoesPlayerOwnUniform(character.UniformID));
+            Assert.Equal(100000 - (int)bought.CurrencyCost, Globals.ConsumablesManager.GetConsumableAmount(ConsumableType.HardCurrency));
+
+            Click(Engine.LiveObjects.OfType<Button>().First(b => b.gameObject.name == "SwatchButton" && isUnder(b, "Tier1") && b.gameObject.activeInHierarchy));
+            Assert.Equal(UniformTiers.Tier_1, MetaData.Instance.UniformData[(uint)character.UniformID].UniformTier);
+        }
+
+        [Fact]
+        public void Profile_SetsThePlayerName_AndFlag()
+        {
+            StartAtMainMenu();
+            Click(Shown<TopConsumablesScreenLayout>().MainPlayerProfileButton);
+            RunUntil(() => CurrentScreen == (int)FrontEndScreenType.PlayerProfileDisplay);
+            PlayerProfileDisplayScreenLayout profile = Shown<PlayerProfileDisplayScreenLayout>();
+            PlayerDataModel player = Globals.PlayerData.GetDataModel<PlayerDataModel>();
+
+            profile.NameInputField.SubmitText("Tester");
+            Assert.Equal("Tester", player.GetPlayerData().PlayerName);
+
+            Click(profile.ChangeFlagButton);
+            Assert.Equal(PopUpScreenType.Flag, Globals.PopUps.CurrentPopUp.Type);
+            Image flag = Engine.LiveObjects.OfType<Button>()
+                .Where(b => isUnder(b, "Content") && isUnder(b, "FlagPanel") && b.gameObject.activeInHierarchy)
+                .Select(b => b.GetComponent<Image>()).First(i => i.sprite != profile.FlageImage.sprite);
+            Click(flag.GetComponent<Button>());
+
+            Assert.False(Globals.PopUps.IsShowingPopUp);
+            Assert.Same(flag.sprite, profile.FlageImage.sprite);
+            Assert.False(string.IsNullOrEmpty(player.PlayerCountryCode));
+        }
+
+        [Fact]
+        public void Settings_SoundToggle_IsSaved()
+        {
+            StartAtMainMenu();
+            bool before = Globals.PlayerData.GetDataModel<SettingsDataModel>().PlayingSounds;
+            Click(Shown<MainMenuScreenLayout>().SettingsButton);
+            RunUntil(() => CurrentScreen == (int)FrontEndScreenType.Settings);
+
+            Click(ShownButton("SoundOnOffButton"));
+
+            LocalSavePlayerData saved = new LocalSavePlayerData();
+            saved.Load();
+            Assert.Equal(!before, saved.GetDataModel<SettingsDataModel>().PlayingSounds);
+        }
+    }
+}

@@ -1,0 +1,247 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using StickCricket.Logic.Consumables;
+using StickCricket.Logic.Core;
+using StickCricket.Logic.Data;
+using StickCricket.Logic.DevOptions;
+using StickCricket.Logic.Gacha;
+using StickCricket.Logic.Game.Batting;
+using StickCricket.Logic.Game.PlayerView;
+using StickCricket.Logic.Game.Stadium;
+using StickCricket.Logic.Meta;
+using StickCricket.Logic.OnBoarding;
+using StickCricket.Logic.Screens.FrontEnd;
+using StickCricket.Logic.Screens.FrontEnd.Lobby;
+using StickCricket.Logic.Screens.FrontEnd.MainMenu;
+using StickCricket.Logic.Screens.Game;
+using StickCricket.Logic.Screens.PopUps;
+using StickCricket.Logic.Sections;
+using StickCricket.View.Core;
+using StickCricket.View.Game.PlayerView;
+using StickCricket.View.OnBoarding;
+using Tech.Flow;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+using static Game.Tests.TestBoot;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The game section's jobs, entered from the level select as a player does and batted with taps
+    /// on the screen half the delivery can be hit on, at the delivery's perfect time.
+    /// </summary>
+    public class GameSectionTests
+    {
+        private const float Step = 0.05f;
+        private const int MatchFrames = 12000;
+
+        private static GameScreenModel GameModel => Globals.PlayerData.GetDataModel<GameScreenModel>();
+        private static HumanPlayerView Human => GameModel.GameRunner?.HumanPlayerView as HumanPlayerView;
+        private static int Amount(ConsumableType type) => Globals.ConsumablesManager.GetConsumableAmount(type);
+        private static int Boxes => Globals.GachasManager.GachaSlotManager.Slots.Count(s => s.SlotData.SlotState != GachaSlotState.Empty);
+
+        [Fact]
+        public void HeadToHeadMatch_PlayedWithTaps_EndsOnTheRewardsScreen_AndAWinPaysOut()
+        {
+            enterMatch(out int trophiesBefore);
+            int staked = Globals.PlayerData.GetDataModel<LobbyScreenModel>().TrophiesSpentOnStadium;
+            int boxesBefore = Boxes;
+            bool? won = null;
+            GameModel.GameRunner.GameFinished += end => won = end.Winner == GameModel.Player;
+            play(() => CurrentScreen == (int)GameScreenType.GameRewards && won != null);
+            Frames(20);
+
+            if (won.Value)
+            {
+                Assert.Equal(100 + (int)MetaData.Instance.AllStadiums[0].Prize, Amount(ConsumableType.SoftCurrency));
+                Assert.True(Amount(ConsumableType.Trophies) > trophiesBefore);
+                Assert.Equal(boxesBefore + 1, Boxes);
+            }
+            else
+            {
+                Assert.Equal(100, Amount(ConsumableType.SoftCurrency));
+                Assert.Equal(trophiesBefore - staked, Amount(ConsumableType.Trophies));
+                Assert.Equal(boxesBefore, Boxes);
+            }
+        }
+
+        [Fact]
+        public void BowlerChosenBetweenOvers_IsTheOneTheServerBowlsNextOver()
+        {
+            enterMatch(out _);
+            play(() => CurrentScreen == (int)GameScreenType.OverInterstitial && GameModel.GameRunner.GameModel.CurrentOver == 2, MatchFrames / 3);
+            Frames(5);
+
+            BowlerSelectCardPanelLayout card = Engine.LiveObjects.OfType<BowlerSelectCardPanelLayout>()
+                .First(c => c.gameObject.activeInHierarchy && c._BowlerSelectButton.interactable && !c._SelectedStateObj.activeSelf && c._BowlerNameText.text != "");
+            string chosen = card._BowlerNameText.text;
+            Click(card._BowlerSelectButton);
+            play(() => GameModel.GameRunner.GameModel.CurrentOver == 2 && CurrentScreen == (int)GameScreenType.Game && Human.Bowler != null, 600);
+
+            Assert.Equal(chosen, MetaData.Instance.Bowlers[Human.SelectedBowlerID].Name);
+            IPlayerView serverBot = liveTransients().OfType<IPlayerView>().Single(v => v.GetType().Name == "AIPlayerView");
+            Assert.Equal(chosen, serverBot.CurrentOpponentBowler.Name);
+        }
+
+        [Fact]
+        public void TutorialMatch_RunsThroughItsOnBoardingStates_ToTheRewards()
+        {
+            var buttons = new Dictionary<OnBoardingStates, string>
+            {
+                { OnBoardingStates.GameIntro, "OBState_01_GameIntro/ContinueButton" },
+                { OnBoardingStates.First_Ball_Pause, "OBState_02_PausedFour/LeftHitButton" },
+                { OnBoardingStates.Second_Ball_Pause, "OBState_03_PausedSix/RightHitButton" },
+                { OnBoardingStates.Player_In_Control_Pause, "OBState_03b_YouAreInControlNow/ContinueButton" },
+                { OnBoardingStates.End_Of_Over_1_Results, "OBState_04_EndOfOver1Explanation/ContinueButton" },
+                { OnBoardingStates.Wicket_Ball_Pause, "OBState_05_PausedWicket/LeftHitButton" },
+                { OnBoardingStates.End_Of_Over_2_Results, "OBState_07_EndOfOver2Explanation/ContinueButton" },
+                { OnBoardingStates.Game_Rewards_UI, "OBState_09_GameWonRewards/ContinueButton" },
+            };
+            StartAtMainMenu();
+            hookStadiumScene();
+            OnBoardingDataModel onBoarding = Globals.PlayerData.GetDataModel<OnBoardingDataModel>();
+            onBoarding.UpdateOnBoardingState(OnBoardingStates.GameStart);
+            var seen = new List<OnBoardingStates>();
+            OnBoardingStates? shown = null;
+            TutorialGameManager tutorial = null;
+            try
+            {
+                new Coroutine(StickCricket.View.Tutorial.Tutorial.StartTutorial);
+                play(() => seen.Contains(OnBoardingStates.Game_Rewards_UI) && shown == null && CurrentScreen == (int)GameScreenType.GameRewards, MatchFrames, () =>
+                {
+                    if (seen.LastOrDefault() != onBoarding.CurrentOnBoardingState) seen.Add(onBoarding.CurrentOnBoardingState);
+                    if (tutorial == null && (tutorial = liveTransients().OfType<TutorialGameManager>().FirstOrDefault()) != null)
+                    {
+                        tutorial.ActivateTutorialState += state => shown = state;
+                    }
+                    string path = shown != null && buttons.ContainsKey(shown.Value) ? buttons[shown.Value] : null;
+                    Button next = path == null ? null : Engine.LiveObjects.OfType<Button>().FirstOrDefault(b => b.isActiveAndEnabled && b.transform.parent?.name + "/" + b.name == path);
+                    if (next != null && Engine.Click(next)) shown = null;
+                });
+            }
+            finally
+            {
+                GameDevOptionsLogic.SkipOnBoarding();
+            }
+
+            var tutorialStates = new List<OnBoardingStates>
+            {
+                OnBoardingStates.Loading, OnBoardingStates.GameIntro, OnBoardingStates.First_Ball_Pause, OnBoardingStates.Second_Ball_Pause,
+                OnBoardingStates.Player_In_Control_Pause, OnBoardingStates.End_Of_Over_1_Results, OnBoardingStates.Wicket_Ball_Pause,
+                OnBoardingStates.End_Of_Over_2_Results, OnBoardingStates.Victory_UI, OnBoardingStates.Game_Rewards_UI,
+            };
+            Assert.Equal(tutorialStates, seen.Where(tutorialStates.Contains));
+        }
+
+        [Fact]
+        public void LostConnectionMidMatch_RefundsTheEntryFeeAndStakedTrophies()
+        {
+            int fee = enterMatch(out int trophiesBefore);
+            play(() => CurrentScreen == (int)GameScreenType.Game && Human?.Bowler != null, MatchFrames / 3);
+            Assert.Equal(100, Amount(ConsumableType.SoftCurrency));
+
+            GameGlobals.ServerManager.Server.Disconnect();
+            RunUntil(() => Globals.PopUps.IsShowingPopUp && Globals.PopUps.CurrentPopUp.Type == PopUpScreenType.OK);
+
+            Assert.Equal(fee + 100, Amount(ConsumableType.SoftCurrency));
+            Assert.Equal(trophiesBefore, Amount(ConsumableType.Trophies));
+            Assert.True(Globals.PlayerData.GetDataModel<MainMenuScreenModel>().WasDisconnected);
+            Globals.PopUps.CurrentPopUp.DismissPopUp();
+            RunUntil(() => Globals.SectionController.CurrentSection is FrontEndSection, 1200);
+        }
+
+        /// <summary>From the main menu to the game section for the first stadium; returns its fee.</summary>
+        private static int enterMatch(out int trophiesBefore)
+        {
+            StartAtMainMenu();
+            hookStadiumScene();
+            int fee = (int)MetaData.Instance.AllStadiums[0].EntryFee;
+            SetAmount(ConsumableType.SoftCurrency, fee + 100);
+            SetAmount(ConsumableType.Trophies, 30);
+            trophiesBefore = 30;
+
+            Click(Shown<MainMenuScreenLayout>().PlayButton);
+            RunUntil(() => CurrentScreen == (int)FrontEndScreenType.LevelSelect);
+            Frames(10);
+            EventTrigger card = Engine.LiveObjects.OfType<LevelSelectCarouselLayout>().First(l => l.gameObject.activeInHierarchy).GetComponent<EventTrigger>();
+            for (int tap = 0; tap < 2 && CurrentScreen == (int)FrontEndScreenType.LevelSelect; tap++)
+            {
+                Engine.FireTrigger(card, EventTriggerType.PointerDown, Vector2.zero);
+                Engine.FireTrigger(card, EventTriggerType.PointerUp, Vector2.zero);
+                Frames(20);
+            }
+            RunUntil(() => Globals.SectionController.CurrentSection is GameSection, 1200);
+            return fee;
+        }
+
+        /// <summary>
+        /// Runs frames until done, tapping once per delivery: the ball is watched from its release and
+        /// the tap lands on the frame nearest the delivery's perfect time.
+        /// </summary>
+        private static void play(Func<bool> done, int maxFrames = MatchFrames, Action eachFrame = null)
+        {
+            int framesInFlight = -1;
+            bool tapped = false;
+            for (int i = 0; i < maxFrames && !done(); i++)
+            {
+                var delivery = Human?.CurrentOpponentDelivery;
+                if (framesInFlight >= 0 && !tapped && delivery != null && (framesInFlight + 1) * Step >= delivery.BallPerfectTime - Step / 2)
+                {
+                    Engine.Tap(new Vector2(delivery.CanHitLeft ? Screen.width / 4f : Screen.width * 3 / 4f, Screen.height / 2f));
+                    tapped = true;
+                }
+                eachFrame?.Invoke();
+                Engine.Step(Step);
+                System.Threading.Thread.Sleep(1);
+
+                bool ballInFlight = Engine.LiveObjects.OfType<BowledBallLayout>().Any(b => b.gameObject.activeInHierarchy);
+                framesInFlight = !ballInFlight ? -1 : framesInFlight + 1;
+                tapped &= ballInFlight;
+            }
+            Assert.True(done(), "not reached in " + maxFrames + " frames");
+        }
+
+        private static bool _stadiumHooked;
+
+        /// <summary>
+        /// The stadium scenes hold the stadium's reference objects; scenes load empty here, so their
+        /// content is added when a stadium scene loads, as the scene would hold it.
+        /// </summary>
+        private static void hookStadiumScene()
+        {
+            if (_stadiumHooked)
+            {
+                return;
+            }
+            _stadiumHooked = true;
+            SceneManager.sceneLoaded += (scene, mode) =>
+            {
+                if (!scene.name.StartsWith("Level"))
+                {
+                    return;
+                }
+                SceneManager.SetActiveScene(scene);
+                var stadium = new GameObject("Stadium");
+                stadium.AddComponent<StadiumSceneReferences>();
+                StadiumEnvironmentReferences cameras = stadium.AddComponent<StadiumEnvironmentReferences>();
+                cameras.cameraDataSetup.fallbackCamera = cameras.introCamera;
+                stadium.AddComponent<StadiumTargetReferences>().allStadiumTargets = Enum.GetValues(typeof(BattingHitZone)).Cast<BattingHitZone>()
+                    .Select(zone => new StadiumTargetData { targetHitZone = zone, targetObjRef = new GameObject("Target" + zone) { transform = { position = new Vector3(0, 0, 100) } } })
+                    .ToArray();
+            };
+        }
+
+        /// <summary>Every live transient of the process, the in-process server's included.</summary>
+        private static IEnumerable<Transient> liveTransients()
+        {
+            var all = (IList)typeof(Transient).GetField("AllTransients", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            return all.Cast<Transient>().Where(t => !t.IsDeleted).ToList();
+        }
+    }
+}

@@ -1,0 +1,124 @@
+using Assets.SimpleAndroidNotifications;
+using Firebase.Auth;
+using Newtonsoft.Json.Linq;
+using PriveZa.Ads;
+using StickCricket.Logic.Consumables;
+using StickCricket.Logic.Core;
+using StickCricket.Logic.Data;
+using StickCricket.Logic.DevOptions;
+using StickCricket.Logic.Gacha;
+using StickCricket.Logic.Generated.SpreadsheetData;
+using StickCricket.Logic.Networking.Servers;
+using StickCricket.Logic.Screens.FrontEnd;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The outside services (IAP, ads, sign-in, remote config, notifications) as the booted game
+    /// reaches them, on their stand-ins.
+    /// </summary>
+    public class ServicesTests
+    {
+        private static int amount(ConsumableType type) => Globals.ConsumablesManager.GetConsumableAmount(type);
+
+        private static void openFromMainMenu(System.Func<MainMenuScreenLayout, UnityEngine.UI.Button> button, FrontEndScreenType screen)
+        {
+            TestBoot.StartAtMainMenu();
+            TestBoot.Click(button(TestBoot.Shown<MainMenuScreenLayout>()));
+            TestBoot.RunUntil(() => TestBoot.CurrentScreen == (int)screen);
+            TestBoot.Frames(5);
+        }
+
+        [Fact]
+        public void ShopHardCurrencyIsAddedOnlyWhenThePurchaseIsPaid()
+        {
+            openFromMainMenu(l => l.StoreButton, FrontEndScreenType.Shop);
+            HardCurrencyShopItemLayout item = TestBoot.Shown<HardCurrencyShopItemLayout>();
+            int quantity = int.Parse(item.AmountText.text);
+            int before = amount(ConsumableType.HardCurrency);
+
+            TestBoot.Click(item.PurchaseButton);
+            Assert.Equal(before, amount(ConsumableType.HardCurrency));
+
+            UnityPurchasing.PurchasesArePaid = true;
+            try
+            {
+                TestBoot.Click(item.PurchaseButton);
+            }
+            finally
+            {
+                UnityPurchasing.PurchasesArePaid = false;
+            }
+            Assert.Equal(before + quantity, amount(ConsumableType.HardCurrency));
+        }
+
+        [Fact]
+        public void DailyRewardAdIsGrantedOnce()
+        {
+            TestBoot.StartAtMainMenu();
+            MainMenuScreenLayout menu = TestBoot.Shown<MainMenuScreenLayout>();
+            Assert.True(menu.FreeSoftAvailableButton.gameObject.activeInHierarchy, "daily reward not available");
+            int reward = int.Parse(menu.FreeSoftAmountText.text);
+            int before = amount(ConsumableType.SoftCurrency);
+
+            TestBoot.Click(menu.FreeSoftAvailableButton);
+            TestBoot.RunUntil(() => amount(ConsumableType.SoftCurrency) != before, 100);
+            TestBoot.Frames(30);
+
+            Assert.Equal(before + reward, amount(ConsumableType.SoftCurrency));
+        }
+
+        [Fact]
+        public void FacebookLoginSetsTheSocialProfileAndLogoutEndsIt()
+        {
+            openFromMainMenu(l => l.SettingsButton, FrontEndScreenType.Settings);
+            PlayerDataModel player = Globals.PlayerData.GetDataModel<PlayerDataModel>();
+
+            TestBoot.Click(TestBoot.ShownButton("SocialLoginButton"));
+            TestBoot.RunUntil(() => player.HasSocialLoggedIn && Globals.UserLoginManager.IsLoggedIn, 200);
+            Assert.Equal(FirebaseAuth.DefaultInstance.CurrentUser.DisplayName, player.PlayerName);
+
+            TestBoot.Click(TestBoot.ShownButton("SocialLogOutButton"));
+            Assert.False(Globals.UserLoginManager.IsLoggedIn);
+            Assert.True(TestBoot.ShownButton("SocialLoginButton").gameObject.activeInHierarchy);
+        }
+
+        [Fact]
+        public void BootReadsTheRemoteConfigDefaults()
+        {
+            TestBoot.Boot();
+            var constants = new ConstantsDataData().Records;
+            string record(string id) => constants.Find(r => r.ID == id).Value;
+
+            Assert.Equal("local", Globals.RemoteConfigManager.ConstantsData.DefaultServer);
+            Assert.Equal(ServerType.Local, FrontEndDevOptionsLogic.ServerType);
+            Assert.Equal("1.0.4", Globals.RemoteConfigManager.ConstantsData.MinimumSupportedBuild);
+            DisplayerAdvertisingData ads = JsonUtility.FromJson<DisplayerAdvertisingData>(Globals.RemoteConfigManager.ConstantsData.DisplayAdvertising);
+            Assert.Equal(int.Parse(record("InterstitialAdTimer")), ads.InterstitialAdTimer);
+            Assert.Equal(bool.Parse(record("InterstitialAfterMatch")), ads.InterstitialAfterMatch);
+        }
+
+        [Fact]
+        public void BackgroundSchedulesTheBoxReadyNotificationAndResumeCancelsIt()
+        {
+            TestBoot.StartAtMainMenu();
+            GachaSlotManager slots = Globals.GachasManager.GachaSlotManager;
+            if (!slots.IsUnlocking)
+            {
+                int empty = slots.Slots.FindIndex(s => s.SlotData.SlotState == GachaSlotState.Empty);
+                slots.AddGacha(0);
+                slots.StartUnlockingGacha(empty);
+            }
+            string title = (string)JObject.Parse(Globals.RemoteConfigManager.ConstantsData.LocalNotification)["BoxSlotReadyTitle"];
+
+            Engine.SetPaused(true);
+            Assert.Contains(NotificationManager.Scheduled, n => n.Title == title);
+
+            Engine.SetPaused(false);
+            Assert.Empty(NotificationManager.Scheduled);
+        }
+    }
+}

@@ -1,0 +1,121 @@
+using System;
+using System.IO;
+using System.Linq;
+using PriveZa.Analytics;
+using StickCricket.Logic.Core;
+using StickCricket.Logic.Data;
+using StickCricket.Logic.DevOptions;
+using StickCricket.Logic.Screens.FrontEnd;
+using StickCricket.Logic.Sections;
+using StickCricket.View.Analytics;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The engine stand-in is one static world, and the game's Globals load once per process.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Boots the game once per test run the way the player does (a "StickCricketMain" object
+    /// carrying StickCricketMain), for a returning player whose onboarding is done, and drives frames.
+    /// </summary>
+    public static class TestBoot
+    {
+        public const float FrameStep = 0.1f;
+        private static bool _booted;
+
+        public static void Boot()
+        {
+            if (_booted)
+            {
+                return;
+            }
+            _booted = true;
+            Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId));
+            Engine.Reset();
+            Engine.MuteLogs = true;
+            // A saved profile past the onboarding, written by the game's own save code.
+            File.Delete(LocalSavePlayerData.SaveFilePath);
+            Globals.Intialise(new LocalSavePlayerData(), new AnalyticsManager(AnalyticsFactory.Create()));
+            GameDevOptionsLogic.SkipOnBoarding();
+
+            GameObject main = new GameObject("StickCricketMain");
+            main.AddComponent(typeof(Globals).Assembly.GetType("StickCricket.View.Core.StickCricketMain", true));
+            RunUntil(() => CurrentScreen == (int)FrontEndScreenType.MainMenu, 3000);
+        }
+
+        /// <summary>The active screen of the current section, or -1.</summary>
+        public static int CurrentScreen => Globals.SectionController?.CurrentSection?.ScreenController?.ActiveScreen?.ScreenID ?? -1;
+
+        public static void Frames(int count)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                Engine.Step(FrameStep);
+            }
+        }
+
+        public static void RunUntil(Func<bool> condition, int maxFrames = 600)
+        {
+            for (int i = 0; i < maxFrames && !condition(); i++)
+            {
+                Engine.Step(FrameStep);
+            }
+            Assert.True(condition(), "condition not reached in " + maxFrames + " frames");
+        }
+
+        /// <summary>Boots, then returns the front end to its main menu with no pop-up showing.</summary>
+        public static void StartAtMainMenu()
+        {
+            Boot();
+            if (!(Globals.SectionController.CurrentSection is FrontEndSection))
+            {
+                Globals.SectionController.TransitionToSection(SectionType.FrontEnd);
+            }
+            RunUntil(() => Globals.SectionController.CurrentSection is FrontEndSection && CurrentScreen >= 0);
+            Globals.SectionController.CurrentSection.TransitionToScreen((int)FrontEndScreenType.MainMenu);
+            RunUntil(() => CurrentScreen == (int)FrontEndScreenType.MainMenu);
+            Frames(10);
+            Globals.PopUps.CurrentPopUp?.DismissPopUp();
+            Frames(5);
+        }
+
+        /// <summary>The shown component of a layout type (the last one made).</summary>
+        public static T Shown<T>() where T : Component
+        {
+            T found = Engine.LiveObjects.OfType<T>().LastOrDefault(c => c.gameObject.activeInHierarchy);
+            Assert.True(found != null, typeof(T).Name + " is not shown");
+            return found;
+        }
+
+        /// <summary>The shown button whose GameObject carries this name.</summary>
+        public static Button ShownButton(string name)
+        {
+            Button found = Engine.LiveObjects.OfType<Button>().LastOrDefault(b => b.gameObject.name == name && b.gameObject.activeInHierarchy);
+            Assert.True(found != null, name + " is not shown");
+            return found;
+        }
+
+        /// <summary>Taps a button as a player would, then lets the game run a second.</summary>
+        public static void Click(Button button)
+        {
+            Assert.True(Engine.Click(button), button.gameObject.name + " can't be tapped");
+            Frames(10);
+        }
+
+        public static void SetAmount(StickCricket.Logic.Consumables.ConsumableType type, int amount)
+        {
+            int current = Globals.ConsumablesManager.GetConsumableAmount(type);
+            if (current < amount)
+            {
+                Globals.ConsumablesManager.AddConsumable(type, amount - current);
+            }
+            else if (current > amount)
+            {
+                Globals.ConsumablesManager.SubtractConsumable(type, current - amount);
+            }
+        }
+    }
+}
