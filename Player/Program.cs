@@ -4,6 +4,8 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using StickCricket.Logic.Networking.Servers;
+using Tech.Networking;
 using UnityEngine;
 
 namespace Player
@@ -13,6 +15,7 @@ namespace Player
     /// components named as arguments), runs the frames at a fixed step and feeds them typed input.
     /// Commands (standard input, or a file named as the first argument):
     /// click PATH|LABEL, type PATH TEXT, tap left|right, key KEYCODE, wait SECONDS, show, quit.
+    /// With "server" as the argument it runs the dedicated game server instead.
     /// </summary>
     public static class Program
     {
@@ -20,6 +23,9 @@ namespace Player
 
         public static int Main(string[] args)
         {
+            // The servers the code names are on this machine.
+            ServerSettings.LiveServerIPAddress = ServerSettings.DevelopmentServerIPAddress = ServerFactory.LocalHost;
+            if (args.Length > 0 && args[0] == "server") return GameServer.Run();
             TextReader commands = Console.In;
             var components = new List<string>();
             foreach (var arg in args)

@@ -19,6 +19,7 @@ namespace UnityEngine
     {
         public TextureFormat format { get; private set; } = TextureFormat.RGBA32;
         internal Texture2D() { }
+        public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
         public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
         {
             _width = width; _height = height; format = textureFormat;
@@ -121,7 +122,7 @@ namespace UnityEngine
         private static string _root;
         private static readonly Dictionary<string, Object> _loaded = new Dictionary<string, Object>();
 
-        /// <summary>001_StickCricket/Resources, found from GAME_ROOT or by walking up from the app and current folders.</summary>
+        /// <summary>001_StickCricket/Resources, found from GAME_ROOT or by walking up from the app, current and source folders.</summary>
         internal static string Root => Path.Combine(GameRoot, "001_StickCricket", "Resources");
         internal static string GameRoot => _root ??= findRoot();
 
@@ -129,11 +130,14 @@ namespace UnityEngine
         {
             string env = Environment.GetEnvironmentVariable("GAME_ROOT");
             if (!string.IsNullOrEmpty(env)) return Path.GetFullPath(env);
-            foreach (string start in new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory() })
+            foreach (string start in new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory(), Path.GetDirectoryName(sourceFile()) })
                 for (var d = new DirectoryInfo(start); d != null; d = d.Parent)
                     if (Directory.Exists(Path.Combine(d.FullName, "001_StickCricket"))) return d.FullName;
             return Directory.GetCurrentDirectory();
         }
+
+        /// <summary>This file's build-time path: finds the root when the build output lives elsewhere (BUILD_SLOT).</summary>
+        private static string sourceFile([System.Runtime.CompilerServices.CallerFilePath] string path = "") => path;
 
         internal static void Reset() { _loaded.Clear(); Inspector.Reset(); }
 

@@ -17,7 +17,12 @@ namespace UnityEngine
         public Transform parent { get => _parent; set => SetParent(value, true); }
         public Transform root { get { Transform t = this; while (t._parent != null) t = t._parent; return t; } }
         public int childCount => _children.Count;
-        public Transform GetChild(int index) => _children[index];
+        /// <summary>A child the prefab would have held but the blank world lacks is made blank (as Find does).</summary>
+        public Transform GetChild(int index)
+        {
+            while (index >= _children.Count) new GameObject("Child" + _children.Count).transform.SetParent(this, false);
+            return _children[index];
+        }
         public IEnumerator GetEnumerator() => _children.ToArray().GetEnumerator();
 
         public void SetParent(Transform p) => SetParent(p, true);

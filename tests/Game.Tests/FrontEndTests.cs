@@ -4,7 +4,6 @@ using StickCricket.Logic.Core;
 using StickCricket.Logic.Data;
 using StickCricket.Logic.Gacha;
 using StickCricket.Logic.Meta;
-using StickCricket.Logic.Meta.Data.Uniforms;
 using StickCricket.Logic.PlayerCharacter;
 using StickCricket.Logic.Screens.FrontEnd;
 using StickCricket.Logic.Screens.PopUps;
@@ -34,6 +33,11 @@ namespace Game.Tests
             return false;
         }
 
+        private static Button[] swatches(string tier)
+        {
+            return Engine.LiveObjects.OfType<Button>().Where(b => b.gameObject.name == "SwatchButton" && isUnder(b, tier) && b.gameObject.activeInHierarchy).ToArray();
+        }
+
         /// <summary>Taps a level select card; a card off centre first scrolls, then takes the second tap.</summary>
         private static void tapStadium(int index)
         {
@@ -58,17 +62,18 @@ namespace Game.Tests
         public void LevelSelect_RefusesALockedStadium_AndSendsAPlayerShortOfCoinsToTheShop()
         {
             StartAtMainMenu();
-            SetAmount(ConsumableType.Trophies, 0);
+            // Stadium 1 opens at 30 trophies and costs 100 coins.
+            SetAmount(ConsumableType.Trophies, 30);
             SetAmount(ConsumableType.SoftCurrency, 0);
             openLevelSelect();
 
-            int locked = MetaData.Instance.AllStadiums.FindLastIndex(s => s.TrophyUnlock > 0 &&
+            int locked = MetaData.Instance.AllStadiums.FindLastIndex(s => s.TrophyUnlock > 30 &&
                 !Globals.PlayerData.GetDataModel<MetaDataModel>().StadiumsUnlocked.Contains(s.ID));
             tapStadium(locked);
             Assert.Equal((int)FrontEndScreenType.LevelSelect, CurrentScreen);
             Assert.False(Globals.PopUps.IsShowingPopUp);
 
-            tapStadium(0);
+            tapStadium(1);
             Assert.Equal(PopUpScreenType.Go, Globals.PopUps.CurrentPopUp.Type);
             Click(ShownButton("GoButton"));
             RunUntil(() => CurrentScreen == (int)FrontEndScreenType.Shop);
@@ -85,7 +90,8 @@ namespace Game.Tests
 
             tapStadium(0);
             RunUntil(() => CurrentScreen == (int)FrontEndScreenType.HeadToHeadLobby);
-            RunUntil(() => Globals.SectionController.CurrentSection is GameSection, 1200);
+            // The local server runs on its own threads, so each frame also gives it real time.
+            RunUntil(() => { System.Threading.Thread.Sleep(5); return Globals.SectionController.CurrentSection is GameSection; }, 3000);
             Assert.Equal(100, Globals.ConsumablesManager.GetConsumableAmount(ConsumableType.SoftCurrency));
         }
 
@@ -94,7 +100,7 @@ namespace Game.Tests
         {
             StartAtMainMenu();
             GachaSlotManager slots = Globals.GachasManager.GachaSlotManager;
-            slots.AddGacha(0);
+            slots.AddGacha(1);
             int index = slots.Slots.FindIndex(s => s.SlotData.SlotState == GachaSlotState.HasBoxNotUnlocking);
             SetAmount(ConsumableType.HardCurrency, 100000);
             Frames(5);
@@ -157,7 +163,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Uniform_IsBought_ThenAnotherIsEquipped()
+        public void Uniform_IsEquipped_AndAnotherIsBought()
         {
             StartAtMainMenu();
             SetAmount(ConsumableType.Trophies, 100000);
@@ -168,17 +174,20 @@ namespace Game.Tests
             RunUntil(() => CurrentScreen == (int)FrontEndScreenType.ChangePlayerAppearance);
             Frames(10);
             Click(Shown<ChangePlayerScreenLayout>()._uniformsTabButton);
+            // Each tier row holds its swatches in the uniform collection's order.
+            int[] ids = Engine.LiveObjects.OfType<UniformDataCollectionObject>().First().GetAllUniforms().Select(u => u.UniformID).ToArray();
+            int[] tier1 = ids.Where(id => MetaData.Instance.UniformData[(uint)id].UniformTier == UniformTiers.Tier_1).ToArray();
+            int[] tier2 = ids.Where(id => MetaData.Instance.UniformData[(uint)id].UniformTier == UniformTiers.Tier_2).ToArray();
 
-            Button tier2 = Engine.LiveObjects.OfType<Button>().First(b => b.gameObject.name == "SwatchButton" && isUnder(b, "Tier2") && b.gameObject.activeInHierarchy);
-            Click(tier2);
+            int equip = System.Array.FindIndex(tier1, id => id != character.UniformID);
+            Click(swatches("Tier1")[equip]);
+            Assert.Equal(tier1[equip], character.UniformID);
+
+            Click(swatches("Tier2")[0]);
             Click(Shown<ChangePlayerScreenLayout>()._buybuttonButton);
-            Uniform bought = MetaData.Instance.UniformData[(uint)character.UniformID];
-            Assert.Equal(UniformTiers.Tier_2, bought.UniformTier);
-            Assert.True(owned.DoesPlayerOwnUniform(character.UniformID));
-            Assert.Equal(100000 - (int)bought.CurrencyCost, Globals.ConsumablesManager.GetConsumableAmount(ConsumableType.HardCurrency));
-
-            Click(Engine.LiveObjects.OfType<Button>().First(b => b.gameObject.name == "SwatchButton" && isUnder(b, "Tier1") && b.gameObject.activeInHierarchy));
-            Assert.Equal(UniformTiers.Tier_1, MetaData.Instance.UniformData[(uint)character.UniformID].UniformTier);
+            Assert.Equal(tier2[0], character.UniformID);
+            Assert.True(owned.DoesPlayerOwnUniform(tier2[0]));
+            Assert.Equal(100000 - (int)MetaData.Instance.UniformData[(uint)tier2[0]].CurrencyCost, Globals.ConsumablesManager.GetConsumableAmount(ConsumableType.HardCurrency));
         }
 
         [Fact]

@@ -8,10 +8,19 @@ using StickCricket.Logic.Core;
 using StickCricket.Logic.Data;
 using StickCricket.Logic.DevOptions;
 using StickCricket.Logic.Gacha;
+using StickCricket.Logic.Game;
 using StickCricket.Logic.Game.Batting;
+using StickCricket.Logic.Game.Data;
+using StickCricket.Logic.Game.GameCreator;
+using StickCricket.Logic.Game.GameRunner;
+using StickCricket.Logic.Game.Modes;
 using StickCricket.Logic.Game.PlayerView;
 using StickCricket.Logic.Game.Stadium;
 using StickCricket.Logic.Meta;
+using StickCricket.Logic.Meta.Data.Stadiums;
+using StickCricket.Logic.Networking;
+using StickCricket.Logic.Networking.Packets;
+using StickCricket.Logic.Networking.Servers;
 using StickCricket.Logic.OnBoarding;
 using StickCricket.Logic.Screens.FrontEnd;
 using StickCricket.Logic.Screens.FrontEnd.Lobby;
@@ -19,7 +28,7 @@ using StickCricket.Logic.Screens.FrontEnd.MainMenu;
 using StickCricket.Logic.Screens.Game;
 using StickCricket.Logic.Screens.PopUps;
 using StickCricket.Logic.Sections;
-using StickCricket.View.Core;
+using StickCricket.View.Networking;
 using StickCricket.View.Game.PlayerView;
 using StickCricket.View.OnBoarding;
 using Tech.Flow;
@@ -112,7 +121,7 @@ namespace Game.Tests
             TutorialGameManager tutorial = null;
             try
             {
-                new Coroutine(StickCricket.View.Tutorial.Tutorial.StartTutorial);
+                new Tech.Flow.Coroutine(StickCricket.View.Tutorial.Tutorial.StartTutorial);
                 play(() => seen.Contains(OnBoardingStates.Game_Rewards_UI) && shown == null && CurrentScreen == (int)GameScreenType.GameRewards, MatchFrames, () =>
                 {
                     if (seen.LastOrDefault() != onBoarding.CurrentOnBoardingState) seen.Add(onBoarding.CurrentOnBoardingState);
@@ -146,7 +155,7 @@ namespace Game.Tests
             play(() => CurrentScreen == (int)GameScreenType.Game && Human?.Bowler != null, MatchFrames / 3);
             Assert.Equal(100, Amount(ConsumableType.SoftCurrency));
 
-            GameGlobals.ServerManager.Server.Disconnect();
+            liveTransients().OfType<ServerManager>().Single().Server.Disconnect();
             RunUntil(() => Globals.PopUps.IsShowingPopUp && Globals.PopUps.CurrentPopUp.Type == PopUpScreenType.OK);
 
             Assert.Equal(fee + 100, Amount(ConsumableType.SoftCurrency));
@@ -156,28 +165,41 @@ namespace Game.Tests
             RunUntil(() => Globals.SectionController.CurrentSection is FrontEndSection, 1200);
         }
 
-        /// <summary>From the main menu to the game section for the first stadium; returns its fee.</summary>
+        /// <summary>
+        /// Starts the game section for a head-to-head match in the first stadium the way the lobby
+        /// leaves it: connected to the local server, the game created, the entry fee and the staked
+        /// trophies taken. Returns the fee.
+        /// </summary>
         private static int enterMatch(out int trophiesBefore)
         {
             StartAtMainMenu();
             hookStadiumScene();
-            int fee = (int)MetaData.Instance.AllStadiums[0].EntryFee;
-            SetAmount(ConsumableType.SoftCurrency, fee + 100);
+            Stadium stadium = MetaData.Instance.AllStadiums[0];
+            SetAmount(ConsumableType.SoftCurrency, (int)stadium.EntryFee + 100);
             SetAmount(ConsumableType.Trophies, 30);
             trophiesBefore = 30;
 
-            Click(Shown<MainMenuScreenLayout>().PlayButton);
-            RunUntil(() => CurrentScreen == (int)FrontEndScreenType.LevelSelect);
-            Frames(10);
-            EventTrigger card = Engine.LiveObjects.OfType<LevelSelectCarouselLayout>().First(l => l.gameObject.activeInHierarchy).GetComponent<EventTrigger>();
-            for (int tap = 0; tap < 2 && CurrentScreen == (int)FrontEndScreenType.LevelSelect; tap++)
-            {
-                Engine.FireTrigger(card, EventTriggerType.PointerDown, Vector2.zero);
-                Engine.FireTrigger(card, EventTriggerType.PointerUp, Vector2.zero);
-                Frames(20);
-            }
+            var settings = new GameSettings(ModeFactory.Create(ModeType.HeadToHead), stadium);
+            Network.ConnectivityEndpoint.Start();
+            ServerManager serverManager = liveTransients().OfType<ServerManager>().Single();
+            Future<ConnectToServerResponse> connected = serverManager.AttemptToConnectToServer(ServerType.Local, settings);
+            RunUntil(() => connected.HasValueBeenSet);
+            Assert.True(connected.Value.IsConnectedToServer);
+            PlayerData me = Globals.PlayerData.GetDataModel<PlayerDataModel>().GetPlayerData();
+            var creator = new ClientGameCreator(serverManager.Server, me, settings, new NetworkedPlayerViewFactory(me, serverManager.Server, settings), -1);
+            Future<GameCreationResult> created = creator.CreateGame();
+            RunUntil(() => created.HasValueBeenSet, 1200);
+            Assert.Equal(ServerError.None, created.Value.Error);
+
+            LobbyScreenModel lobby = Globals.PlayerData.GetDataModel<LobbyScreenModel>();
+            lobby.GameSettings = settings;
+            lobby.TrophiesSpentOnStadium = Globals.PlayerData.GetDataModel<MetaDataModel>().RemoveLossTrophiesForStadium(stadium);
+            Globals.ConsumablesManager.SubtractConsumable(ConsumableType.SoftCurrency, (int)stadium.EntryFee);
+            Globals.ConsumablesManager.SubtractConsumable(ConsumableType.Trophies, lobby.TrophiesSpentOnStadium);
+            GameModel.GameRunner = (ClientGameRunner)created.Value.GameRunner;
+            Globals.SectionController.TransitionToSection(SectionType.Game);
             RunUntil(() => Globals.SectionController.CurrentSection is GameSection, 1200);
-            return fee;
+            return (int)stadium.EntryFee;
         }
 
         /// <summary>

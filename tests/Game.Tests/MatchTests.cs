@@ -23,25 +23,21 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Starts the game as the host does (StickCricketMain on a GameObject, frames through the engine
-    /// stand-in) until Globals and the meta data are loaded. Shared, because the game boots once per process.
+    /// The booted game (TestBoot) shared by the tests that play over the network; frames leave the
+    /// loopback sockets a moment between steps.
     /// </summary>
     public class BootedGame
     {
-        public const float FrameStep = 0.05f;
-
         public BootedGame()
         {
-            UnityEngine.Engine.MuteLogs = true;
-            Assert.True(global::Player.Program.OpenScene(new[] { "StickCricket.View.Core.StickCricketMain" }));
-            RunFramesUntil(() => Globals.ConsumablesManager != null, 6000);
+            TestBoot.Boot();
         }
 
         public static bool RunFramesUntil(Func<bool> done, int maxFrames)
         {
             for (int i = 0; i < maxFrames && !done(); i++)
             {
-                UnityEngine.Engine.Step(FrameStep);
+                UnityEngine.Engine.Step(TestBoot.FrameStep);
                 System.Threading.Thread.Sleep(1);
             }
             return done();
@@ -136,7 +132,7 @@ namespace Game.Tests
         /// bowler and sends a four for every round; each view's round ends when the server relays
         /// that player's score.
         /// </summary>
-        private class ClientViewFactory : IPlayerViewFactory
+        internal class ClientViewFactory : IPlayerViewFactory
         {
             private readonly PlayerData Me;
             private readonly IServer Server;

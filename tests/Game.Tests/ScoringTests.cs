@@ -12,16 +12,12 @@ using Xunit;
 
 namespace Game.Tests
 {
-    [Collection("Booted game")]
     public class ScoringTests
     {
-        public ScoringTests(BootedGame game)
-        {
-        }
-
         [Fact]
         public void DistanceScoresOnlyWhenItPassesAThreshold()
         {
+            TestBoot.Boot();
             var stadium = MetaData.Instance.AllStadiums[0];
             var calculator = new ScoreHitCalculator();
 
@@ -68,6 +64,7 @@ namespace Game.Tests
         [Fact]
         public void BotScoresFollowTheChancesOfItsSkillLevel()
         {
+            TestBoot.Boot();
             int skillDifference = MetaData.Instance.AllBotSkillLevels[MetaData.Instance.AllBotSkillLevels.Count / 2].SkillDifference;
             var level = MetaData.Instance.AllBotSkillLevels.Find(l => l.SkillDifference == skillDifference);
             var chances = new Dictionary<ScoreType, uint>

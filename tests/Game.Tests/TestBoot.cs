@@ -1,25 +1,29 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 using PriveZa.Analytics;
 using StickCricket.Logic.Core;
 using StickCricket.Logic.Data;
 using StickCricket.Logic.DevOptions;
 using StickCricket.Logic.Screens.FrontEnd;
+using StickCricket.Logic.Networking.Servers;
 using StickCricket.Logic.Sections;
 using StickCricket.View.Analytics;
+using Tech.Networking;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-
-// The engine stand-in is one static world, and the game's Globals load once per process.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Game.Tests
 {
     /// <summary>
     /// Boots the game once per test run the way the player does (a "StickCricketMain" object
     /// carrying StickCricketMain), for a returning player whose onboarding is done, and drives frames.
+    /// The engine stand-in is one static world and the game's Globals load once per process.
     /// </summary>
     public static class TestBoot
     {
@@ -33,17 +37,52 @@ namespace Game.Tests
                 return;
             }
             _booted = true;
-            Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId));
-            Engine.Reset();
-            Engine.MuteLogs = true;
-            // A saved profile past the onboarding, written by the game's own save code.
-            File.Delete(LocalSavePlayerData.SaveFilePath);
-            Globals.Intialise(new LocalSavePlayerData(), new AnalyticsManager(AnalyticsFactory.Create()));
-            GameDevOptionsLogic.SkipOnBoarding();
+            answerConnectivityCheck();
+            // The servers the code names are on this machine, as the host sets them.
+            ServerSettings.LiveServerIPAddress = ServerSettings.DevelopmentServerIPAddress = ServerFactory.LocalHost;
+            if (!Engine.LiveObjects.Any(o => o.GetType().FullName == "StickCricket.View.Core.StickCricketMain"))
+            {
+                Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId));
+                Engine.Reset();
+                Engine.MuteLogs = true;
+                // A saved profile past the onboarding, written by the game's own save code.
+                File.Delete(LocalSavePlayerData.SaveFilePath);
+                Globals.Intialise(new LocalSavePlayerData(), new AnalyticsManager(AnalyticsFactory.Create()));
+                GameDevOptionsLogic.SkipOnBoarding();
+                Assert.True(global::Player.Program.OpenScene(new[] { "StickCricket.View.Core.StickCricketMain" }));
+            }
+            RunUntil(() => CurrentScreen >= 0, 6000);
+            if (!Globals.PlayerData.GetDataModel<OnBoardingDataModel>().IsOnBoardingComplete())
+            {
+                GameDevOptionsLogic.SkipOnBoarding();
+            }
+        }
 
-            GameObject main = new GameObject("StickCricketMain");
-            main.AddComponent(typeof(Globals).Assembly.GetType("StickCricket.View.Core.StickCricketMain", true));
-            RunUntil(() => CurrentScreen == (int)FrontEndScreenType.MainMenu, 3000);
+        /// <summary>
+        /// The game asks a public web address whether the internet is there before it connects to any
+        /// server. Tests stay on this machine: web requests go through a local proxy that answers it.
+        /// </summary>
+        private static void answerConnectivityCheck()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            Environment.SetEnvironmentVariable("HTTP_PROXY", "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
+            new Thread(() =>
+            {
+                while (true)
+                {
+                    using (TcpClient client = listener.AcceptTcpClient())
+                    using (NetworkStream stream = client.GetStream())
+                    {
+                        StreamReader reader = new StreamReader(stream);
+                        while (!string.IsNullOrEmpty(reader.ReadLine()))
+                        {
+                        }
+                        byte[] reply = Encoding.ASCII.GetBytes("HTTP/1.1 204 No Content\r\nContent-Length: 0\r\nConnection: close\r\n\r\n");
+                        stream.Write(reply, 0, reply.Length);
+                    }
+                }
+            }) { IsBackground = true }.Start();
         }
 
         /// <summary>The active screen of the current section, or -1.</summary>

@@ -9,7 +9,7 @@ namespace Tech.Networking
         public const int MaxNumberOfClient = 15000;
 
         //LIVE
-        public const string LiveServerIPAddress = "203.0.113.10";
+        public static string LiveServerIPAddress { get; set; } = "203.0.113.10";
         /// <summary>
         /// Live game ports run from 7700 to 8700. This range does not overlap the development range
         /// of 8800 to 9800.
@@ -20,7 +20,7 @@ namespace Tech.Networking
         public const string LiveGameLiftAliasID = "YOUR_LIVE_GAMELIFT_ALIAS_ID";
 
         //DEVELOPMENT
-        public const string DevelopmentServerIPAddress = "203.0.113.20";
+        public static string DevelopmentServerIPAddress { get; set; } = "203.0.113.20";
         public const int DevelopmentPortMinimumNumber = 8800;
         public const int DevelopmentPortMaximumNumber = 9800;
 

@@ -16,15 +16,5 @@ namespace Tech.Unity
                 gameObject.transform.GetChild(i).gameObject.SetLayerRecursively(layer);
             }
         }
-
-        /// <summary>
-        /// The texture takes its size from the encoded image.
-        /// </summary>
-        public static Texture2D Texture2DFromEncodedPNG(this byte[] encodedPNG)
-        {
-            Texture2D texture = new Texture2D(2, 2);
-            texture.LoadImage(encodedPNG);
-            return texture;
-        }
     }
 }

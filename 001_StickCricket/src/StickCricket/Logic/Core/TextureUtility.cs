@@ -15,7 +15,7 @@ namespace StickCricket.Logic.Core
             return sprite;
         }
 
-        public static Texture2D Texture2DFromEncodedPNG(byte[] data)
+        public static Texture2D Texture2DFromEncodedPNG(this byte[] data)
         {
             // The 1x1 size is a placeholder. LoadImage resizes the texture to the image and
             // replaces the format.

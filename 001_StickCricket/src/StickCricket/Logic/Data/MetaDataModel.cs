@@ -1,15 +1,10 @@
 using System;
 using System.Collections.Generic;
 using Firebase.Analytics;
-using StickCricket.Logic.Core.Globals;
+using StickCricket.Logic.Core;
 using StickCricket.Logic.Consumables;
 using StickCricket.Logic.Meta;
-using StickCricket.Logic.Meta.Data.DailyOffers;
-using StickCricket.Logic.Meta.Data.DailyRewards;
 using StickCricket.Logic.Meta.Data.Stadiums;
-using StickCricket.Logic.Meta.DailyOffers;
-using StickCricket.Logic.Meta.DailyRewards;
-using StickCricket.Logic.Meta.Services;
 using StickCricket.Logic.Utility.Analytics;
 using PriveZa.Data;
 

@@ -1,4 +1,4 @@
-using StickCricket.Logic.Core.Globals;
+using StickCricket.Logic.Core;
 using StickCricket.Logic.OnBoarding;
 using StickCricket.Logic.Utility.Analytics;
 using PriveZa.Data;

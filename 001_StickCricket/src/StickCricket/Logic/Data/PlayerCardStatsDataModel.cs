@@ -1,10 +1,10 @@
 using System.Collections.Generic;
-using StickCricket.Logic.Core.Globals;
+using StickCricket.Logic.Core;
 using StickCricket.Logic.Game.Data;
 using StickCricket.Logic.Meta;
 using StickCricket.Logic.Meta.Data.Bats;
 using StickCricket.Logic.Meta.Data.Bowlers;
-using StickCricket.Logic.Stadium;
+using StickCricket.Logic.Meta.Data.Stadiums;
 using PriveZa.Data;
 using Tech.General;
 

@@ -1,10 +1,7 @@
 using System.Collections.Generic;
-using StickCricket.Logic.Core.Globals;
-using StickCricket.Logic.Meta.Data.Accessories;
-using StickCricket.Logic.Meta.Data.Characters;
+using StickCricket.Logic.Core;
 using StickCricket.Logic.Meta.Data.Uniforms;
 using StickCricket.Logic.PlayerCharacter;
-using StickCricket.Logic.PlayerCharacter.Data.Genders;
 using StickCricket.Logic.Utility;
 using PriveZa.Data;
 

@@ -6,7 +6,6 @@ using StickCricket.Logic.Game.Data;
 using StickCricket.Logic.Consumables;
 using StickCricket.Logic.Game.Player;
 using StickCricket.Logic.Core;
-using StickCricket.Logic.IAP;
 using StickCricket.Logic.PlayerCharacter;
 using StickCricket.Logic.Utility.Analytics;
 

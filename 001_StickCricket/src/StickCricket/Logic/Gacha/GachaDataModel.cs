@@ -2,7 +2,6 @@ using System;
 using StickCricket.Logic.Core;
 using StickCricket.Logic.Meta;
 using StickCricket.Logic.Meta.Data.Boxes;
-using StickCricket.Utility;
 using PriveZa.Data;
 using UnityEngine;
 

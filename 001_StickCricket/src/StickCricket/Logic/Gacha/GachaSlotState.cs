@@ -1,9 +1,5 @@
 using StickCricket.Generated._Assets._Menus._Game;
-using StickCricket.Logic.Meta.Boxes;
 using StickCricket.Logic.Meta.Data.Boxes;
-using StickCricket.Logic.Meta.Rewards;
-using PriveZa.Managers;
-using PriveZa.Utilities;
 
 using UnityEngine;
 

@@ -16,6 +16,10 @@ namespace StickCricket.Logic.OnBoarding
         Wicket_Ball_Pause,
         End_Of_Over_2_Results,
         Victory_UI,
+        /// <summary>
+        /// The last in-game step: states up to here restart the match tutorial when loaded.
+        /// </summary>
+        End_Of_Match_Results_Stats = Victory_UI,
         Game_Rewards_UI,
         Menu_Loading,
         MainMenu_1_Open_Gacha,

@@ -10,5 +10,13 @@ namespace StickCricket.Logic.PlayerCharacter
 		Character3,
 		Character4,
 		MAX,
+		// Names the code uses for the same characters: the default player character and the bots'
+		// characters in trophy order.
+		Male = Character1,
+		IronSteel = Character1,
+		Old = Character1,
+		Geek = Character2,
+		Yooda = Character3,
+		Cenon = Character4,
 	}
 }

@@ -8,6 +8,7 @@ using StickCricket.Logic.Gacha;
 using StickCricket.Logic.Generated.SpreadsheetData;
 
 using PriveZa.Ads;
+using PriveZa.RemoteConfig;
 
 namespace StickCricket.Logic.RemoteConfig
 {

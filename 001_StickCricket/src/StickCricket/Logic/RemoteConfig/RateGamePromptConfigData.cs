@@ -1,3 +1,4 @@
+using PriveZa.RemoteConfig;
 using StickCricket.Logic.Core;
 
 using System.Collections.Generic;

@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 
 using PriveZa.RemoteConfig;
-using PriveZa.Utility;
-using PriveZa.Utility.GenericDataStructures;
 
 namespace StickCricket.Logic.RemoteConfig
 {
@@ -100,7 +98,7 @@ namespace StickCricket.Logic.RemoteConfig
             if (_canUseRemoteConfigData)
             {
                 // Remote numbers come back as long; the cast wraps values outside the int range.
-                return (int)_remoteConfig.GetValue<long>(key, defaultValue);
+                return (int)_remoteConfig.GetValue<long>(key, (long)defaultValue);
             }
 
             return defaultValue;

@@ -54,10 +54,10 @@ namespace StickCricket.View.Game
     private const float maxParticleSize = 4f;
 
     /// <summary>
-    /// Built from a full PlayerData. Only a SingleCharacter display gets the standard and special
-    /// bat trails.
+    /// Built from a full PlayerData. Only the match's batter (no display) and a SingleCharacter
+    /// display get the standard and special bat trails.
     /// </summary>
-    public BatterPhysical(Scope scope, PlayerData playerData, CharacterDisplay displayLocation, bool useHelmet = true, string name = "BatterPhysical")
+    public BatterPhysical(Scope scope, PlayerData playerData, CharacterDisplay displayLocation, bool useHelmet, string name = "BatterPhysical")
       : base(scope, name)
     {
       _activePlayerData = playerData;
@@ -70,7 +70,7 @@ namespace StickCricket.View.Game
       else
         CharacterPrefabKey = _activeCharacterData.Character.GetPrefabKeyFromCharacterType(true);
 
-      if (displayLocation == CharacterDisplay.SingleCharacter)
+      if (displayLocation == CharacterDisplay.SingleCharacter || displayLocation == CharacterDisplay.None)
       {
         _standardBatTrail = new BatTrailPhysical(Scope, false);
         _specialBatTrail = new BatTrailPhysical(Scope, true);
@@ -189,8 +189,8 @@ namespace StickCricket.View.Game
       else
         UpdateBat(_currentBatCardID);
 
-      // Trails exist only for a SingleCharacter built from PlayerData. Passing false as the second
-      // argument keeps their local offsets under ShotTrailParent.
+      // Trails exist only for the match's or a SingleCharacter batter built from PlayerData. Passing
+      // false as the second argument keeps their local offsets under ShotTrailParent.
       if (_standardBatTrail != null)
       {
         _standardBatTrail.Instantiate();
@@ -254,8 +254,8 @@ namespace StickCricket.View.Game
     }
 
     /// <summary>
-    /// Needs the bat trails, so this is only valid on a SingleCharacter instance built from
-    /// PlayerData.
+    /// Needs the bat trails, so this is only valid on an instance built from PlayerData for the
+    /// match or a SingleCharacter display.
     /// </summary>
     public void StopParticleEffects()
     {

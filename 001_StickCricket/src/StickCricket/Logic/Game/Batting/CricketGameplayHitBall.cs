@@ -79,7 +79,7 @@ namespace StickCricket.Logic.Game.Batting
             _doDetectBallTriggers = true;
             _ballHitGround = false;
             _ballHitBoundary = false;
-            _scoreTriggerHitValue = ScoreType.Zero;
+            _scoreTriggerHitValue = ScoreType.None;
         }
 
         public void LaunchBall(HitBallLaunchData launchData)

@@ -2,6 +2,7 @@ using System;
 using StickCricket.Logic.Core;
 using StickCricket.Logic.Game;
 using StickCricket.Logic.Game.Data;
+using Tech.Networking;
 
 namespace StickCricket.Logic.Networking.Servers
 {
@@ -14,7 +15,7 @@ namespace StickCricket.Logic.Networking.Servers
         
         public const string LocalHost = "localhost";
         
-        private static string ec2ServerIPAddress = BuildInfo.IsSubmissionBuild ? "203.0.113.10" : "203.0.113.20";
+        private static string ec2ServerIPAddress => BuildInfo.IsSubmissionBuild ? ServerSettings.LiveServerIPAddress : ServerSettings.DevelopmentServerIPAddress;
 
         /// <summary>
         /// Shares the port scheme with RemoteServer's default port so clients and servers agree.

@@ -59,9 +59,7 @@ namespace StickCricket.Logic.Networking.Servers
 
         private static string getIPAddress(bool useLiveServer)
         {
-            const string dev = "203.0.113.20";
-            const string live = "203.0.113.10";
-            return useLiveServer ? live : dev;
+            return useLiveServer ? ServerSettings.LiveServerIPAddress : ServerSettings.DevelopmentServerIPAddress;
         }
 
         private readonly string ServerID;

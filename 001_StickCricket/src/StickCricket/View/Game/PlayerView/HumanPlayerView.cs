@@ -115,15 +115,13 @@ namespace StickCricket.View.Game.PlayerView
             yield return base.LoadGame();
 
             // This handler is added on every call and never removed. _section is taken from the
-            // first GameSection transition, and the wait below blocks until it arrives.
+            // first GameSection transition, which ends only after this load; SelectBowlersForOver
+            // waits for it.
             Globals.SectionController.TransitionedToSection += (section) =>
             {
                 if (section is GameSection gameSection)
                     _section = gameSection;
             };
-
-            while (_section == null)
-                yield return null;
 
             yield return Scope.Load();
 
@@ -212,6 +210,9 @@ namespace StickCricket.View.Game.PlayerView
 
         protected override IEnumerator SelectBowlersForOver(uint currentOver)
         {
+            while (_section == null)
+                yield return null;
+
             // The interstitial is skipped only on the first over when onboarding is incomplete.
             // doGameIntro uses the same rule.
             if (Globals.PlayerData.GetDataModel<OnBoardingDataModel>().IsOnBoardingComplete() || currentOver != 1)

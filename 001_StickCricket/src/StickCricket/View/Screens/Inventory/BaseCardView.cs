@@ -5,6 +5,7 @@ using StickCricket.View.Core;
 using StickCricket.View.Meta.Combined;
 using StickCricket.View.Utility;
 using StickCricket.Logic.Data;
+using StickCricket.Logic.Meta;
 using StickCricket.Logic.Meta.Data.Cards;
 using Tech.Unity;
 using Tech.Unity.AssetManagement;

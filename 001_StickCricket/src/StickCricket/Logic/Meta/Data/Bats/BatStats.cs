@@ -51,7 +51,7 @@ namespace StickCricket.Logic.Meta.Data.Bats
         public int OutSwing;
         public int SpecialBoost;
         public int SpecialProbability;
-        public float BotCardModifier;
+        public int BotCardModifier;
         public string SpecialShotProbability_Display;
         public string Timing_Display;
     }

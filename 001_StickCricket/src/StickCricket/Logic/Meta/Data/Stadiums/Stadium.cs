@@ -10,7 +10,7 @@ namespace StickCricket.Logic.Meta.Data.Stadiums
         public uint EntryFee;
         public uint Prize;
         public uint MaxTrophies;
-        public uint TrophyUnlock;
+        public int TrophyUnlock;
         public short TrophiesWin;
         public short TrophiesLoss;
         public short FirstSweepModifier;

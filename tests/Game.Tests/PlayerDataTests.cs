@@ -1,0 +1,85 @@
+using StickCricket.Logic.Consumables;
+using StickCricket.Logic.Core;
+using StickCricket.Logic.Data;
+using StickCricket.Logic.Gacha;
+using StickCricket.Logic.Meta.Data.Boxes;
+using StickCricket.Logic.Meta.Data.Cards;
+using Xunit;
+using static Game.Tests.TestBoot;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The player's saved profile and currency rules.
+    /// </summary>
+    public class PlayerDataTests
+    {
+        [Fact]
+        public void SavedProfile_LoadsBack_ConsumablesCardsSlotsAndOnBoarding()
+        {
+            StartAtMainMenu();
+            SetAmount(ConsumableType.SoftCurrency, 4321);
+            SetAmount(ConsumableType.HardCurrency, 77);
+            CardInventoryDataModel inventory = Globals.PlayerData.GetDataModel<CardInventoryDataModel>();
+            inventory.AddCards(CardType.Bowler, 5, 3);
+            GachaSlotManager slots = Globals.GachasManager.GachaSlotManager;
+            int free = slots.Slots.FindIndex(s => s.SlotData.SlotState == GachaSlotState.Empty);
+            if (free >= 0)
+            {
+                slots.Slots[free].GiveSlotGacha(GachaFactory.CreateGacha(BoxTypes.Win2, 2, inventory));
+            }
+            Globals.PlayerData.Save();
+
+            var loaded = new LocalSavePlayerData();
+            loaded.Load();
+
+            var consumables = new ConsumableManager(loaded);
+            Assert.Equal(4321, consumables.GetConsumableAmount(ConsumableType.SoftCurrency));
+            Assert.Equal(77, consumables.GetConsumableAmount(ConsumableType.HardCurrency));
+            Assert.Equal(inventory.OwnedCards[5].CardsCollected, loaded.GetDataModel<CardInventoryDataModel>().OwnedCards[5].CardsCollected);
+            GachaDataModel loadedGacha = loaded.GetDataModel<GachaDataModel>();
+            for (int i = 0; i < GachaSlotManager.TotalSlots; i++)
+            {
+                Assert.Equal(slots.Slots[i].SlotData.SlotState, loadedGacha.SlotData[i].SlotState);
+                Assert.Equal(slots.Slots[i].SlotData.CurrentGacha?.BoxId, loadedGacha.SlotData[i].CurrentGacha?.BoxId);
+            }
+            Assert.Equal(Globals.PlayerData.GetDataModel<OnBoardingDataModel>().CurrentOnBoardingState,
+                loaded.GetDataModel<OnBoardingDataModel>().CurrentOnBoardingState);
+        }
+
+        [Fact]
+        public void SpendingMoreThanOwned_IsRefused()
+        {
+            StartAtMainMenu();
+            SetAmount(ConsumableType.SoftCurrency, 100);
+
+            Assert.False(Globals.ConsumablesManager.SubtractConsumable(ConsumableType.SoftCurrency, 101));
+            Assert.Equal(100, Globals.ConsumablesManager.GetConsumableAmount(ConsumableType.SoftCurrency));
+        }
+
+        [Fact]
+        public void DailyReward_WatchingTheAd_PaysTheShownAmount()
+        {
+            StartAtMainMenu();
+            DailyRewardData daily = Globals.PlayerData.GetDataModel<MetaDataModel>().DailyRewardsData;
+            MainMenuScreenLayout menu = Shown<MainMenuScreenLayout>();
+            int amount = int.Parse(menu.FreeSoftAmountText.text);
+            int soft = Globals.ConsumablesManager.GetConsumableAmount(ConsumableType.SoftCurrency);
+            int watches = daily.CurrentWatches;
+
+            Click(menu.FreeSoftAvailableButton);
+
+            Assert.Equal(soft + amount, Globals.ConsumablesManager.GetConsumableAmount(ConsumableType.SoftCurrency));
+            Assert.Equal(watches + 1, daily.CurrentWatches);
+        }
+
+        [Fact]
+        public void VersionNeedsUpdating_OnlyWhenBelowTheMinimum_OrUnreadable()
+        {
+            Assert.True(GameController.DoesVersionNeedUpdating("1.2.9", "1.3.0"));
+            Assert.False(GameController.DoesVersionNeedUpdating("2.0.0", "1.9.9"));
+            Assert.False(GameController.DoesVersionNeedUpdating("1.3.0", "1.3.0"));
+            Assert.True(GameController.DoesVersionNeedUpdating("1.3", "1.3.0"));
+        }
+    }
+}
