@@ -33,7 +33,8 @@ namespace Player
                 if (File.Exists(arg)) commands = new StreamReader(arg);
                 else components.Add(arg);
             }
-            if (components.Count == 0) components.Add("StickCricket.View.Core.StickCricketMain");
+            if (components.Count == 0) components.AddRange(new[] { "StickCricket.View.Core.StickCricketMain", "DevMenuManager" });
+            Network.ConnectivityEndpoint.Start();
             if (!OpenScene(components)) return 1;
 
             string line;

@@ -250,8 +250,17 @@ namespace UnityEngine
                 f.SetValue(obj, t.IsArray ? items : Activator.CreateInstance(t, items));
             }
             else if (BlankWorld.IsObjectKind(t)) { if (value.Type == JTokenType.Null) f.SetValue(obj, null); }
-            else if (value is JObject && !t.IsValueType && f.GetValue(obj) is object current) UnityJson.Serializer.Populate(value.CreateReader(), current);
-            else f.SetValue(obj, value.ToObject(t, UnityJson.Serializer));
+            else
+            {
+                UnityJson.Owner = obj;
+                UnityJson.Prefix = fieldName;
+                try
+                {
+                    if (value is JObject && !t.IsValueType && f.GetValue(obj) is object current) UnityJson.Serializer.Populate(value.CreateReader(), current);
+                    else f.SetValue(obj, value.ToObject(t, UnityJson.Serializer));
+                }
+                finally { UnityJson.Owner = null; UnityJson.Prefix = ""; }
+            }
         }
     }
 
@@ -270,9 +279,34 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>An object reference inside JSON values is a blank placeholder (named after its path); written as Unity's instanceID.</summary>
+        private sealed class BlankObjectConverter : JsonConverter
+        {
+            public override bool CanConvert(Type objectType) => BlankWorld.IsObjectKind(objectType);
+            public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
+            {
+                if (reader.TokenType == JsonToken.Null) return null;
+                int at = Prefix.Length > 0 ? reader.Path.IndexOf(Prefix, StringComparison.Ordinal) : -1;
+                string name = at >= 0 ? reader.Path.Substring(at) : reader.Path;
+                reader.Skip();
+                return BlankWorld.MakeBlank(objectType, name, Owner);
+            }
+            public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
+            {
+                writer.WriteStartObject();
+                writer.WritePropertyName("instanceID");
+                writer.WriteValue(((Object)value)._id);
+                writer.WriteEndObject();
+            }
+        }
+
+        internal static Object Owner;
+        internal static string Prefix = "";
+
         internal static readonly JsonSerializerSettings Settings = new JsonSerializerSettings
         {
             ContractResolver = new Resolver(),
+            Converters = { new BlankObjectConverter() },
             ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
             ObjectCreationHandling = ObjectCreationHandling.Replace,
         };

@@ -11,7 +11,7 @@ using Coroutine = Tech.Flow.Coroutine;
 
 namespace Game.Tests
 {
-    public class FlowTests
+    public class FlowTests : IsolatedTest
     {
         [Fact]
         public void CoroutineWaitsForEachYieldKind()

@@ -19,7 +19,7 @@ namespace Game.Tests
     /// <summary>
     /// The front-end jobs, each driven from the main menu through the shown screens' own buttons.
     /// </summary>
-    public class FrontEndTests
+    public class FrontEndTests : IsolatedTest
     {
         private static bool isUnder(Component c, string ancestorName)
         {

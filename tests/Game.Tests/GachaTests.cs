@@ -14,7 +14,7 @@ namespace Game.Tests
     /// <summary>
     /// The box slots: unlocking one at a time, opening when the time is up, and the rewards.
     /// </summary>
-    public class GachaTests
+    public class GachaTests : IsolatedTest
     {
         /// <summary>Opens every box left in the slots, returning to the main menu after each.</summary>
         private static void emptySlots(GachaSlotManager slots)

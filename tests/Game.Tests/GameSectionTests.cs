@@ -6,7 +6,6 @@ using System.Reflection;
 using StickCricket.Logic.Consumables;
 using StickCricket.Logic.Core;
 using StickCricket.Logic.Data;
-using StickCricket.Logic.DevOptions;
 using StickCricket.Logic.Gacha;
 using StickCricket.Logic.Game;
 using StickCricket.Logic.Game.Batting;
@@ -45,7 +44,7 @@ namespace Game.Tests
     /// The game section's jobs, entered from the level select as a player does and batted with taps
     /// on the screen half the delivery can be hit on, at the delivery's perfect time.
     /// </summary>
-    public class GameSectionTests
+    public class GameSectionTests : IsolatedTest
     {
         private const float Step = 0.05f;
         private const int MatchFrames = 12000;
@@ -112,36 +111,29 @@ namespace Game.Tests
                 { OnBoardingStates.End_Of_Over_2_Results, "OBState_07_EndOfOver2Explanation/ContinueButton" },
                 { OnBoardingStates.Game_Rewards_UI, "OBState_09_GameWonRewards/ContinueButton" },
             };
-            StartAtMainMenu();
             hookStadiumScene();
+            Boot(onBoardingDone: false);
             OnBoardingDataModel onBoarding = Globals.PlayerData.GetDataModel<OnBoardingDataModel>();
-            onBoarding.UpdateOnBoardingState(OnBoardingStates.GameStart);
             var seen = new List<OnBoardingStates>();
             OnBoardingStates? shown = null;
+            int framesShown = 0;
             TutorialGameManager tutorial = null;
-            try
+            play(() => seen.Contains(OnBoardingStates.Game_Rewards_UI) && shown == null && CurrentScreen == (int)GameScreenType.GameRewards, MatchFrames, () =>
             {
-                new Tech.Flow.Coroutine(StickCricket.View.Tutorial.Tutorial.StartTutorial);
-                play(() => seen.Contains(OnBoardingStates.Game_Rewards_UI) && shown == null && CurrentScreen == (int)GameScreenType.GameRewards, MatchFrames, () =>
+                if (seen.LastOrDefault() != onBoarding.CurrentOnBoardingState) seen.Add(onBoarding.CurrentOnBoardingState);
+                if (tutorial == null && (tutorial = liveTransients().OfType<TutorialGameManager>().FirstOrDefault()) != null)
                 {
-                    if (seen.LastOrDefault() != onBoarding.CurrentOnBoardingState) seen.Add(onBoarding.CurrentOnBoardingState);
-                    if (tutorial == null && (tutorial = liveTransients().OfType<TutorialGameManager>().FirstOrDefault()) != null)
-                    {
-                        tutorial.ActivateTutorialState += state => shown = state;
-                    }
-                    string path = shown != null && buttons.ContainsKey(shown.Value) ? buttons[shown.Value] : null;
-                    Button next = path == null ? null : Engine.LiveObjects.OfType<Button>().FirstOrDefault(b => b.isActiveAndEnabled && b.transform.parent?.name + "/" + b.name == path);
-                    if (next != null && Engine.Click(next)) shown = null;
-                });
-            }
-            finally
-            {
-                GameDevOptionsLogic.SkipOnBoarding();
-            }
+                    tutorial.ActivateTutorialState += state => { shown = state; framesShown = 0; };
+                }
+                // The player reads each overlay for a second before tapping on.
+                string path = shown != null && buttons.ContainsKey(shown.Value) && ++framesShown > 20 ? buttons[shown.Value] : null;
+                Button next = path == null ? null : Engine.LiveObjects.OfType<Button>().FirstOrDefault(b => b.isActiveAndEnabled && b.transform.parent?.name + "/" + b.name == path);
+                if (next != null && Engine.Click(next)) shown = null;
+            });
 
             var tutorialStates = new List<OnBoardingStates>
             {
-                OnBoardingStates.Loading, OnBoardingStates.GameIntro, OnBoardingStates.First_Ball_Pause, OnBoardingStates.Second_Ball_Pause,
+                OnBoardingStates.GameIntro, OnBoardingStates.First_Ball_Pause, OnBoardingStates.Second_Ball_Pause,
                 OnBoardingStates.Player_In_Control_Pause, OnBoardingStates.End_Of_Over_1_Results, OnBoardingStates.Wicket_Ball_Pause,
                 OnBoardingStates.End_Of_Over_2_Results, OnBoardingStates.Victory_UI, OnBoardingStates.Game_Rewards_UI,
             };
@@ -180,7 +172,6 @@ namespace Game.Tests
             trophiesBefore = 30;
 
             var settings = new GameSettings(ModeFactory.Create(ModeType.HeadToHead), stadium);
-            Network.ConnectivityEndpoint.Start();
             ServerManager serverManager = liveTransients().OfType<ServerManager>().Single();
             Future<ConnectToServerResponse> connected = serverManager.AttemptToConnectToServer(ServerType.Local, settings);
             RunUntil(() => connected.HasValueBeenSet);
@@ -229,19 +220,12 @@ namespace Game.Tests
             Assert.True(done(), "not reached in " + maxFrames + " frames");
         }
 
-        private static bool _stadiumHooked;
-
         /// <summary>
         /// The stadium scenes hold the stadium's reference objects; scenes load empty here, so their
         /// content is added when a stadium scene loads, as the scene would hold it.
         /// </summary>
         private static void hookStadiumScene()
         {
-            if (_stadiumHooked)
-            {
-                return;
-            }
-            _stadiumHooked = true;
             SceneManager.sceneLoaded += (scene, mode) =>
             {
                 if (!scene.name.StartsWith("Level"))

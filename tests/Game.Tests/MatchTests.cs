@@ -23,16 +23,11 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The booted game (TestBoot) shared by the tests that play over the network; frames leave the
+    /// The tests that play over the network, each on a booted game (TestBoot); frames leave the
     /// loopback sockets a moment between steps.
     /// </summary>
     public class BootedGame
     {
-        public BootedGame()
-        {
-            TestBoot.Boot();
-        }
-
         public static bool RunFramesUntil(Func<bool> done, int maxFrames)
         {
             for (int i = 0; i < maxFrames && !done(); i++)
@@ -50,10 +45,11 @@ namespace Game.Tests
     }
 
     [Collection("Booted game")]
-    public class MatchTests
+    public class MatchTests : IsolatedTest
     {
         public MatchTests(BootedGame game)
         {
+            TestBoot.Boot();
         }
 
         [Fact]
@@ -62,41 +58,47 @@ namespace Game.Tests
             var settings = new GameSettings(ModeFactory.Create(ModeType.HeadToHead), MetaData.Instance.AllStadiums[0]);
             PlayerData me = Globals.PlayerData.GetDataModel<PlayerDataModel>().GetPlayerData();
             IServer server = ServerFactory.Create(ServerType.Local, settings, null);
-            Future<bool> connected = server.Connect();
-            Assert.True(BootedGame.RunFramesUntil(() => connected.HasValueBeenSet, 400) && connected.Value);
-            Future<Packet> handshake = server.SendPacketAndWaitForResponse(new ConnectToServer(10u), PacketType.ConnectToServerResponse);
-            Assert.True(BootedGame.RunFramesUntil(() => handshake.HasValueBeenSet, 400));
-            Assert.True(new ConnectToServerResponse(handshake.Value.GetBytes()).IsConnectedToServer);
-
-            var echoedScores = new List<RoundScore>();
-            server.PacketManager.MessageReceived += message =>
+            try
             {
-                if (message.Packet.PacketID == (uint) PacketType.PlayerRoundScore && new PlayerRoundScore(message.Packet.GetBytes()).PlayerID == me.PlayerID)
+                Future<bool> connected = server.Connect();
+                Assert.True(BootedGame.RunFramesUntil(() => connected.HasValueBeenSet, 400) && connected.Value);
+                Future<Packet> handshake = server.SendPacketAndWaitForResponse(new ConnectToServer(10u), PacketType.ConnectToServerResponse);
+                Assert.True(BootedGame.RunFramesUntil(() => handshake.HasValueBeenSet, 400));
+                Assert.True(new ConnectToServerResponse(handshake.Value.GetBytes()).IsConnectedToServer);
+
+                var echoedScores = new List<RoundScore>();
+                server.PacketManager.MessageReceived += message =>
                 {
-                    echoedScores.Add(new PlayerRoundScore(message.Packet.GetBytes()).RoundScore);
-                }
-            };
-            var creator = new ClientGameCreator(server, me, settings, new ClientViewFactory(me, server), -1);
-            Future<GameCreationResult> created = creator.CreateGame();
-            Assert.True(BootedGame.RunFramesUntil(() => created.HasValueBeenSet, 400));
-            Assert.Equal(ServerError.None, created.Value.Error);
-            Assert.Contains(creator.Players, p => p.PlayerType == PlayerType.AI);
+                    if (message.Packet.PacketID == (uint) PacketType.PlayerRoundScore && new PlayerRoundScore(message.Packet.GetBytes()).PlayerID == me.PlayerID)
+                    {
+                        echoedScores.Add(new PlayerRoundScore(message.Packet.GetBytes()).RoundScore);
+                    }
+                };
+                var creator = new ClientGameCreator(server, me, settings, new ClientViewFactory(me, server), -1);
+                Future<GameCreationResult> created = creator.CreateGame();
+                Assert.True(BootedGame.RunFramesUntil(() => created.HasValueBeenSet, 400));
+                Assert.Equal(ServerError.None, created.Value.Error);
+                Assert.Contains(creator.Players, p => p.PlayerType == PlayerType.AI);
 
-            GameRunner runner = created.Value.GameRunner;
-            int rounds = 0;
-            PlayerData winner = null;
-            runner.RoundFinished += r => rounds++;
-            runner.GameFinished += end => winner = end.Winner;
-            Transient loaded = runner.LoadGame();
-            Assert.True(BootedGame.RunFramesUntil(() => loaded.IsDeleted, 100));
-            runner.RunGame();
-            Assert.True(BootedGame.RunFramesUntil(() => winner != null, 8000));
+                GameRunner runner = created.Value.GameRunner;
+                int rounds = 0;
+                PlayerData winner = null;
+                runner.RoundFinished += r => rounds++;
+                runner.GameFinished += end => winner = end.Winner;
+                Transient loaded = runner.LoadGame();
+                Assert.True(BootedGame.RunFramesUntil(() => loaded.IsDeleted, 100));
+                runner.RunGame();
+                Assert.True(BootedGame.RunFramesUntil(() => winner != null, 8000));
 
-            Assert.True(rounds >= 18);
-            Assert.Equal(rounds, echoedScores.Count);
-            Assert.All(echoedScores, s => Assert.Equal(4, s.Score));
-            Assert.Contains(winner, runner.GetPlayerData());
-            server.Dispose();
+                Assert.True(rounds >= 18);
+                Assert.Equal(rounds, echoedScores.Count);
+                Assert.All(echoedScores, s => Assert.Equal(4, s.Score));
+                Assert.Contains(winner, runner.GetPlayerData());
+            }
+            finally
+            {
+                server.Dispose();
+            }
         }
 
         [Fact]

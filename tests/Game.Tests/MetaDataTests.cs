@@ -13,7 +13,7 @@ namespace Game.Tests
     /// <summary>
     /// The game tables as the boot loads and combines them.
     /// </summary>
-    public class MetaDataTests
+    public class MetaDataTests : IsolatedTest
     {
         private static void assertSameIDs(IEnumerable<uint> gameIDs, IEnumerable<uint> logicIDs)
         {

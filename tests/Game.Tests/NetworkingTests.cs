@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    public class NetworkingTests
+    public class NetworkingTests : IsolatedTest
     {
         [Fact]
         public void ClientAndServerExchangePacketsOverLoopback()

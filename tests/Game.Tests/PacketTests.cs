@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    public class PacketTests
+    public class PacketTests : IsolatedTest
     {
         [Fact]
         public void RoundScoreSurvivesTheWireAndStartsWithItsPacketID()

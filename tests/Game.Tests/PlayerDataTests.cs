@@ -12,7 +12,7 @@ namespace Game.Tests
     /// <summary>
     /// The player's saved profile and currency rules.
     /// </summary>
-    public class PlayerDataTests
+    public class PlayerDataTests : IsolatedTest
     {
         [Fact]
         public void SavedProfile_LoadsBack_ConsumablesCardsSlotsAndOnBoarding()

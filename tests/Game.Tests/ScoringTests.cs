@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    public class ScoringTests
+    public class ScoringTests : IsolatedTest
     {
         [Fact]
         public void DistanceScoresOnlyWhenItPassesAThreshold()

@@ -7,7 +7,7 @@ using static Game.Tests.TestBoot;
 namespace Game.Tests
 {
     /// <summary>The shared front-end bars and the Android back key, driven as a player would.</summary>
-    public class ScreensLogicTests
+    public class ScreensLogicTests : IsolatedTest
     {
         [Fact]
         public void TopBar_OpensSettings_AndBottomBarHomeReturnsToMainMenu()

@@ -20,10 +20,11 @@ namespace Game.Tests
     /// Clients of the dedicated game server, started in-process by the code "dotnet run --project Player -- server" runs.
     /// </summary>
     [Collection("Booted game")]
-    public class ServerTests
+    public class ServerTests : IsolatedTest
     {
         public ServerTests(BootedGame game)
         {
+            TestBoot.Boot();
         }
 
         [Fact]

@@ -20,7 +20,7 @@ namespace Game.Tests
     /// The outside services (IAP, ads, sign-in, remote config, notifications) as the booted game
     /// reaches them, on their stand-ins.
     /// </summary>
-    public class ServicesTests
+    public class ServicesTests : IsolatedTest
     {
         private static int amount(ConsumableType type) => Globals.ConsumablesManager.GetConsumableAmount(type);
 
@@ -106,11 +106,12 @@ namespace Game.Tests
         {
             TestBoot.StartAtMainMenu();
             GachaSlotManager slots = Globals.GachasManager.GachaSlotManager;
+            int started = -1;
             if (!slots.IsUnlocking)
             {
-                int empty = slots.Slots.FindIndex(s => s.SlotData.SlotState == GachaSlotState.Empty);
+                started = slots.Slots.FindIndex(s => s.SlotData.SlotState == GachaSlotState.Empty);
                 slots.AddGacha(0);
-                slots.StartUnlockingGacha(empty);
+                slots.StartUnlockingGacha(started);
             }
             string title = (string)JObject.Parse(Globals.RemoteConfigManager.ConstantsData.LocalNotification)["BoxSlotReadyTitle"];
 
@@ -119,6 +120,15 @@ namespace Game.Tests
 
             Engine.SetPaused(false);
             Assert.Empty(NotificationManager.Scheduled);
+
+            // The box started here is fast-tracked and opened, so the slots are as they were.
+            if (started >= 0)
+            {
+                TestBoot.SetAmount(ConsumableType.HardCurrency, slots.Slots[started].GetFastTrackCost());
+                slots.InstantUnlock(started);
+                slots.OpenGacha(started);
+                TestBoot.Frames(10);
+            }
         }
     }
 }

@@ -1,10 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading;
+using System.Reflection;
 using PriveZa.Analytics;
 using StickCricket.Logic.Core;
 using StickCricket.Logic.Data;
@@ -13,6 +11,7 @@ using StickCricket.Logic.Screens.FrontEnd;
 using StickCricket.Logic.Networking.Servers;
 using StickCricket.Logic.Sections;
 using StickCricket.View.Analytics;
+using Tech.Flow;
 using Tech.Networking;
 using UnityEngine;
 using UnityEngine.UI;
@@ -21,68 +20,143 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Boots the game once per test run the way the player does (a "StickCricketMain" object
-    /// carrying StickCricketMain), for a returning player whose onboarding is done, and drives frames.
-    /// The engine stand-in is one static world and the game's Globals load once per process.
+    /// Every test class derives from this: each test starts in a process as it was before the first test.
+    /// </summary>
+    public abstract class IsolatedTest
+    {
+        protected IsolatedTest()
+        {
+            TestBoot.Reset();
+        }
+    }
+
+    /// <summary>
+    /// Boots the game the way the player does (a "StickCricketMain" object carrying StickCricketMain) and
+    /// drives frames. Reset (run before each test by IsolatedTest) puts back what a test leaves behind: the
+    /// engine stand-in is one static world, and the game and the SDK stand-ins keep their services in statics.
     /// </summary>
     public static class TestBoot
     {
         public const float FrameStep = 0.1f;
+        private const BindingFlags Statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+        private const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         private static bool _booted;
+        private static int _testNumber;
+        private static List<(object owner, FieldInfo field, object value)> _firstValues;
+        private static List<object> _firstEmptyCollections;
 
-        public static void Boot()
+        /// <summary>
+        /// Stops the servers and drops the flow's transients, blanks the engine world, sets every static
+        /// field of the game and the stand-ins back to its first value and gives the test a fresh
+        /// persistent-data folder.
+        /// </summary>
+        public static void Reset()
+        {
+            Network.ConnectivityEndpoint.Start();
+            if (_firstValues == null)
+            {
+                takeFirstValues();
+            }
+            var transients = (List<Transient>)typeof(Transient).GetField("AllTransients", Statics).GetValue(null);
+            foreach (Transient transient in transients.ToArray())
+            {
+                try
+                {
+                    (transient as IDisposable)?.Dispose();
+                    transient.Delete();
+                }
+                catch (Exception)
+                {
+                }
+            }
+            Engine.Reset();
+            foreach (var (owner, field, value) in _firstValues)
+            {
+                field.SetValue(owner, value);
+            }
+            foreach (object collection in _firstEmptyCollections)
+            {
+                collection.GetType().GetMethod("Clear", Type.EmptyTypes).Invoke(collection, null);
+            }
+            string folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
+            if (_testNumber == 0 && Directory.Exists(folder))
+            {
+                Directory.Delete(folder, true);
+            }
+            Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA_PATH", Path.Combine(folder, (++_testNumber).ToString()));
+            Engine.MuteLogs = true;
+            // The servers the code names are on this machine, as the host sets them.
+            ServerSettings.LiveServerIPAddress = ServerSettings.DevelopmentServerIPAddress = ServerFactory.LocalHost;
+            _booted = false;
+        }
+
+        /// <summary>
+        /// Records the statics of the game and the stand-ins (the connectivity endpoint aside) as the first
+        /// test finds them: the value of each writable one, the fields of the objects they hold, and which
+        /// collections start empty.
+        /// </summary>
+        private static void takeFirstValues()
+        {
+            Assembly[] assemblies = { typeof(Globals).Assembly, typeof(Engine).Assembly };
+            _firstValues = new List<(object, FieldInfo, object)>();
+            _firstEmptyCollections = new List<object>();
+            foreach (Type type in assemblies.SelectMany(a => a.GetTypes()).Where(t => !t.ContainsGenericParameters && t.Namespace != "Network"))
+            {
+                foreach (FieldInfo field in type.GetFields(Statics).Where(f => !f.IsLiteral))
+                {
+                    try
+                    {
+                        takeFirstValue(field, field.GetValue(null), assemblies);
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
+            }
+        }
+
+        private static void takeFirstValue(FieldInfo field, object value, Assembly[] assemblies)
+        {
+            if (!field.IsInitOnly)
+            {
+                _firstValues.Add((null, field, value));
+            }
+            if (value == null || value is Delegate || value.GetType().IsValueType)
+            {
+                return;
+            }
+            if (assemblies.Contains(value.GetType().Assembly))
+            {
+                for (Type t = value.GetType(); t != typeof(object); t = t.BaseType)
+                {
+                    _firstValues.AddRange(t.GetFields(Fields).Select(f => (value, f, f.GetValue(value))));
+                }
+            }
+            else if (value.GetType().GetProperty("Count")?.GetValue(value) is 0 && value.GetType().GetMethod("Clear", Type.EmptyTypes) != null)
+            {
+                _firstEmptyCollections.Add(value);
+            }
+        }
+
+        /// <summary>
+        /// Opens the main scene as the player does and runs until a section shows its first screen: for a
+        /// returning player whose onboarding is done (a profile written first by the game's own save code),
+        /// or on a fresh save.
+        /// </summary>
+        public static void Boot(bool onBoardingDone = true)
         {
             if (_booted)
             {
                 return;
             }
             _booted = true;
-            answerConnectivityCheck();
-            // The servers the code names are on this machine, as the host sets them.
-            ServerSettings.LiveServerIPAddress = ServerSettings.DevelopmentServerIPAddress = ServerFactory.LocalHost;
-            if (!Engine.LiveObjects.Any(o => o.GetType().FullName == "StickCricket.View.Core.StickCricketMain"))
+            if (onBoardingDone)
             {
-                Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId));
-                Engine.Reset();
-                Engine.MuteLogs = true;
-                // A saved profile past the onboarding, written by the game's own save code.
-                File.Delete(LocalSavePlayerData.SaveFilePath);
                 Globals.Intialise(new LocalSavePlayerData(), new AnalyticsManager(AnalyticsFactory.Create()));
                 GameDevOptionsLogic.SkipOnBoarding();
-                Assert.True(global::Player.Program.OpenScene(new[] { "StickCricket.View.Core.StickCricketMain" }));
             }
+            Assert.True(global::Player.Program.OpenScene(new[] { "StickCricket.View.Core.StickCricketMain" }));
             RunUntil(() => CurrentScreen >= 0, 6000);
-            if (!Globals.PlayerData.GetDataModel<OnBoardingDataModel>().IsOnBoardingComplete())
-            {
-                GameDevOptionsLogic.SkipOnBoarding();
-            }
-        }
-
-        /// <summary>
-        /// The game asks a public web address whether the internet is there before it connects to any
-        /// server. Tests stay on this machine: web requests go through a local proxy that answers it.
-        /// </summary>
-        private static void answerConnectivityCheck()
-        {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            Environment.SetEnvironmentVariable("HTTP_PROXY", "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
-            new Thread(() =>
-            {
-                while (true)
-                {
-                    using (TcpClient client = listener.AcceptTcpClient())
-                    using (NetworkStream stream = client.GetStream())
-                    {
-                        StreamReader reader = new StreamReader(stream);
-                        while (!string.IsNullOrEmpty(reader.ReadLine()))
-                        {
-                        }
-                        byte[] reply = Encoding.ASCII.GetBytes("HTTP/1.1 204 No Content\r\nContent-Length: 0\r\nConnection: close\r\n\r\n");
-                        stream.Write(reply, 0, reply.Length);
-                    }
-                }
-            }) { IsBackground = true }.Start();
         }
 
         /// <summary>The active screen of the current section, or -1.</summary>
@@ -109,6 +183,9 @@ namespace Game.Tests
         public static void StartAtMainMenu()
         {
             Boot();
+            // A section change in progress (e.g. into a match) finishes before the next one starts.
+            RunUntil(() => CurrentScreen >= 0, 3000);
+            Frames(20);
             if (!(Globals.SectionController.CurrentSection is FrontEndSection))
             {
                 Globals.SectionController.TransitionToSection(SectionType.FrontEnd);
@@ -117,7 +194,15 @@ namespace Game.Tests
             Globals.SectionController.CurrentSection.TransitionToScreen((int)FrontEndScreenType.MainMenu);
             RunUntil(() => CurrentScreen == (int)FrontEndScreenType.MainMenu);
             Frames(10);
-            Globals.PopUps.CurrentPopUp?.DismissPopUp();
+            try
+            {
+                Globals.PopUps.CurrentPopUp?.DismissPopUp();
+            }
+            catch (InvalidOperationException)
+            {
+                // A match left mid-way shows its lost-connection notice, which on dismissal asks for
+                // the front end already shown; the pop-up itself is closed by then.
+            }
             Frames(5);
         }
 

@@ -67,16 +67,31 @@ namespace StickCricket.View.Debug
 
         private void loadPrefs()
         {
-
+            DisableTutorial = PlayerPrefs.GetInt(DisableTutorialPrefsKey, DisableTutorial_Default ? 1 : 0) == 1;
+            ResetSaveDataOnStart = PlayerPrefs.GetInt(ResetSaveDataPrefskey, ResetSaveDataOnStart_Default ? 1 : 0) == 1;
+            DefaultGameMode = (ModeType)PlayerPrefs.GetInt(DefaultGameModeKey, (int)DefaultGameMode_Default);
+            DefaultServerType = (ServerType)PlayerPrefs.GetInt(DefaultServerTypeKey, (int)DefaultServerType_Default);
+            CustomServerIPAddress = PlayerPrefs.GetString(CustomServerIPAddressKey, CustomServerIPAddress_Default);
         }
 
         private void savePrefs()
         {
+            PlayerPrefs.SetInt(DisableTutorialPrefsKey, DisableTutorial ? 1 : 0);
+            PlayerPrefs.SetInt(ResetSaveDataPrefskey, ResetSaveDataOnStart ? 1 : 0);
+            PlayerPrefs.SetInt(DefaultGameModeKey, (int)DefaultGameMode);
+            PlayerPrefs.SetInt(DefaultServerTypeKey, (int)DefaultServerType);
+            PlayerPrefs.SetString(CustomServerIPAddressKey, CustomServerIPAddress);
+            PlayerPrefs.Save();
         }
 
         private void resetPrefs()
         {
-
+            DisableTutorial = DisableTutorial_Default;
+            ResetSaveDataOnStart = ResetSaveDataOnStart_Default;
+            DefaultGameMode = DefaultGameMode_Default;
+            DefaultServerType = DefaultServerType_Default;
+            CustomServerIPAddress = CustomServerIPAddress_Default;
+            savePrefs();
         }
     }
 }

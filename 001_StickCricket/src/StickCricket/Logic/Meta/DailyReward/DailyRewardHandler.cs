@@ -17,15 +17,20 @@ namespace StickCricket.Logic.Meta.DailyReward
     {
         public event Action StateChanged;
 
-        public bool CanCollectReward => data.CurrentWatches < adData.ExtraDailyBonusLimit;
+        public bool CanCollectReward => data.CurrentWatches < _adData.ExtraDailyBonusLimit;
 
         private DailyRewardData data => Globals.PlayerData.GetDataModel<MetaDataModel>().DailyRewardsData;
 
-        private RewardedAdvertisingData adData => JsonConvert.DeserializeObject<RewardedAdvertisingData>(Globals.RemoteConfigManager.ConstantsData.RewardedAdvertising);
+        private readonly RewardedAdvertisingData _adData;
+
+        public DailyRewardHandler()
+        {
+            _adData = JsonConvert.DeserializeObject<RewardedAdvertisingData>(Globals.RemoteConfigManager.ConstantsData.RewardedAdvertising);
+        }
 
         public int GetRewardAmount()
         {
-            return data.HasCollectedFreeReward ? adData.ExtraDailyBonusAmount : Globals.RemoteConfigManager.ConstantsData.DailyRewardBonus;
+            return data.HasCollectedFreeReward ? _adData.ExtraDailyBonusAmount : Globals.RemoteConfigManager.ConstantsData.DailyRewardBonus;
         }
 
         public string GetTimeLeft()

@@ -85,7 +85,7 @@ namespace StickCricket.Screens.FrontEnd.LevelSelect
 
             lobbyModel.GameSettings = new GameSettings(DefaultGameMode, StadiumData);
 
-            LevelView.FrontEndSection.TransitionToScreen(FrontEndScreenType.HeadToHeadLobby);
+            LevelView.FrontEndSection.TransitionToScreen(DefaultGameMode.Type == ModeType.BattleRoyale ? FrontEndScreenType.BattleRoyaleLobby : FrontEndScreenType.HeadToHeadLobby);
         }
         
         private void onInfoButtonPressed()

@@ -18,10 +18,7 @@ namespace StickCricket.Logic.Meta.Data.Cards
         Rare,
         Epic
     }
-}
 
-namespace StickCricket.Logic.Meta.Data.Cards
-{
     /// <summary>
     /// A collectable card for one bowler or bat. Bowler cards share their item's ID; bat card IDs
     /// are the bat's ID plus BatCardIDOffset.

@@ -1,0 +1,120 @@
+using System;
+using System.Linq;
+using StickCricket.Logic.Consumables;
+using StickCricket.Logic.Core;
+using StickCricket.Logic.Data;
+using StickCricket.Logic.Game.Batting;
+using StickCricket.Logic.Game.Modes;
+using StickCricket.Logic.Game.Scoring;
+using StickCricket.Logic.Game.Stadium;
+using StickCricket.Logic.Meta;
+using StickCricket.Logic.Meta.Data.Stadiums;
+using StickCricket.Logic.Screens.FrontEnd;
+using StickCricket.Logic.Screens.Game;
+using StickCricket.Logic.Sections;
+using StickCricket.View.Debug;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+using static Game.Tests.TestBoot;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The developer tools: the IMGUI dev menu the main scene holds, and the editor's debug
+    /// preferences choosing the mode the level select opens.
+    /// </summary>
+    public class DevToolsTests : IsolatedTest
+    {
+        private static int Amount(ConsumableType type) => Globals.ConsumablesManager.GetConsumableAmount(type);
+        private static GameScreenModel GameModel => Globals.PlayerData.GetDataModel<GameScreenModel>();
+
+        [Fact]
+        public void DevMenu_AddSoftButton_AddsCoins()
+        {
+            Assert.True(global::Player.Program.OpenScene(new[] { "DevMenuManager" }));
+            StartAtMainMenu();
+            int before = Amount(ConsumableType.SoftCurrency);
+
+            Engine.ClickGui("Dev Menu");
+            Frames(1);
+            Assert.Contains("Add Soft", Engine.GuiButtonsLastFrame);
+            Engine.ClickGui("Add Soft");
+            Frames(1);
+            Engine.ClickGui("Dev Menu");
+            Frames(1);
+
+            Assert.Equal(before + 10_000, Amount(ConsumableType.SoftCurrency));
+            Assert.DoesNotContain("Add Soft", Engine.GuiButtonsLastFrame);
+        }
+
+        [Fact]
+        public void EditorDebugMode_BattleRoyale_LevelSelectOpensASixPlayerMatch_RewardedByPlace()
+        {
+            Engine.SetPlayerSetting("isEditor", true);
+            PlayerPrefs.SetInt(BattingRoyaleDebug.DefaultGameModeKey, (int)ModeType.BattleRoyale);
+            Assert.True(global::Player.Program.OpenScene(new[] { "DevMenuManager" }));
+            StartAtMainMenu();
+            hookStadiumScene();
+            Stadium stadium = MetaData.Instance.AllStadiums[0];
+            SetAmount(ConsumableType.SoftCurrency, (int)stadium.EntryFee + 100);
+            SetAmount(ConsumableType.Trophies, 0);
+
+            Click(Shown<MainMenuScreenLayout>().PlayButton);
+            RunUntil(() => CurrentScreen == (int)FrontEndScreenType.LevelSelect);
+            Frames(10);
+            EventTrigger firstStadium = Engine.LiveObjects.OfType<LevelSelectCarouselLayout>().First(l => l.gameObject.activeInHierarchy).GetComponent<EventTrigger>();
+            for (int tap = 0; tap < 2 && CurrentScreen == (int)FrontEndScreenType.LevelSelect; tap++)
+            {
+                Engine.FireTrigger(firstStadium, EventTriggerType.PointerDown, Vector2.zero);
+                Engine.FireTrigger(firstStadium, EventTriggerType.PointerUp, Vector2.zero);
+                Frames(20);
+            }
+            RunUntil(() => { System.Threading.Thread.Sleep(5); return Globals.SectionController.CurrentSection is GameSection; }, 3000);
+            Assert.Equal(ModeType.BattleRoyale, GameModel.GameRunner.GameModel.Settings.Mode.Type);
+            Assert.Equal(6, GameModel.NumberOfPlayers);
+            int coins = Amount(ConsumableType.SoftCurrency), trophies = Amount(ConsumableType.Trophies);
+            // The in-game dev menu makes every ball go for six.
+            foreach (string button in new[] { "Dev Menu", "Auto Hit Enabled : False", "Auto-Hit 6", "Dev Menu" })
+            {
+                Engine.ClickGui(button);
+                Frames(1);
+            }
+
+            RunUntil(() => { System.Threading.Thread.Sleep(1); return CurrentScreen == (int)GameScreenType.ResultScreen; }, 20000);
+            Frames(10);
+            Click(Engine.LiveObjects.OfType<Button>().Last(b => b.name == "ContinueButton" && b.isActiveAndEnabled));
+            RunUntil(() => CurrentScreen == (int)GameScreenType.GameRewards);
+            Frames(10);
+
+            int place = GameModel.GameRunner.GameModel.ScoreModel.GameStandings.GameStandings
+                .GetPositionForPlayer(Globals.PlayerData.GetDataModel<PlayerDataModel>().GetPlayerData());
+            BattleRoyalRewardData reward = SpreadSheetDataHelper.GetRewardsData(stadium.ID)[place - 1];
+            System.IO.File.WriteAllText("/tmp/dt-debug.txt", $"place {place} coins {reward.CoinWinPerPlace} trophies {reward.TrophyWinPerPlace} hs {GameModel.StatsTrackingData.HighestMatchScore} over {GameModel.GameRunner.GameModel.CurrentOver} time {Time.time} errors {Engine.Errors.Count}\n" + string.Join("\n", Engine.Errors.Select(e => e.ToString().Split('\n')[0] + e.StackTrace?.Split('\n')[0])));
+            Assert.Equal(coins + int.Parse(reward.CoinWinPerPlace) + GameModel.StatsTrackingData.HighestMatchScore, Amount(ConsumableType.SoftCurrency));
+            Assert.Equal(trophies + int.Parse(reward.TrophyWinPerPlace), Amount(ConsumableType.Trophies));
+        }
+
+        /// <summary>The stadium scene's reference objects, added when a stadium scene loads (scenes load empty here).</summary>
+        private static void hookStadiumScene()
+        {
+            SceneManager.sceneLoaded += (scene, mode) =>
+            {
+                if (!scene.name.StartsWith("Level"))
+                {
+                    return;
+                }
+                SceneManager.SetActiveScene(scene);
+                var stadium = new GameObject("Stadium");
+                stadium.AddComponent<StadiumSceneReferences>();
+                StadiumEnvironmentReferences cameras = stadium.AddComponent<StadiumEnvironmentReferences>();
+                cameras.cameraDataSetup.fallbackCamera = cameras.introCamera;
+                stadium.AddComponent<StadiumTargetReferences>().allStadiumTargets = Enum.GetValues(typeof(BattingHitZone)).Cast<BattingHitZone>()
+                    .Select(zone => new StadiumTargetData { targetHitZone = zone, targetObjRef = new GameObject("Target" + zone) })
+                    .ToArray();
+            };
+        }
+    }
+}
