@@ -6,24 +6,22 @@ using System.Threading.Tasks;
 
 namespace Firebase.Auth
 {
-    /// <summary>What a provider vouches for: its ID and the token it issued.</summary>
+    /// <summary>What a provider vouches for; only the provider is kept, as no server checks the token.</summary>
     public class Credential
     {
-        internal Credential(string providerId, string token)
+        internal Credential(string providerId)
         {
             ProviderId = providerId;
-            Token = token;
         }
 
         internal string ProviderId { get; }
-        internal string Token { get; }
     }
 
     public static class FacebookAuthProvider
     {
         public static Credential GetCredential(string accessToken)
         {
-            return new Credential("facebook.com", accessToken);
+            return new Credential("facebook.com");
         }
     }
 

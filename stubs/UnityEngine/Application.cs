@@ -68,7 +68,7 @@ namespace UnityEngine
     public static class SystemInfo
     {
         public static string deviceModel => "Stand-in device";
-        public static string operatingSystem => Environment.OSVersion.ToString();
+        public static string operatingSystem => Application.platform == RuntimePlatform.Android ? "Android OS 10 / API-29" : Environment.OSVersion.ToString();
         public static int processorCount => Environment.ProcessorCount;
         public static int processorFrequency => 2000;
         public static int systemMemorySize => 4096;

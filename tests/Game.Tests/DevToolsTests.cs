@@ -89,10 +89,10 @@ namespace Game.Tests
             RunUntil(() => CurrentScreen == (int)GameScreenType.GameRewards);
             Frames(10);
 
-            int place = GameModel.GameRunner.GameModel.ScoreModel.GameStandings.GameStandings
-                .GetPositionForPlayer(Globals.PlayerData.GetDataModel<PlayerDataModel>().GetPlayerData());
+            PlayerStandingsData[] standings = GameModel.GameRunner.GameModel.ScoreModel.GameStandings.GameStandings;
+            Assert.Equal(6, standings.Length);
+            int place = standings.GetPositionForPlayer(Globals.PlayerData.GetDataModel<PlayerDataModel>().GetPlayerData());
             BattleRoyalRewardData reward = SpreadSheetDataHelper.GetRewardsData(stadium.ID)[place - 1];
-            System.IO.File.WriteAllText("/tmp/dt-debug.txt", $"place {place} coins {reward.CoinWinPerPlace} trophies {reward.TrophyWinPerPlace} hs {GameModel.StatsTrackingData.HighestMatchScore} over {GameModel.GameRunner.GameModel.CurrentOver} time {Time.time} errors {Engine.Errors.Count}\n" + string.Join("\n", Engine.Errors.Select(e => e.ToString().Split('\n')[0] + e.StackTrace?.Split('\n')[0])));
             Assert.Equal(coins + int.Parse(reward.CoinWinPerPlace) + GameModel.StatsTrackingData.HighestMatchScore, Amount(ConsumableType.SoftCurrency));
             Assert.Equal(trophies + int.Parse(reward.TrophyWinPerPlace), Amount(ConsumableType.Trophies));
         }

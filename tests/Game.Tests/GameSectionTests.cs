@@ -41,8 +41,8 @@ using static Game.Tests.TestBoot;
 namespace Game.Tests
 {
     /// <summary>
-    /// The game section's jobs, entered from the level select as a player does and batted with taps
-    /// on the screen half the delivery can be hit on, at the delivery's perfect time.
+    /// The game section's jobs, from the section's start (as the lobby or the first-launch tutorial
+    /// leaves it), batted with taps on the screen half the delivery can be hit on, at its perfect time.
     /// </summary>
     public class GameSectionTests : IsolatedTest
     {
@@ -153,7 +153,8 @@ namespace Game.Tests
             Assert.Equal(fee + 100, Amount(ConsumableType.SoftCurrency));
             Assert.Equal(trophiesBefore, Amount(ConsumableType.Trophies));
             Assert.True(Globals.PlayerData.GetDataModel<MainMenuScreenModel>().WasDisconnected);
-            Globals.PopUps.CurrentPopUp.DismissPopUp();
+            Frames(10);
+            Click(ShownButton("OKButton"));
             RunUntil(() => Globals.SectionController.CurrentSection is FrontEndSection, 1200);
         }
 

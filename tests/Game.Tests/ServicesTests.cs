@@ -83,6 +83,7 @@ namespace Game.Tests
 
             TestBoot.Click(TestBoot.ShownButton("SocialLogOutButton"));
             Assert.False(Globals.UserLoginManager.IsLoggedIn);
+            Assert.False(player.HasSocialLoggedIn);
             Assert.True(TestBoot.ShownButton("SocialLoginButton").gameObject.activeInHierarchy);
         }
 

@@ -41,6 +41,7 @@ namespace Game.Tests
         private const BindingFlags Statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         private const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         private static bool _booted;
+        private static readonly string TestData = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
         private static int _testNumber;
         private static List<(object owner, FieldInfo field, object value)> _firstValues;
         private static List<object> _firstEmptyCollections;
@@ -78,12 +79,8 @@ namespace Game.Tests
             {
                 collection.GetType().GetMethod("Clear", Type.EmptyTypes).Invoke(collection, null);
             }
-            string folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
-            if (_testNumber == 0 && Directory.Exists(folder))
-            {
-                Directory.Delete(folder, true);
-            }
-            Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA_PATH", Path.Combine(folder, (++_testNumber).ToString()));
+            deleteTestData();
+            Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA_PATH", Path.Combine(TestData, (++_testNumber).ToString()));
             Engine.MuteLogs = true;
             // The servers the code names are on this machine, as the host sets them.
             ServerSettings.LiveServerIPAddress = ServerSettings.DevelopmentServerIPAddress = ServerFactory.LocalHost;
@@ -97,6 +94,7 @@ namespace Game.Tests
         /// </summary>
         private static void takeFirstValues()
         {
+            AppDomain.CurrentDomain.ProcessExit += (sender, args) => deleteTestData();
             Assembly[] assemblies = { typeof(Globals).Assembly, typeof(Engine).Assembly };
             _firstValues = new List<(object, FieldInfo, object)>();
             _firstEmptyCollections = new List<object>();
@@ -112,6 +110,14 @@ namespace Game.Tests
                     {
                     }
                 }
+            }
+        }
+
+        private static void deleteTestData()
+        {
+            if (Directory.Exists(TestData))
+            {
+                Directory.Delete(TestData, true);
             }
         }
 

@@ -84,6 +84,7 @@ namespace StickCricket.View.UserLogin
                 FirebaseAuth.DefaultInstance.SignOut();
                 FB.LogOut();
                 IsLoggedIn = false;
+                Globals.PlayerData.GetDataModel<PlayerDataModel>().HasSocialLoggedIn = false;
 
                 Globals.PlayerData.GetDataModel<PlayerDataModel>().SetDefualtAvatar();
                 
