@@ -7,12 +7,14 @@ using System.Reflection;
 using StickCricket.Logic.Networking.Servers;
 using Tech.Networking;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 namespace Player
 {
     /// <summary>
     /// The host's part of the game: what the engine's player does. It opens the main scene (or a scene holding the
-    /// components named as arguments), runs the frames at a fixed step and feeds them typed input.
+    /// components named as arguments), fills each stadium scene as it loads, runs the frames at a fixed step and
+    /// feeds them typed input.
     /// Commands (standard input, or a file named as the first argument):
     /// click PATH|LABEL, type PATH TEXT, tap left|right, key KEYCODE, wait SECONDS, show, quit.
     /// With "server" as the argument it runs the dedicated game server instead.
@@ -48,6 +50,8 @@ namespace Player
         /// <summary>Creates one GameObject per component type name and adds the component, as a scene would.</summary>
         public static bool OpenScene(IEnumerable<string> typeNames)
         {
+            SceneManager.sceneLoaded -= fillStadiumScene;
+            SceneManager.sceneLoaded += fillStadiumScene;
             var game = Assembly.Load("Game");
             foreach (var name in typeNames)
             {
@@ -60,6 +64,16 @@ namespace Player
                 new GameObject(type.Name).AddComponent(type);
             }
             return true;
+        }
+
+        /// <summary>A stadium scene ("Level...") loads holding the stadium's components; the active scene stays as it was.</summary>
+        private static void fillStadiumScene(Scene scene, LoadSceneMode mode)
+        {
+            if (!scene.name.StartsWith("Level")) return;
+            Scene active = SceneManager.GetActiveScene();
+            SceneManager.SetActiveScene(scene);
+            OpenScene(new[] { "StadiumSceneReferences", "StadiumEnvironmentReferences", "StadiumTargetReferences" });
+            SceneManager.SetActiveScene(active);
         }
 
         /// <summary>Runs one command; false on quit.</summary>

@@ -3,10 +3,8 @@ using System.Linq;
 using StickCricket.Logic.Consumables;
 using StickCricket.Logic.Core;
 using StickCricket.Logic.Data;
-using StickCricket.Logic.Game.Batting;
 using StickCricket.Logic.Game.Modes;
 using StickCricket.Logic.Game.Scoring;
-using StickCricket.Logic.Game.Stadium;
 using StickCricket.Logic.Meta;
 using StickCricket.Logic.Meta.Data.Stadiums;
 using StickCricket.Logic.Screens.FrontEnd;
@@ -15,7 +13,6 @@ using StickCricket.Logic.Sections;
 using StickCricket.View.Debug;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using static Game.Tests.TestBoot;
@@ -57,7 +54,6 @@ namespace Game.Tests
             PlayerPrefs.SetInt(BattingRoyaleDebug.DefaultGameModeKey, (int)ModeType.BattleRoyale);
             Assert.True(global::Player.Program.OpenScene(new[] { "DevMenuManager" }));
             StartAtMainMenu();
-            hookStadiumScene();
             Stadium stadium = MetaData.Instance.AllStadiums[0];
             SetAmount(ConsumableType.SoftCurrency, (int)stadium.EntryFee + 100);
             SetAmount(ConsumableType.Trophies, 0);
@@ -95,26 +91,6 @@ namespace Game.Tests
             BattleRoyalRewardData reward = SpreadSheetDataHelper.GetRewardsData(stadium.ID)[place - 1];
             Assert.Equal(coins + int.Parse(reward.CoinWinPerPlace) + GameModel.StatsTrackingData.HighestMatchScore, Amount(ConsumableType.SoftCurrency));
             Assert.Equal(trophies + int.Parse(reward.TrophyWinPerPlace), Amount(ConsumableType.Trophies));
-        }
-
-        /// <summary>The stadium scene's reference objects, added when a stadium scene loads (scenes load empty here).</summary>
-        private static void hookStadiumScene()
-        {
-            SceneManager.sceneLoaded += (scene, mode) =>
-            {
-                if (!scene.name.StartsWith("Level"))
-                {
-                    return;
-                }
-                SceneManager.SetActiveScene(scene);
-                var stadium = new GameObject("Stadium");
-                stadium.AddComponent<StadiumSceneReferences>();
-                StadiumEnvironmentReferences cameras = stadium.AddComponent<StadiumEnvironmentReferences>();
-                cameras.cameraDataSetup.fallbackCamera = cameras.introCamera;
-                stadium.AddComponent<StadiumTargetReferences>().allStadiumTargets = Enum.GetValues(typeof(BattingHitZone)).Cast<BattingHitZone>()
-                    .Select(zone => new StadiumTargetData { targetHitZone = zone, targetObjRef = new GameObject("Target" + zone) })
-                    .ToArray();
-            };
         }
     }
 }

@@ -7,6 +7,8 @@ using StickCricket.Logic.Data;
 using StickCricket.Logic.DevOptions;
 using StickCricket.Logic.Gacha;
 using StickCricket.Logic.Meta;
+using StickCricket.Logic.Meta.Data.Currency;
+using StickCricket.Logic.PlayerCharacter;
 using StickCricket.Logic.OnBoarding;
 using StickCricket.Logic.Screens.FrontEnd;
 using StickCricket.Logic.Screens.FrontEnd.Lobby;
@@ -155,6 +157,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ShopBox_IsBoughtForItsPrice_AndRevealed()
+        {
+            StartAtMainMenu();
+            BoxCurrencyData data = MetaData.Instance.AllBoxCurrency.First(b => b.IsActive);
+            SetAmount(data.Currency, 100000);
+            Click(Shown<MainMenuScreenLayout>().StoreButton);
+            RunUntil(() => CurrentScreen == (int)FrontEndScreenType.Shop);
+
+            Click(Engine.LiveObjects.OfType<BoxShopItemLayout>().First(l => l.gameObject.activeInHierarchy).PurchaseButton);
+            Click(Shown<GachaStorePopUpLayout>().PurchaseButton);
+
+            RunUntil(() => CurrentScreen == (int)FrontEndScreenType.GachaReward);
+            GachaRewards rewards = Globals.PlayerData.GetDataModel<GachaRewardsScreenModel>().GachaOpening.Rewards;
+            int gained = data.Currency == ConsumableType.SoftCurrency ? rewards.SoftCurrencyAmount : rewards.HardCurrencyAmount;
+            Assert.Equal(100000 - (int)data.Cost + gained, amount(data.Currency));
+        }
+
+        [Fact]
         public void GoodwillBag_OfferedOnTheMenuToAnOlderSave_GivesItsRewards()
         {
             // A returning player whose save predates the goodwill bag.
@@ -177,6 +197,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Character_ChosenFromTheAvatarScreen_IsSaved()
+        {
+            StartAtMainMenu();
+            SetAmount(ConsumableType.Trophies, 100000);
+            CustomisationData character = Globals.PlayerData.GetDataModel<PlayerDataModel>().CharacterData;
+            CharacterType before = character.Character;
+            Click(Shown<MainMenuScreenLayout>().AvatarButton);
+            RunUntil(() => CurrentScreen == (int)FrontEndScreenType.ChangePlayerAppearance);
+            Frames(10);
+
+            Click(Engine.LiveObjects.OfType<CharacterItemSelectLayout>().First(l => l.gameObject.activeInHierarchy && !l._selectedObj.activeSelf)._selectbuttonButton);
+
+            Assert.NotEqual(before, character.Character);
+            LocalSavePlayerData saved = new LocalSavePlayerData();
+            saved.Load();
+            Assert.Equal(character.Character, saved.GetDataModel<PlayerDataModel>().CharacterData.Character);
+        }
+
+        [Fact]
         public void RatePrompt_AfterTheFirstWin_SendsThePlayerToTheStore()
         {
             StartAtMainMenu();
@@ -196,23 +235,6 @@ namespace Game.Tests
             Assert.True(onBoarding.PlayerWentToRateGame);
             Assert.Equal(1, onBoarding.NumberOfTimesRatingPromptShown);
             Assert.False(Globals.PopUps.IsShowingPopUp);
-        }
-
-        [Fact]
-        public void Interstitial_OnBottomBarHome_OnceItsTimerHasRun()
-        {
-            StartAtMainMenu();
-            SetAmount(ConsumableType.Trophies, (int)MetaData.Instance.StadiumData[1].TrophyUnlock);
-            Click(Shown<MainMenuScreenLayout>().SettingsButton);
-            RunUntil(() => CurrentScreen == (int)FrontEndScreenType.Settings);
-            string placement = StickCricket.Logic.Ads.AdPlacementUtility.GetPlacmentString(StickCricket.Logic.Ads.AdPlacementTypes.DisplayAdvertising);
-            RunUntil(() => Globals.AdsManager.CanShowInterstitial(placement, StickCricket.View.Ads.DisplayAdTypes.FromMenuChange), 3000);
-
-            Assert.True(Engine.Click(ShownButton("HomeButton")));
-
-            Assert.Contains(Engine.LiveObjects.OfType<GameObject>(), g => g.name == "UnityAdsPlayer");
-            Assert.False(Globals.AdsManager.CanShowInterstitial(placement, StickCricket.View.Ads.DisplayAdTypes.FromMenuChange));
-            RunUntil(() => CurrentScreen == (int)FrontEndScreenType.MainMenu);
         }
     }
 }

@@ -91,7 +91,7 @@ namespace Game.Tests
             tapStadium(0);
             RunUntil(() => CurrentScreen == (int)FrontEndScreenType.HeadToHeadLobby);
             // The local server runs on its own threads, so each frame also gives it real time.
-            RunUntil(() => { System.Threading.Thread.Sleep(5); return Globals.SectionController.CurrentSection is GameSection; }, 3000);
+            RunUntil(() => Globals.SectionController.CurrentSection is GameSection, 3000, 5);
             Assert.Equal(100, Globals.ConsumablesManager.GetConsumableAmount(ConsumableType.SoftCurrency));
         }
 
@@ -198,6 +198,7 @@ namespace Game.Tests
             RunUntil(() => CurrentScreen == (int)FrontEndScreenType.PlayerProfileDisplay);
             PlayerProfileDisplayScreenLayout profile = Shown<PlayerProfileDisplayScreenLayout>();
             PlayerDataModel player = Globals.PlayerData.GetDataModel<PlayerDataModel>();
+            string country = player.PlayerCountryCode;
 
             profile.NameInputField.SubmitText("Tester");
             Assert.Equal("Tester", player.GetPlayerData().PlayerName);
@@ -211,7 +212,7 @@ namespace Game.Tests
 
             Assert.False(Globals.PopUps.IsShowingPopUp);
             Assert.Same(flag.sprite, profile.FlageImage.sprite);
-            Assert.False(string.IsNullOrEmpty(player.PlayerCountryCode));
+            Assert.NotEqual(country, player.PlayerCountryCode);
         }
 
         [Fact]

@@ -16,27 +16,11 @@ namespace Game.Tests
     /// </summary>
     public class GachaTests : IsolatedTest
     {
-        /// <summary>Opens every box left in the slots, returning to the main menu after each.</summary>
-        private static void emptySlots(GachaSlotManager slots)
-        {
-            SetAmount(ConsumableType.HardCurrency, 100000);
-            for (int i = 0; i < slots.Slots.Count; i++)
-            {
-                if (slots.Slots[i].SlotData.SlotState != GachaSlotState.Empty)
-                {
-                    slots.InstantUnlock(i);
-                    slots.OpenGacha(i);
-                    StartAtMainMenu();
-                }
-            }
-        }
-
         [Fact]
         public void Slot_UnlocksOneAtATime_IsReadyWhenItsTimeIsUp_AndOpensToItsRewards()
         {
             StartAtMainMenu();
             GachaSlotManager slots = Globals.GachasManager.GachaSlotManager;
-            emptySlots(slots);
             CardInventoryDataModel inventory = Globals.PlayerData.GetDataModel<CardInventoryDataModel>();
             slots.Slots[0].GiveSlotGacha(GachaFactory.CreateGacha(BoxTypes.Win1, 1, inventory));
             slots.Slots[1].GiveSlotGacha(GachaFactory.CreateGacha(BoxTypes.Win1, 1, inventory));

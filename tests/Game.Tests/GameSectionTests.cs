@@ -8,13 +8,11 @@ using StickCricket.Logic.Core;
 using StickCricket.Logic.Data;
 using StickCricket.Logic.Gacha;
 using StickCricket.Logic.Game;
-using StickCricket.Logic.Game.Batting;
 using StickCricket.Logic.Game.Data;
 using StickCricket.Logic.Game.GameCreator;
 using StickCricket.Logic.Game.GameRunner;
 using StickCricket.Logic.Game.Modes;
 using StickCricket.Logic.Game.PlayerView;
-using StickCricket.Logic.Game.Stadium;
 using StickCricket.Logic.Meta;
 using StickCricket.Logic.Meta.Data.Stadiums;
 using StickCricket.Logic.Networking;
@@ -33,7 +31,6 @@ using StickCricket.View.OnBoarding;
 using Tech.Flow;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using static Game.Tests.TestBoot;
@@ -111,7 +108,6 @@ namespace Game.Tests
                 { OnBoardingStates.End_Of_Over_2_Results, "OBState_07_EndOfOver2Explanation/ContinueButton" },
                 { OnBoardingStates.Game_Rewards_UI, "OBState_09_GameWonRewards/ContinueButton" },
             };
-            hookStadiumScene();
             Boot(onBoardingDone: false);
             OnBoardingDataModel onBoarding = Globals.PlayerData.GetDataModel<OnBoardingDataModel>();
             var seen = new List<OnBoardingStates>();
@@ -166,7 +162,6 @@ namespace Game.Tests
         private static int enterMatch(out int trophiesBefore)
         {
             StartAtMainMenu();
-            hookStadiumScene();
             Stadium stadium = MetaData.Instance.AllStadiums[0];
             SetAmount(ConsumableType.SoftCurrency, (int)stadium.EntryFee + 100);
             SetAmount(ConsumableType.Trophies, 30);
@@ -219,29 +214,6 @@ namespace Game.Tests
                 tapped &= ballInFlight;
             }
             Assert.True(done(), "not reached in " + maxFrames + " frames");
-        }
-
-        /// <summary>
-        /// The stadium scenes hold the stadium's reference objects; scenes load empty here, so their
-        /// content is added when a stadium scene loads, as the scene would hold it.
-        /// </summary>
-        private static void hookStadiumScene()
-        {
-            SceneManager.sceneLoaded += (scene, mode) =>
-            {
-                if (!scene.name.StartsWith("Level"))
-                {
-                    return;
-                }
-                SceneManager.SetActiveScene(scene);
-                var stadium = new GameObject("Stadium");
-                stadium.AddComponent<StadiumSceneReferences>();
-                StadiumEnvironmentReferences cameras = stadium.AddComponent<StadiumEnvironmentReferences>();
-                cameras.cameraDataSetup.fallbackCamera = cameras.introCamera;
-                stadium.AddComponent<StadiumTargetReferences>().allStadiumTargets = Enum.GetValues(typeof(BattingHitZone)).Cast<BattingHitZone>()
-                    .Select(zone => new StadiumTargetData { targetHitZone = zone, targetObjRef = new GameObject("Target" + zone) { transform = { position = new Vector3(0, 0, 100) } } })
-                    .ToArray();
-            };
         }
 
         /// <summary>Every live transient of the process, the in-process server's included.</summary>

@@ -22,32 +22,9 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>
-    /// The tests that play over the network, each on a booted game (TestBoot); frames leave the
-    /// loopback sockets a moment between steps.
-    /// </summary>
-    public class BootedGame
-    {
-        public static bool RunFramesUntil(Func<bool> done, int maxFrames)
-        {
-            for (int i = 0; i < maxFrames && !done(); i++)
-            {
-                UnityEngine.Engine.Step(TestBoot.FrameStep);
-                System.Threading.Thread.Sleep(1);
-            }
-            return done();
-        }
-    }
-
-    [CollectionDefinition("Booted game")]
-    public class BootedGameCollection : ICollectionFixture<BootedGame>
-    {
-    }
-
-    [Collection("Booted game")]
     public class MatchTests : IsolatedTest
     {
-        public MatchTests(BootedGame game)
+        public MatchTests()
         {
             TestBoot.Boot();
         }
@@ -61,9 +38,10 @@ namespace Game.Tests
             try
             {
                 Future<bool> connected = server.Connect();
-                Assert.True(BootedGame.RunFramesUntil(() => connected.HasValueBeenSet, 400) && connected.Value);
+                TestBoot.RunUntil(() => connected.HasValueBeenSet, 400, 1);
+                Assert.True(connected.Value);
                 Future<Packet> handshake = server.SendPacketAndWaitForResponse(new ConnectToServer(10u), PacketType.ConnectToServerResponse);
-                Assert.True(BootedGame.RunFramesUntil(() => handshake.HasValueBeenSet, 400));
+                TestBoot.RunUntil(() => handshake.HasValueBeenSet, 400, 1);
                 Assert.True(new ConnectToServerResponse(handshake.Value.GetBytes()).IsConnectedToServer);
 
                 var echoedScores = new List<RoundScore>();
@@ -76,7 +54,7 @@ namespace Game.Tests
                 };
                 var creator = new ClientGameCreator(server, me, settings, new ClientViewFactory(me, server), -1);
                 Future<GameCreationResult> created = creator.CreateGame();
-                Assert.True(BootedGame.RunFramesUntil(() => created.HasValueBeenSet, 400));
+                TestBoot.RunUntil(() => created.HasValueBeenSet, 400, 1);
                 Assert.Equal(ServerError.None, created.Value.Error);
                 Assert.Contains(creator.Players, p => p.PlayerType == PlayerType.AI);
 
@@ -86,9 +64,9 @@ namespace Game.Tests
                 runner.RoundFinished += r => rounds++;
                 runner.GameFinished += end => winner = end.Winner;
                 Transient loaded = runner.LoadGame();
-                Assert.True(BootedGame.RunFramesUntil(() => loaded.IsDeleted, 100));
+                TestBoot.RunUntil(() => loaded.IsDeleted, 100, 1);
                 runner.RunGame();
-                Assert.True(BootedGame.RunFramesUntil(() => winner != null, 8000));
+                TestBoot.RunUntil(() => winner != null, 8000, 1);
 
                 Assert.True(rounds >= 18);
                 Assert.Equal(rounds, echoedScores.Count);

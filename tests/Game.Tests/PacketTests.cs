@@ -11,11 +11,9 @@ namespace Game.Tests
     public class PacketTests : IsolatedTest
     {
         [Fact]
-        public void RoundScoreSurvivesTheWireAndStartsWithItsPacketID()
+        public void PacketsSurviveTheWire_StartingWithTheirID_DeliveriesAsIDsOfTheSharedBowlingTable()
         {
-            var sent = new PlayerRoundScore("player-1", 4u, new RoundScore(-5, true));
-
-            byte[] bytes = sent.GetBytes();
+            byte[] bytes = new PlayerRoundScore("player-1", 4u, new RoundScore(-5, true)).GetBytes();
             var received = new PlayerRoundScore(bytes);
 
             Assert.Equal((uint) PacketType.PlayerRoundScore, BitConverter.ToUInt32(bytes, 0));
@@ -24,19 +22,14 @@ namespace Game.Tests
             Assert.Equal(4u, received.RoundNumber);
             Assert.Equal(-5, received.RoundScore.Score);
             Assert.True(received.RoundScore.HasLostWicket);
-        }
 
-        [Fact]
-        public void DeliveriesTravelAsIDsOfTheSharedBowlingTable()
-        {
             BowlingAction[] deliveries = { AllBowlingActions.BowlingActions[3], AllBowlingActions.BowlingActions[0] };
+            var delivery = new BowlerDeliveryData(new BowlerDeliveryData(7u, 2, deliveries).GetBytes());
 
-            var received = new BowlerDeliveryData(new BowlerDeliveryData(7u, 2, deliveries).GetBytes());
-
-            Assert.Equal(7u, received.BowlerID);
-            Assert.Equal(2, received.BowlerLevel);
-            Assert.Same(deliveries[0], received.SelectedDeliveries[0]);
-            Assert.Same(deliveries[1], received.SelectedDeliveries[1]);
+            Assert.Equal(7u, delivery.BowlerID);
+            Assert.Equal(2, delivery.BowlerLevel);
+            Assert.Same(deliveries[0], delivery.SelectedDeliveries[0]);
+            Assert.Same(deliveries[1], delivery.SelectedDeliveries[1]);
         }
 
         [Fact]

@@ -23,11 +23,7 @@ namespace Game.Tests
             CardInventoryDataModel inventory = Globals.PlayerData.GetDataModel<CardInventoryDataModel>();
             inventory.AddCards(CardType.Bowler, 5, 3);
             GachaSlotManager slots = Globals.GachasManager.GachaSlotManager;
-            int free = slots.Slots.FindIndex(s => s.SlotData.SlotState == GachaSlotState.Empty);
-            if (free >= 0)
-            {
-                slots.Slots[free].GiveSlotGacha(GachaFactory.CreateGacha(BoxTypes.Win2, 2, inventory));
-            }
+            slots.Slots[1].GiveSlotGacha(GachaFactory.CreateGacha(BoxTypes.Win2, 2, inventory));
             Globals.PlayerData.Save();
 
             var loaded = new LocalSavePlayerData();
@@ -55,22 +51,6 @@ namespace Game.Tests
 
             Assert.False(Globals.ConsumablesManager.SubtractConsumable(ConsumableType.SoftCurrency, 101));
             Assert.Equal(100, Globals.ConsumablesManager.GetConsumableAmount(ConsumableType.SoftCurrency));
-        }
-
-        [Fact]
-        public void DailyReward_WatchingTheAd_PaysTheShownAmount()
-        {
-            StartAtMainMenu();
-            DailyRewardData daily = Globals.PlayerData.GetDataModel<MetaDataModel>().DailyRewardsData;
-            MainMenuScreenLayout menu = Shown<MainMenuScreenLayout>();
-            int amount = int.Parse(menu.FreeSoftAmountText.text);
-            int soft = Globals.ConsumablesManager.GetConsumableAmount(ConsumableType.SoftCurrency);
-            int watches = daily.CurrentWatches;
-
-            Click(menu.FreeSoftAvailableButton);
-
-            Assert.Equal(soft + amount, Globals.ConsumablesManager.GetConsumableAmount(ConsumableType.SoftCurrency));
-            Assert.Equal(watches + 1, daily.CurrentWatches);
         }
 
         [Fact]

@@ -28,11 +28,10 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void HeadToHeadLeaderAfterTheLastOverWinsAndTheOtherIsOut()
+        public void HeadToHead_LeaderAfterTheLastOverWins_ATieGoesToATieBreakerOver()
         {
             PlayerData a = newPlayer("a"), b = newPlayer("b");
             GameModel model = newHeadToHead(a, b);
-
             for (int over = 0; over < 3; over++)
             {
                 playOver(model, a, 2, b, 1);
@@ -41,24 +40,19 @@ namespace Game.Tests
             Assert.Equal(PlayerState.Eliminated, b.PlayerState);
             Assert.Equal(new[] { a }, model.ScoreModel.PlayersThatStartedOver);
             Assert.Same(a, model.ScoreModel.GameStandings.GameStandings.GetPlayerInFirstPlace());
-        }
 
-        [Fact]
-        public void HeadToHeadTieGoesToATieBreakerOver()
-        {
-            PlayerData a = newPlayer("a"), b = newPlayer("b");
-            GameModel model = newHeadToHead(a, b);
-
+            PlayerData c = newPlayer("c"), d = newPlayer("d");
+            GameModel tied = newHeadToHead(c, d);
             for (int over = 0; over < 3; over++)
             {
-                playOver(model, a, 1, b, 1);
+                playOver(tied, c, 1, d, 1);
             }
-            Assert.Equal(2, model.ScoreModel.PlayersThatStartedOver.Length);
+            Assert.Equal(2, tied.ScoreModel.PlayersThatStartedOver.Length);
 
-            playOver(model, a, 0, b, 1);
+            playOver(tied, c, 0, d, 1);
 
-            Assert.Equal(PlayerState.Eliminated, a.PlayerState);
-            Assert.Same(b, model.ScoreModel.GameStandings.GameStandings.GetPlayerInFirstPlace());
+            Assert.Equal(PlayerState.Eliminated, c.PlayerState);
+            Assert.Same(d, tied.ScoreModel.GameStandings.GameStandings.GetPlayerInFirstPlace());
         }
 
         [Fact]

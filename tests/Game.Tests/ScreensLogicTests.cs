@@ -1,5 +1,11 @@
+using System.Linq;
+using StickCricket.Logic.Ads;
+using StickCricket.Logic.Consumables;
 using StickCricket.Logic.Core;
+using StickCricket.Logic.Meta;
+using StickCricket.Logic.Screens.FrontEnd;
 using StickCricket.Logic.Screens.PopUps;
+using StickCricket.View.Ads;
 using UnityEngine;
 using Xunit;
 using static Game.Tests.TestBoot;
@@ -10,32 +16,44 @@ namespace Game.Tests
     public class ScreensLogicTests : IsolatedTest
     {
         [Fact]
-        public void TopBar_OpensSettings_AndBottomBarHomeReturnsToMainMenu()
+        public void TopBar_OpensSettings_AndBottomBarHome_ShowsTheInterstitialOnceItsTimerHasRun_AndReturnsToMainMenu()
         {
             StartAtMainMenu();
+            SetAmount(ConsumableType.Trophies, (int)MetaData.Instance.StadiumData[1].TrophyUnlock);
             Click(Shown<TopConsumablesScreenLayout>().SettingsBUtton);
-            RunUntil(() => CurrentScreen == (int)StickCricket.Logic.Screens.FrontEnd.FrontEndScreenType.Settings);
+            RunUntil(() => CurrentScreen == (int)FrontEndScreenType.Settings);
+            string placement = AdPlacementUtility.GetPlacmentString(AdPlacementTypes.DisplayAdvertising);
+            RunUntil(() => Globals.AdsManager.CanShowInterstitial(placement, DisplayAdTypes.FromMenuChange), 3000);
 
-            Click(ShownButton("HomeButton"));
-            RunUntil(() => CurrentScreen == (int)StickCricket.Logic.Screens.FrontEnd.FrontEndScreenType.MainMenu);
+            Assert.True(Engine.Click(ShownButton("HomeButton")));
+
+            Assert.Contains(Engine.LiveObjects.OfType<GameObject>(), g => g.name == "UnityAdsPlayer");
+            Assert.False(Globals.AdsManager.CanShowInterstitial(placement, DisplayAdTypes.FromMenuChange));
+            RunUntil(() => CurrentScreen == (int)FrontEndScreenType.MainMenu);
         }
 
         [Fact]
-        public void BackKey_ReturnsAScreen_AndAsksBeforeQuittingFromTheMainMenu()
+        public void BackKey_ReturnsAScreen_ClosesAPopUp_AndQuitsFromTheMainMenuWhenTheAnswerIsYes()
         {
             StartAtMainMenu();
             Click(Shown<TopConsumablesScreenLayout>().MainPlayerProfileButton);
-            RunUntil(() => CurrentScreen == (int)StickCricket.Logic.Screens.FrontEnd.FrontEndScreenType.PlayerProfileDisplay);
+            RunUntil(() => CurrentScreen == (int)FrontEndScreenType.PlayerProfileDisplay);
 
             Engine.PressKey(KeyCode.Escape);
-            RunUntil(() => CurrentScreen == (int)StickCricket.Logic.Screens.FrontEnd.FrontEndScreenType.MainMenu);
+            RunUntil(() => CurrentScreen == (int)FrontEndScreenType.MainMenu);
             Assert.False(Globals.PopUps.IsShowingPopUp);
 
             Engine.PressKey(KeyCode.Escape);
             RunUntil(() => Globals.PopUps.IsShowingPopUp);
             Assert.Equal(PopUpScreenType.YesNo, Globals.PopUps.CurrentPopUp.Type);
+            Engine.PressKey(KeyCode.Escape);
+            RunUntil(() => !Globals.PopUps.IsShowingPopUp);
             Assert.False(Engine.QuitRequested);
-            Globals.PopUps.CurrentPopUp.DismissPopUp();
+
+            Engine.PressKey(KeyCode.Escape);
+            RunUntil(() => Globals.PopUps.IsShowingPopUp);
+            Click(ShownButton("YesButton"));
+            Assert.True(Engine.QuitRequested);
         }
     }
 }

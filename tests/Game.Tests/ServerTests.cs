@@ -19,10 +19,9 @@ namespace Game.Tests
     /// <summary>
     /// Clients of the dedicated game server, started in-process by the code "dotnet run --project Player -- server" runs.
     /// </summary>
-    [Collection("Booted game")]
     public class ServerTests : IsolatedTest
     {
-        public ServerTests(BootedGame game)
+        public ServerTests()
         {
             TestBoot.Boot();
         }
@@ -38,9 +37,9 @@ namespace Game.Tests
                 PlayerData winner = null;
                 runner.GameFinished += end => winner = end.Winner;
                 Transient loaded = runner.LoadGame();
-                Assert.True(BootedGame.RunFramesUntil(() => loaded.IsDeleted, 100));
+                TestBoot.RunUntil(() => loaded.IsDeleted, 100, 1);
                 runner.RunGame();
-                Assert.True(BootedGame.RunFramesUntil(() => winner != null, 8000));
+                TestBoot.RunUntil(() => winner != null, 8000, 1);
                 Assert.Contains(winner, runner.GetPlayerData());
                 server.Dispose();
             }
@@ -53,7 +52,6 @@ namespace Game.Tests
         [Fact]
         public void GameLiftClientIsSentByTheServiceServerToTheDedicatedServerAndJoinsAGame()
         {
-            ServerSettings.LiveServerIPAddress = ServerSettings.DevelopmentServerIPAddress = ServerFactory.LocalHost;
             Transient dedicatedServer = global::Player.GameServer.Start();
             try
             {
@@ -74,16 +72,17 @@ namespace Game.Tests
             PlayerData me = Globals.PlayerData.GetDataModel<PlayerDataModel>().GetPlayerData();
             server = ServerFactory.Create(serverType, settings, null);
             Future<bool> connected = server.Connect();
-            Assert.True(BootedGame.RunFramesUntil(() => connected.HasValueBeenSet, 400) && connected.Value);
+            TestBoot.RunUntil(() => connected.HasValueBeenSet, 400, 1);
+            Assert.True(connected.Value);
             Future<Packet> handshake = server.SendPacketAndWaitForResponse(new ConnectToServer(10u), PacketType.ConnectToServerResponse);
-            Assert.True(BootedGame.RunFramesUntil(() => handshake.HasValueBeenSet, 400));
+            TestBoot.RunUntil(() => handshake.HasValueBeenSet, 400, 1);
             var response = new ConnectToServerResponse(handshake.Value.GetBytes());
             Assert.True(response.IsConnectedToServer);
             Assert.Equal(new Guid().ToString(), response.GameServerID);
 
             creator = new ClientGameCreator(server, me, settings, new MatchTests.ClientViewFactory(me, server), -1);
             Future<GameCreationResult> created = creator.CreateGame();
-            Assert.True(BootedGame.RunFramesUntil(() => created.HasValueBeenSet, 400));
+            TestBoot.RunUntil(() => created.HasValueBeenSet, 400, 1);
             Assert.Equal(ServerError.None, created.Value.Error);
             return created.Value;
         }

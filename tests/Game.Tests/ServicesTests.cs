@@ -44,14 +44,7 @@ namespace Game.Tests
             Assert.Equal(before, amount(ConsumableType.HardCurrency));
 
             UnityPurchasing.PurchasesArePaid = true;
-            try
-            {
-                TestBoot.Click(item.PurchaseButton);
-            }
-            finally
-            {
-                UnityPurchasing.PurchasesArePaid = false;
-            }
+            TestBoot.Click(item.PurchaseButton);
             Assert.Equal(before + quantity, amount(ConsumableType.HardCurrency));
         }
 
@@ -63,12 +56,15 @@ namespace Game.Tests
             Assert.True(menu.FreeSoftAvailableButton.gameObject.activeInHierarchy, "daily reward not available");
             int reward = int.Parse(menu.FreeSoftAmountText.text);
             int before = amount(ConsumableType.SoftCurrency);
+            DailyRewardData daily = Globals.PlayerData.GetDataModel<MetaDataModel>().DailyRewardsData;
+            int watches = daily.CurrentWatches;
 
             TestBoot.Click(menu.FreeSoftAvailableButton);
             TestBoot.RunUntil(() => amount(ConsumableType.SoftCurrency) != before, 100);
             TestBoot.Frames(30);
 
             Assert.Equal(before + reward, amount(ConsumableType.SoftCurrency));
+            Assert.Equal(watches + 1, daily.CurrentWatches);
         }
 
         [Fact]
@@ -107,13 +103,8 @@ namespace Game.Tests
         {
             TestBoot.StartAtMainMenu();
             GachaSlotManager slots = Globals.GachasManager.GachaSlotManager;
-            int started = -1;
-            if (!slots.IsUnlocking)
-            {
-                started = slots.Slots.FindIndex(s => s.SlotData.SlotState == GachaSlotState.Empty);
-                slots.AddGacha(0);
-                slots.StartUnlockingGacha(started);
-            }
+            slots.AddGacha(0);
+            slots.StartUnlockingGacha(0);
             string title = (string)JObject.Parse(Globals.RemoteConfigManager.ConstantsData.LocalNotification)["BoxSlotReadyTitle"];
 
             Engine.SetPaused(true);
@@ -121,15 +112,6 @@ namespace Game.Tests
 
             Engine.SetPaused(false);
             Assert.Empty(NotificationManager.Scheduled);
-
-            // The box started here is fast-tracked and opened, so the slots are as they were.
-            if (started >= 0)
-            {
-                TestBoot.SetAmount(ConsumableType.HardCurrency, slots.Slots[started].GetFastTrackCost());
-                slots.InstantUnlock(started);
-                slots.OpenGacha(started);
-                TestBoot.Frames(10);
-            }
         }
     }
 }

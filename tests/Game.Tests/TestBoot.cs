@@ -9,7 +9,6 @@ using StickCricket.Logic.Data;
 using StickCricket.Logic.DevOptions;
 using StickCricket.Logic.Screens.FrontEnd;
 using StickCricket.Logic.Networking.Servers;
-using StickCricket.Logic.Sections;
 using StickCricket.View.Analytics;
 using Tech.Flow;
 using Tech.Networking;
@@ -37,7 +36,7 @@ namespace Game.Tests
     /// </summary>
     public static class TestBoot
     {
-        public const float FrameStep = 0.1f;
+        private const float FrameStep = 0.1f;
         private const BindingFlags Statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         private const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         private static bool _booted;
@@ -176,40 +175,26 @@ namespace Game.Tests
             }
         }
 
-        public static void RunUntil(Func<bool> condition, int maxFrames = 600)
+        /// <summary>Runs frames until the condition holds; sleepMs gives the servers' threads real time each frame.</summary>
+        public static void RunUntil(Func<bool> condition, int maxFrames = 600, int sleepMs = 0)
         {
             for (int i = 0; i < maxFrames && !condition(); i++)
             {
                 Engine.Step(FrameStep);
+                if (sleepMs > 0)
+                {
+                    System.Threading.Thread.Sleep(sleepMs);
+                }
             }
             Assert.True(condition(), "condition not reached in " + maxFrames + " frames");
         }
 
-        /// <summary>Boots, then returns the front end to its main menu with no pop-up showing.</summary>
+        /// <summary>Boots and runs until the front end's main menu has settled.</summary>
         public static void StartAtMainMenu()
         {
             Boot();
-            // A section change in progress (e.g. into a match) finishes before the next one starts.
-            RunUntil(() => CurrentScreen >= 0, 3000);
-            Frames(20);
-            if (!(Globals.SectionController.CurrentSection is FrontEndSection))
-            {
-                Globals.SectionController.TransitionToSection(SectionType.FrontEnd);
-            }
-            RunUntil(() => Globals.SectionController.CurrentSection is FrontEndSection && CurrentScreen >= 0);
-            Globals.SectionController.CurrentSection.TransitionToScreen((int)FrontEndScreenType.MainMenu);
             RunUntil(() => CurrentScreen == (int)FrontEndScreenType.MainMenu);
-            Frames(10);
-            try
-            {
-                Globals.PopUps.CurrentPopUp?.DismissPopUp();
-            }
-            catch (InvalidOperationException)
-            {
-                // A match left mid-way shows its lost-connection notice, which on dismissal asks for
-                // the front end already shown; the pop-up itself is closed by then.
-            }
-            Frames(5);
+            Frames(35);
         }
 
         /// <summary>The shown component of a layout type (the last one made).</summary>

@@ -96,11 +96,12 @@ namespace Tech.Unity
         }
 
         /// <summary>
-        /// Copies the loaded prefab under GetDefaultParent; a wrapped GameObject is used as it is.
+        /// Copies the loaded prefab under GetDefaultParent; a wrapped GameObject is used as it is, and
+        /// a physical with neither has no GameObject.
         /// </summary>
         public void Instantiate()
         {
-            if (GameObject == null)
+            if (GameObject == null && _prefab != null)
             {
                 GameObject = Object.Instantiate(_prefab, GetDefaultParent());
             }

@@ -17,20 +17,20 @@ namespace StickCricket.Logic.Meta.DailyReward
     {
         public event Action StateChanged;
 
-        public bool CanCollectReward => data.CurrentWatches < _adData.ExtraDailyBonusLimit;
+        public bool CanCollectReward => data.CurrentWatches < AdData.ExtraDailyBonusLimit;
 
         private DailyRewardData data => Globals.PlayerData.GetDataModel<MetaDataModel>().DailyRewardsData;
 
-        private readonly RewardedAdvertisingData _adData;
+        private readonly RewardedAdvertisingData AdData;
 
         public DailyRewardHandler()
         {
-            _adData = JsonConvert.DeserializeObject<RewardedAdvertisingData>(Globals.RemoteConfigManager.ConstantsData.RewardedAdvertising);
+            AdData = JsonConvert.DeserializeObject<RewardedAdvertisingData>(Globals.RemoteConfigManager.ConstantsData.RewardedAdvertising);
         }
 
         public int GetRewardAmount()
         {
-            return data.HasCollectedFreeReward ? _adData.ExtraDailyBonusAmount : Globals.RemoteConfigManager.ConstantsData.DailyRewardBonus;
+            return data.HasCollectedFreeReward ? AdData.ExtraDailyBonusAmount : Globals.RemoteConfigManager.ConstantsData.DailyRewardBonus;
         }
 
         public string GetTimeLeft()

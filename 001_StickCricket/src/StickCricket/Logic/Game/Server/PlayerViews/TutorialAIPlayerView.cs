@@ -116,7 +116,7 @@ namespace StickCricket.Logic.Game.Server.PlayerViews
                 return new RoundScore(4, false);
             }
 
-            if (pretendedPlayersLastScore == 0)
+            if (pretendedPlayersLastScore <= 0)
             {
                 return new RoundScore(0, false);
             }

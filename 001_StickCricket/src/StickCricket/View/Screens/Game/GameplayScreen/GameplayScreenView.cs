@@ -47,7 +47,7 @@ using System.Collections;
      /// identity and audio data, starts the game runner and routes the finish of a match to the
      /// right result screen.
      /// </summary>
-     public abstract class GameplayScreenView : SectionScreenView<GameScreenModel, GameSection>, IGameScreenView
+     public class GameplayScreenView : SectionScreenView<GameScreenModel, GameSection>, IGameScreenView
      {
          public HumanPlayerView HumanPlayerView { get; private set; }
          private BatterStats _defaultBatStats;
@@ -70,6 +70,12 @@ using System.Collections;
              _gameAudio = new GameAudio(this,SectionScope,this);
          }
  
+         /// <summary>
+         /// BaseLayout is only assigned in finishLoad, so this key must not be read before
+         /// finishLoad has run.
+         /// </summary>
+         protected override object PrefabKey => BaseLayout.gameObject;
+
          protected override IEnumerator LoadAllContent()
          {
              Barrier loadBarrier = NewBarrier();
