@@ -202,7 +202,7 @@ namespace UnityEngine
         #endregion
     }
 
-    /// <summary>inspector.json: serialized values per type name, applied when a component or asset is made.</summary>
+    /// <summary>inspector.json: serialized values per type name, then per "TypeName:objectName" (one asset of a group), applied when a component or asset is made.</summary>
     internal static class Inspector
     {
         private static JObject _data;
@@ -228,6 +228,8 @@ namespace UnityEngine
             foreach (Type t in chain)
                 if (data[t.Name] is JObject entry)
                     foreach (JProperty p in entry.Properties()) set(obj, p.Name, p.Value);
+            if (data[obj.GetType().Name + ":" + obj.name] is JObject own)
+                foreach (JProperty p in own.Properties()) set(obj, p.Name, p.Value);
         }
 
         private static void set(Object obj, string fieldName, JToken value)

@@ -22,9 +22,6 @@ namespace PriveZa.UserLogin
                 if (userLogin.Value.IsLoggedIn)
                 {
                     IsLoggedIn = true;
-                    // This break skips subscribing to the remaining providers, so their login and
-                    // logout events never reach this manager.
-                    break;
                 }
             }
         }
