@@ -84,17 +84,19 @@ namespace Player
             switch (parts[0])
             {
                 case "click":
-                    var target = Find(line.Substring(6).Trim());
+                    var label = line.Substring(6).Trim();
+                    var target = Find(label);
                     var button = target == null ? null : target.GetComponents<UnityEngine.UI.Button>().FirstOrDefault();
                     if (button != null) Engine.Click(button);
-                    else Engine.ClickGui(line.Substring(6).Trim());
+                    else Engine.ClickGui(label);
                     Wait(FrameStep);
                     break;
                 case "type":
                     var field = Find(parts[1]);
                     var input = field == null ? null : field.GetComponents<TMPro.TMP_InputField>().FirstOrDefault();
-                    if (input != null) Engine.TypeInto(input, parts.Length > 2 ? parts[2] : "");
-                    else Engine.TypeGui(parts.Length > 2 ? parts[2] : "");
+                    var text = parts.Length > 2 ? parts[2] : "";
+                    if (input != null) Engine.TypeInto(input, text);
+                    else Engine.TypeGui(text);
                     Wait(FrameStep);
                     break;
                 case "tap":
@@ -137,7 +139,7 @@ namespace Player
                 if (found == null) return null;
                 level = Enumerable.Range(0, found.childCount).Select(found.GetChild).ToList();
             }
-            return found == null ? null : found.gameObject;
+            return found.gameObject;
         }
 
         public static void Show()

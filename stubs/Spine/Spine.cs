@@ -69,13 +69,11 @@ namespace Spine.Unity
     /// <summary>A skeleton drawn in the UI; updates its animation state each frame.</summary>
     public class SkeletonGraphic : MonoBehaviour
     {
-        private string _skinName;
-
         public Spine.AnimationState AnimationState { get; } = new Spine.AnimationState();
 
+        /// <summary>A blank skeleton has no skins to switch.</summary>
         public void SetSkin(string skinName)
         {
-            _skinName = skinName;
         }
 
         private void Update()

@@ -23,7 +23,7 @@ namespace TMPro
         public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
         public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
 
-        /// <summary>Setting the text raises onValueChanged when it changes (characterLimit applied).</summary>
+        /// <summary>Setting the text raises onValueChanged when it changes.</summary>
         public string text
         {
             get => _text;

@@ -24,7 +24,6 @@ namespace UnityEngine
         private static string setting(string key, string fallback) => settings.Value<string>(key) ?? fallback;
 
         public static string version => setting("version", "1.0.0");
-        public static string identifier => setting("identifier", "");
         public static bool isEditor => settings.Value<bool?>("isEditor") ?? false;
         public static RuntimePlatform platform => Enum.TryParse(setting("platform", "Android"), out RuntimePlatform p) ? p : RuntimePlatform.Android;
 
@@ -60,7 +59,6 @@ namespace UnityEngine
         public static int width { get; internal set; } = 1080;
         public static int height { get; internal set; } = 1920;
         public static float dpi => 420f;
-        public static Rect safeArea => new Rect(0, 0, width, height);
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
         public static void SetResolution(int w, int h, bool fullscreen) { width = w; height = h; }
     }
@@ -81,36 +79,21 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
-        public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; private set; }
-        public static float timeScale { get; set; } = 1f;
         public static float fixedDeltaTime { get; set; } = 0.02f;
 
         internal static void BeginFrame(float dt)
         {
-            unscaledDeltaTime = dt;
-            deltaTime = dt * timeScale;
-            time += deltaTime;
-            unscaledTime += dt;
-            realtimeSinceStartup += dt;
+            deltaTime = unscaledDeltaTime = dt;
+            time += dt;
             frameCount++;
         }
 
         internal static void Reset()
         {
-            deltaTime = unscaledDeltaTime = time = unscaledTime = realtimeSinceStartup = 0f;
+            deltaTime = unscaledDeltaTime = time = 0f;
             frameCount = 0;
-            timeScale = 1f;
         }
-    }
-
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-
-    public struct Touch
-    {
-        public Vector2 position { get; set; }
-        public TouchPhase phase { get; set; }
     }
 
     /// <summary>Answers what the host fed for the current frame (Engine.Tap / Engine.PressKey).</summary>
@@ -118,49 +101,31 @@ namespace UnityEngine
     {
         private static readonly List<Vector2> _queuedTaps = new List<Vector2>();
         private static readonly List<KeyCode> _queuedKeys = new List<KeyCode>();
-        private static readonly HashSet<KeyCode> _down = new HashSet<KeyCode>(), _held = new HashSet<KeyCode>(), _up = new HashSet<KeyCode>();
-        private static readonly List<Touch> _touches = new List<Touch>();
+        private static readonly HashSet<KeyCode> _down = new HashSet<KeyCode>();
 
         public static Vector3 mousePosition { get; private set; }
-        public static int touchCount => _touches.Count;
-        public static Touch GetTouch(int index) => _touches[index];
 
         public static bool GetKeyDown(KeyCode key) => _down.Contains(key);
-        public static bool GetKey(KeyCode key) => _held.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => _up.Contains(key);
         public static bool GetMouseButtonDown(int button) => GetKeyDown(KeyCode.Mouse0 + button);
-        public static bool GetMouseButton(int button) => GetKey(KeyCode.Mouse0 + button);
-        public static bool GetMouseButtonUp(int button) => GetKeyUp(KeyCode.Mouse0 + button);
 
         internal static void QueueTap(Vector2 p) => _queuedTaps.Add(p);
         internal static void QueueKey(KeyCode k) => _queuedKeys.Add(k);
 
-        /// <summary>Keys held last frame are released (up); queued keys/taps go down and are held for this frame.</summary>
+        /// <summary>Queued keys, and the first queued tap (Mouse0 at its position), go down for this frame.</summary>
         internal static void BeginFrame()
         {
-            _up.Clear();
-            _up.UnionWith(_held);
-            _held.Clear();
             _down.Clear();
-            _touches.Clear();
-            foreach (KeyCode k in _queuedKeys) { _down.Add(k); _held.Add(k); _up.Remove(k); }
+            _down.UnionWith(_queuedKeys);
             _queuedKeys.Clear();
-            if (_queuedTaps.Count == 0)
-            {
-                if (_up.Contains(KeyCode.Mouse0)) _touches.Add(new Touch { position = mousePosition, phase = TouchPhase.Ended });
-                return;
-            }
+            if (_queuedTaps.Count == 0) return;
             mousePosition = _queuedTaps[0];
             _queuedTaps.RemoveAt(0);
-            _down.Add(KeyCode.Mouse0); _held.Add(KeyCode.Mouse0); _up.Remove(KeyCode.Mouse0);
-            _touches.Add(new Touch { position = mousePosition, phase = TouchPhase.Began });
+            _down.Add(KeyCode.Mouse0);
         }
-
-        internal static void EndFrame() { }
 
         internal static void Reset()
         {
-            _queuedTaps.Clear(); _queuedKeys.Clear(); _down.Clear(); _held.Clear(); _up.Clear(); _touches.Clear();
+            _queuedTaps.Clear(); _queuedKeys.Clear(); _down.Clear();
             mousePosition = Vector3.zero;
         }
     }
@@ -192,7 +157,7 @@ namespace UnityEngine
                 _values = new Dictionary<string, object>();
                 if (File.Exists(file))
                     foreach (var p in JObject.Parse(File.ReadAllText(file)).Properties())
-                        _values[p.Name] = p.Value.Type == JTokenType.Integer ? p.Value.Value<int>() : p.Value.Type == JTokenType.Float ? p.Value.Value<float>() : (object)p.Value.Value<string>();
+                        _values[p.Name] = p.Value.Type == JTokenType.Integer ? p.Value.Value<int>() : (object)p.Value.Value<string>();
                 return _values;
             }
         }
@@ -200,18 +165,10 @@ namespace UnityEngine
         private static T get<T>(string key, T fallback) => values.TryGetValue(key, out object v) && v is T t ? t : fallback;
         private static void set(string key, object value) { values[key] = value; Save(); }
 
-        public static int GetInt(string key) => get(key, 0);
         public static int GetInt(string key, int defaultValue) => get(key, defaultValue);
-        public static float GetFloat(string key) => get(key, 0f);
-        public static float GetFloat(string key, float defaultValue) => get(key, defaultValue);
-        public static string GetString(string key) => get(key, "");
         public static string GetString(string key, string defaultValue) => get(key, defaultValue);
         public static void SetInt(string key, int value) => set(key, value);
-        public static void SetFloat(string key, float value) => set(key, value);
         public static void SetString(string key, string value) => set(key, value);
-        public static bool HasKey(string key) => values.ContainsKey(key);
-        public static void DeleteKey(string key) { values.Remove(key); Save(); }
-        public static void DeleteAll() { values.Clear(); Save(); }
         public static void Save() { if (_values != null) File.WriteAllText(file, JsonConvert.SerializeObject(_values, Formatting.Indented)); }
 
         internal static void Reset() => _values = null;

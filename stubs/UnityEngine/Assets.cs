@@ -49,7 +49,6 @@ namespace UnityEngine
 
         private T get<T>(string key, T fallback) => _values.TryGetValue(key, out object v) && v is T t ? t : fallback;
         public void SetColor(string key, Color value) => _values[key] = value;
-        public Color GetColor(string key) => get(key, Color.white);
         public void SetFloat(string key, float value) => _values[key] = value;
         public float GetFloat(string key) => get(key, 0f);
         public void SetInt(string key, int value) => _values[key] = value;
@@ -67,9 +66,8 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         private readonly string _text;
-        private readonly byte[] _bytes;
-        internal TextAsset() { _text = ""; _bytes = new byte[0]; }
-        internal TextAsset(byte[] bytes) { _bytes = bytes; _text = System.Text.Encoding.UTF8.GetString(bytes); }
+        internal TextAsset() { _text = ""; }
+        internal TextAsset(byte[] bytes) { _text = System.Text.Encoding.UTF8.GetString(bytes); }
         public string text => _text;
     }
 
@@ -92,18 +90,16 @@ namespace UnityEngine
 
     public class AsyncOperation : YieldInstruction
     {
-        private int _framesLeft = 1;
         private Action _finish;
         public bool isDone { get; private set; }
-        public float progress => isDone ? 1f : allowSceneActivation ? 0.5f : 0.9f;
-        public bool allowSceneActivation { get; set; } = true;
+        public float progress => isDone ? 1f : 0.5f;
         public event Action<AsyncOperation> completed;
 
         internal AsyncOperation(Action finish) { _finish = finish; Engine.PendingOperations.Add(this); }
 
         internal void Tick()
         {
-            if (isDone || --_framesLeft > 0 || !allowSceneActivation) return;
+            if (isDone) return;
             isDone = true;
             Engine.PendingOperations.Remove(this);
             _finish?.Invoke();

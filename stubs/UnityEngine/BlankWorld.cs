@@ -1,6 +1,7 @@
 // Stands in for Unity's serialization: blank placeholders for inspector fields, inspector.json values, and Instantiate copies.
 using System;
 using System.Collections;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -19,15 +20,18 @@ namespace UnityEngine
         internal static bool IsStubType(Type t) => t.Assembly == StubAssembly;
         internal static bool IsObjectKind(Type t) => typeof(Object).IsAssignableFrom(t);
 
-        /// <summary>Fields Unity would serialize (public or [SerializeField], not readonly/static/[NonSerialized]), base types first.</summary>
-        internal static IEnumerable<FieldInfo> SerializedFields(Type type)
+        private static readonly ConcurrentDictionary<Type, FieldInfo[]> _serializedFields = new ConcurrentDictionary<Type, FieldInfo[]>();
+
+        /// <summary>Fields Unity would serialize (public or [SerializeField], not readonly/static/[NonSerialized]), base types first; found once per type.</summary>
+        internal static IEnumerable<FieldInfo> SerializedFields(Type type) => _serializedFields.GetOrAdd(type, findSerializedFields);
+
+        private static FieldInfo[] findSerializedFields(Type type)
         {
             var chain = new List<Type>();
             for (Type t = type; t != null && t != typeof(object); t = t.BaseType) chain.Insert(0, t);
-            foreach (Type t in chain)
-                foreach (FieldInfo f in t.GetFields(Declared))
-                    if (!f.IsInitOnly && (f.Attributes & FieldAttributes.NotSerialized) == 0 && !f.IsLiteral && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)))
-                        yield return f;
+            return chain.SelectMany(t => t.GetFields(Declared))
+                .Where(f => !f.IsInitOnly && (f.Attributes & FieldAttributes.NotSerialized) == 0 && !f.IsLiteral && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)))
+                .ToArray();
         }
 
         private static IEnumerable<FieldInfo> userFields(Type type) => SerializedFields(type).Where(f => !IsStubType(f.DeclaringType));
@@ -70,19 +74,13 @@ namespace UnityEngine
             t.IsClass && !t.IsAbstract && (t.Attributes & TypeAttributes.Serializable) != 0 && !IsObjectKind(t) && !typeof(Delegate).IsAssignableFrom(t)
             && !t.IsGenericType && t.GetConstructor(Type.EmptyTypes) != null;
 
-        private static Transform hostOf(Object owner)
-        {
-            if (owner is Component c) return c.transform;
-            return null;
-        }
-
         /// <summary>A blank placeholder of an object kind: a child carrying the component, the child itself, or a blank asset.</summary>
         internal static Object MakeBlank(Type type, string name, Object owner)
         {
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
                 if (typeof(Component).IsAssignableFrom(type) && Concrete(type) == null) return null;
-                Transform host = hostOf(owner);
+                Transform host = (owner as Component)?.transform;
                 var go = new GameObject(name);
                 if (host != null) go.transform.SetParent(host, false);
                 else go._template = true;
@@ -281,7 +279,7 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>An object reference inside JSON values is a blank placeholder (named after its path); written as Unity's instanceID.</summary>
+        /// <summary>An object reference inside JSON values is a blank placeholder (named after its path); only read here.</summary>
         private sealed class BlankObjectConverter : JsonConverter
         {
             public override bool CanConvert(Type objectType) => BlankWorld.IsObjectKind(objectType);
@@ -293,13 +291,7 @@ namespace UnityEngine
                 reader.Skip();
                 return BlankWorld.MakeBlank(objectType, name, Owner);
             }
-            public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
-            {
-                writer.WriteStartObject();
-                writer.WritePropertyName("instanceID");
-                writer.WriteValue(((Object)value)._id);
-                writer.WriteEndObject();
-            }
+            public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer) => throw new NotSupportedException();
         }
 
         internal static Object Owner;

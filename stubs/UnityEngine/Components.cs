@@ -37,19 +37,13 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        private Dictionary<string, object> _params = new Dictionary<string, object>();
-        private Dictionary<int, float> _layerWeights = new Dictionary<int, float>();
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public float speed { get; set; } = 1f;
-        public void SetTrigger(string name) => _params[name] = true;
-        public void ResetTrigger(string name) => _params.Remove(name);
-        public bool GetBool(string name) => _params.TryGetValue(name, out object v) && v is bool b && b;
-        public void SetInteger(string name, int value) => _params[name] = value;
-        public int GetInteger(string name) => _params.TryGetValue(name, out object v) && v is int i ? i : 0;
-        public void SetFloat(string name, float value) => _params[name] = value;
-        public float GetFloat(string name) => _params.TryGetValue(name, out object v) && v is float f ? f : 0f;
-        public void SetLayerWeight(int layer, float weight) => _layerWeights[layer] = weight;
-        internal override void OnCloned() { _params = new Dictionary<string, object>(_params); _layerWeights = new Dictionary<int, float>(_layerWeights); }
+        public void SetTrigger(string name) { }
+        public void ResetTrigger(string name) { }
+        public void SetInteger(string name, int value) { }
+        public void SetFloat(string name, float value) { }
+        public void SetLayerWeight(int layer, float weight) { }
     }
 
     public class ParticleSystem : Component
@@ -86,15 +80,11 @@ namespace UnityEngine
         }
         public float fieldOfView { get; set; } = 60f;
         public float aspect { get => (float)Screen.width / Screen.height; set { } }
-        public bool orthographic { get; set; }
-        public float orthographicSize { get; set; } = 5f;
 
         /// <summary>Pinhole projection of a world point to screen pixels (z = distance along the view).</summary>
         public Vector3 WorldToScreenPoint(Vector3 p)
         {
             Vector3 v = Quaternion.Inverse(transform.rotation) * (p - transform.position);
-            if (orthographic)
-                return new Vector3(Screen.width / 2f + v.x / (orthographicSize * aspect) * Screen.width / 2f, Screen.height / 2f + v.y / orthographicSize * Screen.height / 2f, v.z);
             float f = 1f / Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
             float z = Mathf.Abs(v.z) < 1e-6f ? 1e-6f : v.z;
             return new Vector3((v.x * f / aspect / z + 1f) * Screen.width / 2f, (v.y * f / z + 1f) * Screen.height / 2f, v.z);

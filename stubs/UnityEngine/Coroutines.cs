@@ -1,4 +1,4 @@
-// Stands in for Unity's coroutine scheduler and yield instructions (Coroutine, WaitForSeconds, WaitForEndOfFrame, ...).
+// Stands in for Unity's coroutine scheduler and yield instructions (Coroutine, WaitForSeconds).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,7 +10,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour Owner;
-        internal IEnumerator Routine;
         internal readonly Stack<IEnumerator> Stack = new Stack<IEnumerator>();
         internal object Waiting;
         internal float WaitUntil;
@@ -24,16 +23,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { Seconds = seconds; }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current => null;
-        public bool MoveNext() => keepWaiting;
-        public void Reset() { }
-    }
-
     internal static class Coroutines
     {
         private static readonly List<Coroutine> _running = new List<Coroutine>();
@@ -41,16 +30,11 @@ namespace UnityEngine
         internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine == null) return null;
-            var co = new Coroutine { Owner = owner, Routine = routine };
+            var co = new Coroutine { Owner = owner };
             co.Stack.Push(routine);
             _running.Add(co);
             advance(co);
             return co;
-        }
-
-        internal static void Stop(MonoBehaviour owner, object routine)
-        {
-            foreach (var co in _running) if (co.Owner == owner && (co == routine || co.Routine == routine)) co.Done = true;
         }
 
         internal static void StopAll(MonoBehaviour owner)
@@ -60,14 +44,13 @@ namespace UnityEngine
 
         internal static void Clear() => _running.Clear();
 
-        /// <summary>Resumes every coroutine whose wait is over (endOfFrame: only those waiting for the frame end).</summary>
-        internal static void Tick(bool endOfFrame)
+        /// <summary>Resumes every coroutine whose wait is over.</summary>
+        internal static void Tick()
         {
             foreach (var co in _running.ToArray())
             {
                 if (co.Done) continue;
                 if (co.Owner._destroyed || !co.Owner.gameObject.activeInHierarchy) { co.Done = true; continue; }
-                if ((co.Waiting is WaitForEndOfFrame) != endOfFrame) continue;
                 if (ready(co)) advance(co);
             }
             _running.RemoveAll(c => c.Done);
@@ -80,7 +63,6 @@ namespace UnityEngine
                 case WaitForSeconds _: return Time.time >= co.WaitUntil;
                 case Coroutine other: return other.Done;
                 case AsyncOperation op: return op.isDone;
-                case WaitForEndOfFrame _: return true;
                 default: return Time.frameCount > co.Frame;
             }
         }
@@ -96,7 +78,7 @@ namespace UnityEngine
                 catch (Exception e) { Engine.Fail(e); break; }
                 if (!more) { co.Stack.Pop(); continue; }
                 object y = top.Current;
-                if (y is IEnumerator nested && !(top is CustomYieldInstruction)) { co.Stack.Push(nested); continue; }
+                if (y is IEnumerator nested) { co.Stack.Push(nested); continue; }
                 co.Waiting = y;
                 co.Frame = Time.frameCount;
                 if (y is WaitForSeconds w) co.WaitUntil = Time.time + w.Seconds;

@@ -31,8 +31,6 @@ namespace UnityEngine
         public static bool QuitRequested { get; internal set; }
         /// <summary>Labels of every IMGUI button drawn in the last OnGUI pass.</summary>
         public static IReadOnlyList<string> GuiButtonsLastFrame => GUI.LastButtons;
-        /// <summary>Labels/boxes/text fields drawn in the last OnGUI pass.</summary>
-        public static IReadOnlyList<string> GuiTextLastFrame => GUI.LastTexts;
 
         #region Frame
         public static void Step(float deltaTime)
@@ -42,16 +40,14 @@ namespace UnityEngine
             foreach (var b in behaviours()) if (!b._started && runnable(b)) { b._started = true; Invoke(b, "Start", null); }
             Rigidbody.StepAll(Time.deltaTime);
             foreach (var b in behaviours()) if (b._started && runnable(b)) Invoke(b, "Update", null);
-            Coroutines.Tick(false);
+            Coroutines.Tick();
             foreach (var b in behaviours()) if (b._started && runnable(b)) Invoke(b, "LateUpdate", null);
             foreach (var op in PendingOperations.ToArray()) op.Tick();
             foreach (var b in behaviours()) if (runnable(b)) Invoke(b, "OnPreRender", null);
             GUI.BeginPass();
             foreach (var b in behaviours()) if (runnable(b)) Invoke(b, "OnGUI", null);
             GUI.EndPass();
-            Coroutines.Tick(true);
             destroyDue();
-            Input.EndFrame();
         }
 
         public static void SetPaused(bool paused)
@@ -82,7 +78,7 @@ namespace UnityEngine
             QuitRequested = false;
         }
 
-        /// <summary>Overrides one player setting (version, platform, isEditor, persistentDataPath, identifier) until Reset.</summary>
+        /// <summary>Overrides one player setting (version, platform, isEditor, persistentDataPath) until Reset.</summary>
         public static void SetPlayerSetting(string key, object value) => Application.Override(key, value);
 
         public static void Tap(Vector2 screenPosition) => Input.QueueTap(screenPosition);
@@ -101,7 +97,7 @@ namespace UnityEngine
         /// <summary>Raises the entries of an EventTrigger for one event type.</summary>
         public static void FireTrigger(EventSystems.EventTrigger trigger, EventSystems.EventTriggerType type, Vector2 position)
         {
-            var data = new EventSystems.PointerEventData(EventSystems.EventSystem.current) { position = position, pressPosition = position };
+            var data = new EventSystems.PointerEventData(EventSystems.EventSystem.current) { position = position };
             foreach (var e in trigger.triggers.ToArray()) if (e.eventID == type) e.callback.Invoke(data);
         }
 
@@ -121,8 +117,7 @@ namespace UnityEngine
 
         internal static Component AttachComponent(GameObject go, Type type)
         {
-            if (type.IsAbstract || type.IsInterface) type = BlankWorld.Concrete(type);
-            if (type == null) return null;
+            if (type.IsAbstract || type.IsInterface) return null;
             var c = (Component)Activator.CreateInstance(type, true);
             c._gameObject = go;
             go._components.Add(c);
@@ -245,7 +240,7 @@ namespace UnityEngine
             }
             if (m == null) return null;
             object result;
-            try { result = m.Invoke(target, m.GetParameters().Length == 1 ? new[] { arg } : null); }
+            try { result = m.Invoke(target, arg == null ? null : new[] { arg }); }
             catch (TargetInvocationException e) { Fail(e.InnerException); return null; }
             if (result is IEnumerator routine && target is MonoBehaviour mb && name == "Start") mb.StartCoroutine(routine);
             return result;
