@@ -7,12 +7,10 @@ using StickCricket.Logic.Game.Modes;
 using StickCricket.Logic.Game.Scoring;
 using StickCricket.Logic.Meta;
 using StickCricket.Logic.Meta.Data.Stadiums;
-using StickCricket.Logic.Screens.FrontEnd;
 using StickCricket.Logic.Screens.Game;
 using StickCricket.Logic.Sections;
 using StickCricket.View.Debug;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 using static Game.Tests.TestBoot;
@@ -25,7 +23,6 @@ namespace Game.Tests
     /// </summary>
     public class DevToolsTests : IsolatedTest
     {
-        private static int Amount(ConsumableType type) => Globals.ConsumablesManager.GetConsumableAmount(type);
         private static GameScreenModel GameModel => Globals.PlayerData.GetDataModel<GameScreenModel>();
 
         [Fact]
@@ -58,17 +55,9 @@ namespace Game.Tests
             SetAmount(ConsumableType.SoftCurrency, (int)stadium.EntryFee + 100);
             SetAmount(ConsumableType.Trophies, 0);
 
-            Click(Shown<MainMenuScreenLayout>().PlayButton);
-            RunUntil(() => CurrentScreen == (int)FrontEndScreenType.LevelSelect);
-            Frames(10);
-            EventTrigger firstStadium = Engine.LiveObjects.OfType<LevelSelectCarouselLayout>().First(l => l.gameObject.activeInHierarchy).GetComponent<EventTrigger>();
-            for (int tap = 0; tap < 2 && CurrentScreen == (int)FrontEndScreenType.LevelSelect; tap++)
-            {
-                Engine.FireTrigger(firstStadium, EventTriggerType.PointerDown, Vector2.zero);
-                Engine.FireTrigger(firstStadium, EventTriggerType.PointerUp, Vector2.zero);
-                Frames(20);
-            }
-            RunUntil(() => { System.Threading.Thread.Sleep(5); return Globals.SectionController.CurrentSection is GameSection; }, 3000);
+            OpenLevelSelect();
+            TapStadium(0);
+            RunUntil(() => Globals.SectionController.CurrentSection is GameSection, 3000, 5);
             Assert.Equal(ModeType.BattleRoyale, GameModel.GameRunner.GameModel.Settings.Mode.Type);
             Assert.Equal(6, GameModel.NumberOfPlayers);
             int coins = Amount(ConsumableType.SoftCurrency), trophies = Amount(ConsumableType.Trophies);
@@ -79,7 +68,7 @@ namespace Game.Tests
                 Frames(1);
             }
 
-            RunUntil(() => { System.Threading.Thread.Sleep(1); return CurrentScreen == (int)GameScreenType.ResultScreen; }, 20000);
+            RunUntil(() => CurrentScreen == (int)GameScreenType.ResultScreen, 20000, 1);
             Frames(10);
             Click(Engine.LiveObjects.OfType<Button>().Last(b => b.name == "ContinueButton" && b.isActiveAndEnabled));
             RunUntil(() => CurrentScreen == (int)GameScreenType.GameRewards);

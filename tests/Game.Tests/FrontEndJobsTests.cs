@@ -26,8 +26,6 @@ namespace Game.Tests
     /// </summary>
     public class FrontEndJobsTests : IsolatedTest
     {
-        private static int amount(ConsumableType type) => Globals.ConsumablesManager.GetConsumableAmount(type);
-
         [Fact]
         public void MenuOnBoarding_OpensTheFirstBox_PutsItsBatInTheDeck_AndNamesThePlayer()
         {
@@ -78,9 +76,7 @@ namespace Game.Tests
             // Stadiums 1 and 2 are open; the player has no coins.
             SetAmount(ConsumableType.Trophies, (int)MetaData.Instance.StadiumData[1].TrophyUnlock);
             SetAmount(ConsumableType.SoftCurrency, 0);
-            Click(Shown<MainMenuScreenLayout>().PlayButton);
-            RunUntil(() => CurrentScreen == (int)FrontEndScreenType.LevelSelect);
-            Frames(10);
+            OpenLevelSelect();
             LevelSelectCarouselLayout[] open = Engine.LiveObjects.OfType<LevelSelectCarouselLayout>()
                 .Where(l => l.gameObject.activeInHierarchy && l.UnlockedGameObject.activeSelf).ToArray();
 
@@ -98,15 +94,15 @@ namespace Game.Tests
             StartAtMainMenu();
             FreeGachaManager free = Globals.GachasManager.FreeGachaManager;
             Assert.True(free.CanCollect);
-            int soft = amount(ConsumableType.SoftCurrency);
-            int hard = amount(ConsumableType.HardCurrency);
+            int soft = Amount(ConsumableType.SoftCurrency);
+            int hard = Amount(ConsumableType.HardCurrency);
 
             Click(Shown<GachaLayout>().DailyFreeCollectButton);
 
             RunUntil(() => CurrentScreen == (int)FrontEndScreenType.GachaReward);
             GachaRewards rewards = Globals.PlayerData.GetDataModel<GachaRewardsScreenModel>().GachaOpening.Rewards;
-            Assert.Equal(soft + rewards.SoftCurrencyAmount, amount(ConsumableType.SoftCurrency));
-            Assert.Equal(hard + rewards.HardCurrencyAmount, amount(ConsumableType.HardCurrency));
+            Assert.Equal(soft + rewards.SoftCurrencyAmount, Amount(ConsumableType.SoftCurrency));
+            Assert.Equal(hard + rewards.HardCurrencyAmount, Amount(ConsumableType.HardCurrency));
             Assert.False(free.CanCollect);
             int minutes = JsonUtility.FromJson<GachaConfigData>(Globals.RemoteConfigManager.ConstantsData.Gacha).FreeRefreshTimeInMinutes;
             Assert.InRange(free.NextGachaTime, DateTime.UtcNow.AddMinutes(minutes - 1), DateTime.UtcNow.AddMinutes(minutes));
@@ -171,7 +167,7 @@ namespace Game.Tests
             RunUntil(() => CurrentScreen == (int)FrontEndScreenType.GachaReward);
             GachaRewards rewards = Globals.PlayerData.GetDataModel<GachaRewardsScreenModel>().GachaOpening.Rewards;
             int gained = data.Currency == ConsumableType.SoftCurrency ? rewards.SoftCurrencyAmount : rewards.HardCurrencyAmount;
-            Assert.Equal(100000 - (int)data.Cost + gained, amount(data.Currency));
+            Assert.Equal(100000 - (int)data.Cost + gained, Amount(data.Currency));
         }
 
         [Fact]
@@ -185,14 +181,14 @@ namespace Game.Tests
             Boot(false);
             RunUntil(() => Globals.PopUps.IsShowingPopUp);
             Assert.Equal(PopUpScreenType.UpdateRewards, Globals.PopUps.CurrentPopUp.Type);
-            int soft = amount(ConsumableType.SoftCurrency);
+            int soft = Amount(ConsumableType.SoftCurrency);
             GachaData goodwill = GachaFactory.GetGoodwillGacha();
 
             Click(Shown<UpdateRewardsPopUpScreenLayout>().GoButton);
 
             RunUntil(() => CurrentScreen == (int)FrontEndScreenType.GachaReward);
             Assert.True(Globals.PlayerData.GetDataModel<PlayerDataModel>().GoodwillBagAwarded);
-            Assert.Equal(soft + goodwill.Rewards.SoftCurrencyAmount, amount(ConsumableType.SoftCurrency));
+            Assert.Equal(soft + goodwill.Rewards.SoftCurrencyAmount, Amount(ConsumableType.SoftCurrency));
             Assert.False(Globals.PopUps.IsShowingPopUp);
         }
 

@@ -9,7 +9,6 @@ using StickCricket.Logic.Screens.FrontEnd;
 using StickCricket.Logic.Screens.PopUps;
 using StickCricket.Logic.Sections;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 using static Game.Tests.TestBoot;
@@ -38,26 +37,6 @@ namespace Game.Tests
             return Engine.LiveObjects.OfType<Button>().Where(b => b.gameObject.name == "SwatchButton" && isUnder(b, tier) && b.gameObject.activeInHierarchy).ToArray();
         }
 
-        /// <summary>Taps a level select card; a card off centre first scrolls, then takes the second tap.</summary>
-        private static void tapStadium(int index)
-        {
-            EventTrigger trigger = Engine.LiveObjects.OfType<LevelSelectCarouselLayout>()
-                .Where(l => l.gameObject.activeInHierarchy).ElementAt(index).GetComponent<EventTrigger>();
-            for (int tap = 0; tap < 2 && CurrentScreen == (int)FrontEndScreenType.LevelSelect && !Globals.PopUps.IsShowingPopUp; tap++)
-            {
-                Engine.FireTrigger(trigger, EventTriggerType.PointerDown, Vector2.zero);
-                Engine.FireTrigger(trigger, EventTriggerType.PointerUp, Vector2.zero);
-                Frames(20);
-            }
-        }
-
-        private static void openLevelSelect()
-        {
-            Click(Shown<MainMenuScreenLayout>().PlayButton);
-            RunUntil(() => CurrentScreen == (int)FrontEndScreenType.LevelSelect);
-            Frames(10);
-        }
-
         [Fact]
         public void LevelSelect_RefusesALockedStadium_AndSendsAPlayerShortOfCoinsToTheShop()
         {
@@ -65,15 +44,15 @@ namespace Game.Tests
             // Stadium 1 opens at 30 trophies and costs 100 coins.
             SetAmount(ConsumableType.Trophies, 30);
             SetAmount(ConsumableType.SoftCurrency, 0);
-            openLevelSelect();
+            OpenLevelSelect();
 
             int locked = MetaData.Instance.AllStadiums.FindLastIndex(s => s.TrophyUnlock > 30 &&
                 !Globals.PlayerData.GetDataModel<MetaDataModel>().StadiumsUnlocked.Contains(s.ID));
-            tapStadium(locked);
+            TapStadium(locked);
             Assert.Equal((int)FrontEndScreenType.LevelSelect, CurrentScreen);
             Assert.False(Globals.PopUps.IsShowingPopUp);
 
-            tapStadium(1);
+            TapStadium(1);
             Assert.Equal(PopUpScreenType.Go, Globals.PopUps.CurrentPopUp.Type);
             Click(ShownButton("GoButton"));
             RunUntil(() => CurrentScreen == (int)FrontEndScreenType.Shop);
@@ -86,13 +65,13 @@ namespace Game.Tests
             SetAmount(ConsumableType.Trophies, 0);
             int fee = (int)MetaData.Instance.AllStadiums[0].EntryFee;
             SetAmount(ConsumableType.SoftCurrency, fee + 100);
-            openLevelSelect();
+            OpenLevelSelect();
 
-            tapStadium(0);
+            TapStadium(0);
             RunUntil(() => CurrentScreen == (int)FrontEndScreenType.HeadToHeadLobby);
             // The local server runs on its own threads, so each frame also gives it real time.
             RunUntil(() => Globals.SectionController.CurrentSection is GameSection, 3000, 5);
-            Assert.Equal(100, Globals.ConsumablesManager.GetConsumableAmount(ConsumableType.SoftCurrency));
+            Assert.Equal(100, Amount(ConsumableType.SoftCurrency));
         }
 
         [Fact]
@@ -114,7 +93,7 @@ namespace Game.Tests
             Click(slot.FastTrackBoxButton);
             Click(Shown<GachaPopUpLayout>().FastTrackButton);
             Assert.Equal(GachaSlotState.BoxReadyToOpen, slots.Slots[index].SlotData.SlotState);
-            Assert.Equal(100000 - cost, Globals.ConsumablesManager.GetConsumableAmount(ConsumableType.HardCurrency));
+            Assert.Equal(100000 - cost, Amount(ConsumableType.HardCurrency));
 
             Click(slot.OpenBoxButton);
             RunUntil(() => CurrentScreen == (int)FrontEndScreenType.GachaReward);
@@ -136,8 +115,8 @@ namespace Game.Tests
             Click(item.PurchaseButton);
             Click(Shown<SoftStorePopUpLayout>().PurchaseButton);
 
-            Assert.Equal(100000 - cost, Globals.ConsumablesManager.GetConsumableAmount(ConsumableType.HardCurrency));
-            Assert.Equal(quantity, Globals.ConsumablesManager.GetConsumableAmount(ConsumableType.SoftCurrency));
+            Assert.Equal(100000 - cost, Amount(ConsumableType.HardCurrency));
+            Assert.Equal(quantity, Amount(ConsumableType.SoftCurrency));
         }
 
         [Fact]
@@ -159,7 +138,7 @@ namespace Game.Tests
             Click(Shown<BatCardDetailPopupLayout>().UpgradeButton);
 
             Assert.Equal(level + 1, inventory.OwnedCards[batID].CardLevel);
-            Assert.Equal(50, Globals.ConsumablesManager.GetConsumableAmount(ConsumableType.SoftCurrency));
+            Assert.Equal(50, Amount(ConsumableType.SoftCurrency));
         }
 
         [Fact]
@@ -187,7 +166,7 @@ namespace Game.Tests
             Click(Shown<ChangePlayerScreenLayout>()._buybuttonButton);
             Assert.Equal(tier2[0], character.UniformID);
             Assert.True(owned.DoesPlayerOwnUniform(tier2[0]));
-            Assert.Equal(100000 - (int)MetaData.Instance.UniformData[(uint)tier2[0]].CurrencyCost, Globals.ConsumablesManager.GetConsumableAmount(ConsumableType.HardCurrency));
+            Assert.Equal(100000 - (int)MetaData.Instance.UniformData[(uint)tier2[0]].CurrencyCost, Amount(ConsumableType.HardCurrency));
         }
 
         [Fact]

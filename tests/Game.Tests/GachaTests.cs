@@ -37,8 +37,8 @@ namespace Game.Tests
             Assert.Equal(GachaSlotState.BoxReadyToOpen, slot.SlotData.SlotState);
 
             GachaRewards rewards = slot.SlotData.CurrentGacha.Rewards;
-            int soft = Globals.ConsumablesManager.GetConsumableAmount(ConsumableType.SoftCurrency);
-            int hard = Globals.ConsumablesManager.GetConsumableAmount(ConsumableType.HardCurrency);
+            int soft = Amount(ConsumableType.SoftCurrency);
+            int hard = Amount(ConsumableType.HardCurrency);
             var owned = new Dictionary<uint, int>();
             foreach (uint cardID in rewards.Cards.Keys)
             {
@@ -49,8 +49,8 @@ namespace Game.Tests
             RunUntil(() => CurrentScreen == (int)FrontEndScreenType.GachaReward);
 
             Assert.Equal(GachaSlotState.Empty, slot.SlotData.SlotState);
-            Assert.Equal(soft + rewards.SoftCurrencyAmount, Globals.ConsumablesManager.GetConsumableAmount(ConsumableType.SoftCurrency));
-            Assert.Equal(hard + rewards.HardCurrencyAmount, Globals.ConsumablesManager.GetConsumableAmount(ConsumableType.HardCurrency));
+            Assert.Equal(soft + rewards.SoftCurrencyAmount, Amount(ConsumableType.SoftCurrency));
+            Assert.Equal(hard + rewards.HardCurrencyAmount, Amount(ConsumableType.HardCurrency));
             Assert.NotEmpty(rewards.Cards);
             foreach (var card in rewards.Cards)
             {

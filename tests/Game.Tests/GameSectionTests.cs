@@ -1,8 +1,6 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using StickCricket.Logic.Consumables;
 using StickCricket.Logic.Core;
 using StickCricket.Logic.Data;
@@ -45,16 +43,16 @@ namespace Game.Tests
     {
         private const float Step = 0.05f;
         private const int MatchFrames = 12000;
+        private const int TrophiesBefore = 30;
 
         private static GameScreenModel GameModel => Globals.PlayerData.GetDataModel<GameScreenModel>();
         private static HumanPlayerView Human => GameModel.GameRunner?.HumanPlayerView as HumanPlayerView;
-        private static int Amount(ConsumableType type) => Globals.ConsumablesManager.GetConsumableAmount(type);
         private static int Boxes => Globals.GachasManager.GachaSlotManager.Slots.Count(s => s.SlotData.SlotState != GachaSlotState.Empty);
 
         [Fact]
         public void HeadToHeadMatch_PlayedWithTaps_EndsOnTheRewardsScreen_AndAWinPaysOut()
         {
-            enterMatch(out int trophiesBefore);
+            Stadium stadium = enterMatch();
             int staked = Globals.PlayerData.GetDataModel<LobbyScreenModel>().TrophiesSpentOnStadium;
             int boxesBefore = Boxes;
             bool? won = null;
@@ -64,14 +62,14 @@ namespace Game.Tests
 
             if (won.Value)
             {
-                Assert.Equal(100 + (int)MetaData.Instance.AllStadiums[0].Prize, Amount(ConsumableType.SoftCurrency));
-                Assert.True(Amount(ConsumableType.Trophies) > trophiesBefore);
+                Assert.Equal(100 + (int)stadium.Prize, Amount(ConsumableType.SoftCurrency));
+                Assert.True(Amount(ConsumableType.Trophies) > TrophiesBefore);
                 Assert.Equal(boxesBefore + 1, Boxes);
             }
             else
             {
                 Assert.Equal(100, Amount(ConsumableType.SoftCurrency));
-                Assert.Equal(trophiesBefore - staked, Amount(ConsumableType.Trophies));
+                Assert.Equal(TrophiesBefore - staked, Amount(ConsumableType.Trophies));
                 Assert.Equal(boxesBefore, Boxes);
             }
         }
@@ -79,7 +77,7 @@ namespace Game.Tests
         [Fact]
         public void BowlerChosenBetweenOvers_IsTheOneTheServerBowlsNextOver()
         {
-            enterMatch(out _);
+            enterMatch();
             play(() => CurrentScreen == (int)GameScreenType.OverInterstitial && GameModel.GameRunner.GameModel.CurrentOver == 2, MatchFrames / 3);
             Frames(5);
 
@@ -90,7 +88,7 @@ namespace Game.Tests
             play(() => GameModel.GameRunner.GameModel.CurrentOver == 2 && CurrentScreen == (int)GameScreenType.Game && Human.Bowler != null, 600);
 
             Assert.Equal(chosen, MetaData.Instance.Bowlers[Human.SelectedBowlerID].Name);
-            IPlayerView serverBot = liveTransients().OfType<IPlayerView>().Single(v => v.GetType().Name == "AIPlayerView");
+            IPlayerView serverBot = LiveTransients().OfType<IPlayerView>().Single(v => v.GetType().Name == "AIPlayerView");
             Assert.Equal(chosen, serverBot.CurrentOpponentBowler.Name);
         }
 
@@ -117,7 +115,7 @@ namespace Game.Tests
             play(() => seen.Contains(OnBoardingStates.Game_Rewards_UI) && shown == null && CurrentScreen == (int)GameScreenType.GameRewards, MatchFrames, () =>
             {
                 if (seen.LastOrDefault() != onBoarding.CurrentOnBoardingState) seen.Add(onBoarding.CurrentOnBoardingState);
-                if (tutorial == null && (tutorial = liveTransients().OfType<TutorialGameManager>().FirstOrDefault()) != null)
+                if (tutorial == null && (tutorial = LiveTransients().OfType<TutorialGameManager>().FirstOrDefault()) != null)
                 {
                     tutorial.ActivateTutorialState += state => { shown = state; framesShown = 0; };
                 }
@@ -139,15 +137,15 @@ namespace Game.Tests
         [Fact]
         public void LostConnectionMidMatch_RefundsTheEntryFeeAndStakedTrophies()
         {
-            int fee = enterMatch(out int trophiesBefore);
+            Stadium stadium = enterMatch();
             play(() => CurrentScreen == (int)GameScreenType.Game && Human?.Bowler != null, MatchFrames / 3);
             Assert.Equal(100, Amount(ConsumableType.SoftCurrency));
 
-            liveTransients().OfType<ServerManager>().Single().Server.Disconnect();
+            LiveTransients().OfType<ServerManager>().Single().Server.Disconnect();
             RunUntil(() => Globals.PopUps.IsShowingPopUp && Globals.PopUps.CurrentPopUp.Type == PopUpScreenType.OK);
 
-            Assert.Equal(fee + 100, Amount(ConsumableType.SoftCurrency));
-            Assert.Equal(trophiesBefore, Amount(ConsumableType.Trophies));
+            Assert.Equal((int)stadium.EntryFee + 100, Amount(ConsumableType.SoftCurrency));
+            Assert.Equal(TrophiesBefore, Amount(ConsumableType.Trophies));
             Assert.True(Globals.PlayerData.GetDataModel<MainMenuScreenModel>().WasDisconnected);
             Frames(10);
             Click(ShownButton("OKButton"));
@@ -157,18 +155,17 @@ namespace Game.Tests
         /// <summary>
         /// Starts the game section for a head-to-head match in the first stadium the way the lobby
         /// leaves it: connected to the local server, the game created, the entry fee and the staked
-        /// trophies taken. Returns the fee.
+        /// trophies taken. Returns the stadium.
         /// </summary>
-        private static int enterMatch(out int trophiesBefore)
+        private static Stadium enterMatch()
         {
             StartAtMainMenu();
             Stadium stadium = MetaData.Instance.AllStadiums[0];
             SetAmount(ConsumableType.SoftCurrency, (int)stadium.EntryFee + 100);
-            SetAmount(ConsumableType.Trophies, 30);
-            trophiesBefore = 30;
+            SetAmount(ConsumableType.Trophies, TrophiesBefore);
 
             var settings = new GameSettings(ModeFactory.Create(ModeType.HeadToHead), stadium);
-            ServerManager serverManager = liveTransients().OfType<ServerManager>().Single();
+            ServerManager serverManager = LiveTransients().OfType<ServerManager>().Single();
             Future<ConnectToServerResponse> connected = serverManager.AttemptToConnectToServer(ServerType.Local, settings);
             RunUntil(() => connected.HasValueBeenSet);
             Assert.True(connected.Value.IsConnectedToServer);
@@ -186,7 +183,7 @@ namespace Game.Tests
             GameModel.GameRunner = (ClientGameRunner)created.Value.GameRunner;
             Globals.SectionController.TransitionToSection(SectionType.Game);
             RunUntil(() => Globals.SectionController.CurrentSection is GameSection, 1200);
-            return (int)stadium.EntryFee;
+            return stadium;
         }
 
         /// <summary>
@@ -214,13 +211,6 @@ namespace Game.Tests
                 tapped &= ballInFlight;
             }
             Assert.True(done(), "not reached in " + maxFrames + " frames");
-        }
-
-        /// <summary>Every live transient of the process, the in-process server's included.</summary>
-        private static IEnumerable<Transient> liveTransients()
-        {
-            var all = (IList)typeof(Transient).GetField("AllTransients", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            return all.Cast<Transient>().Where(t => !t.IsDeleted).ToList();
         }
     }
 }

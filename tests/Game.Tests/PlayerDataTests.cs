@@ -50,7 +50,7 @@ namespace Game.Tests
             SetAmount(ConsumableType.SoftCurrency, 100);
 
             Assert.False(Globals.ConsumablesManager.SubtractConsumable(ConsumableType.SoftCurrency, 101));
-            Assert.Equal(100, Globals.ConsumablesManager.GetConsumableAmount(ConsumableType.SoftCurrency));
+            Assert.Equal(100, Amount(ConsumableType.SoftCurrency));
         }
 
         [Fact]

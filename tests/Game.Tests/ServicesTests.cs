@@ -22,8 +22,6 @@ namespace Game.Tests
     /// </summary>
     public class ServicesTests : IsolatedTest
     {
-        private static int amount(ConsumableType type) => Globals.ConsumablesManager.GetConsumableAmount(type);
-
         private static void openFromMainMenu(System.Func<MainMenuScreenLayout, UnityEngine.UI.Button> button, FrontEndScreenType screen)
         {
             TestBoot.StartAtMainMenu();
@@ -38,14 +36,14 @@ namespace Game.Tests
             openFromMainMenu(l => l.StoreButton, FrontEndScreenType.Shop);
             HardCurrencyShopItemLayout item = TestBoot.Shown<HardCurrencyShopItemLayout>();
             int quantity = int.Parse(item.AmountText.text);
-            int before = amount(ConsumableType.HardCurrency);
+            int before = TestBoot.Amount(ConsumableType.HardCurrency);
 
             TestBoot.Click(item.PurchaseButton);
-            Assert.Equal(before, amount(ConsumableType.HardCurrency));
+            Assert.Equal(before, TestBoot.Amount(ConsumableType.HardCurrency));
 
             UnityPurchasing.PurchasesArePaid = true;
             TestBoot.Click(item.PurchaseButton);
-            Assert.Equal(before + quantity, amount(ConsumableType.HardCurrency));
+            Assert.Equal(before + quantity, TestBoot.Amount(ConsumableType.HardCurrency));
         }
 
         [Fact]
@@ -55,15 +53,15 @@ namespace Game.Tests
             MainMenuScreenLayout menu = TestBoot.Shown<MainMenuScreenLayout>();
             Assert.True(menu.FreeSoftAvailableButton.gameObject.activeInHierarchy, "daily reward not available");
             int reward = int.Parse(menu.FreeSoftAmountText.text);
-            int before = amount(ConsumableType.SoftCurrency);
+            int before = TestBoot.Amount(ConsumableType.SoftCurrency);
             DailyRewardData daily = Globals.PlayerData.GetDataModel<MetaDataModel>().DailyRewardsData;
             int watches = daily.CurrentWatches;
 
             TestBoot.Click(menu.FreeSoftAvailableButton);
-            TestBoot.RunUntil(() => amount(ConsumableType.SoftCurrency) != before, 100);
+            TestBoot.RunUntil(() => TestBoot.Amount(ConsumableType.SoftCurrency) != before, 100);
             TestBoot.Frames(30);
 
-            Assert.Equal(before + reward, amount(ConsumableType.SoftCurrency));
+            Assert.Equal(before + reward, TestBoot.Amount(ConsumableType.SoftCurrency));
             Assert.Equal(watches + 1, daily.CurrentWatches);
         }
 

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using PriveZa.Analytics;
+using StickCricket.Logic.Consumables;
 using StickCricket.Logic.Core;
 using StickCricket.Logic.Data;
 using StickCricket.Logic.DevOptions;
@@ -13,6 +14,7 @@ using StickCricket.View.Analytics;
 using Tech.Flow;
 using Tech.Networking;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -39,7 +41,6 @@ namespace Game.Tests
         private const float FrameStep = 0.1f;
         private const BindingFlags Statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         private const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-        private static bool _booted;
         private static readonly string TestData = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
         private static int _testNumber;
         private static List<(object owner, FieldInfo field, object value)> _firstValues;
@@ -57,8 +58,7 @@ namespace Game.Tests
             {
                 takeFirstValues();
             }
-            var transients = (List<Transient>)typeof(Transient).GetField("AllTransients", Statics).GetValue(null);
-            foreach (Transient transient in transients.ToArray())
+            foreach (Transient transient in allTransients.ToArray())
             {
                 try
                 {
@@ -83,8 +83,12 @@ namespace Game.Tests
             Engine.MuteLogs = true;
             // The servers the code names are on this machine, as the host sets them.
             ServerSettings.LiveServerIPAddress = ServerSettings.DevelopmentServerIPAddress = ServerFactory.LocalHost;
-            _booted = false;
         }
+
+        private static List<Transient> allTransients => (List<Transient>)typeof(Transient).GetField("AllTransients", Statics).GetValue(null);
+
+        /// <summary>Every live transient of the process, the in-process server's included.</summary>
+        public static List<Transient> LiveTransients() => allTransients.Where(t => !t.IsDeleted).ToList();
 
         /// <summary>
         /// Records the statics of the game and the stand-ins (the connectivity endpoint aside) as the first
@@ -150,11 +154,6 @@ namespace Game.Tests
         /// </summary>
         public static void Boot(bool onBoardingDone = true)
         {
-            if (_booted)
-            {
-                return;
-            }
-            _booted = true;
             if (onBoardingDone)
             {
                 Globals.Intialise(new LocalSavePlayerData(), new AnalyticsManager(AnalyticsFactory.Create()));
@@ -197,6 +196,27 @@ namespace Game.Tests
             Frames(35);
         }
 
+        /// <summary>Taps the main menu's play button and waits on the level select.</summary>
+        public static void OpenLevelSelect()
+        {
+            Click(Shown<MainMenuScreenLayout>().PlayButton);
+            RunUntil(() => CurrentScreen == (int)FrontEndScreenType.LevelSelect);
+            Frames(10);
+        }
+
+        /// <summary>Taps a level select card; a card off centre first scrolls, then takes the second tap.</summary>
+        public static void TapStadium(int index)
+        {
+            EventTrigger trigger = Engine.LiveObjects.OfType<LevelSelectCarouselLayout>()
+                .Where(l => l.gameObject.activeInHierarchy).ElementAt(index).GetComponent<EventTrigger>();
+            for (int tap = 0; tap < 2 && CurrentScreen == (int)FrontEndScreenType.LevelSelect && !Globals.PopUps.IsShowingPopUp; tap++)
+            {
+                Engine.FireTrigger(trigger, EventTriggerType.PointerDown, Vector2.zero);
+                Engine.FireTrigger(trigger, EventTriggerType.PointerUp, Vector2.zero);
+                Frames(20);
+            }
+        }
+
         /// <summary>The shown component of a layout type (the last one made).</summary>
         public static T Shown<T>() where T : Component
         {
@@ -220,9 +240,11 @@ namespace Game.Tests
             Frames(10);
         }
 
-        public static void SetAmount(StickCricket.Logic.Consumables.ConsumableType type, int amount)
+        public static int Amount(ConsumableType type) => Globals.ConsumablesManager.GetConsumableAmount(type);
+
+        public static void SetAmount(ConsumableType type, int amount)
         {
-            int current = Globals.ConsumablesManager.GetConsumableAmount(type);
+            int current = Amount(type);
             if (current < amount)
             {
                 Globals.ConsumablesManager.AddConsumable(type, amount - current);
