@@ -19,6 +19,7 @@ public class LevelSelectCarouselLayout : MonoBehaviour
     public TextMeshProUGUI SoftWinText;
     public TextMeshProUGUI SoftEntryText;
     public Button AdWatchButton;
+    public Button InfoButton;
 
     /// <summary>
     /// Locked and unlocked objects are toggled as a pair.

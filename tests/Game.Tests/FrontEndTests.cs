@@ -2,6 +2,7 @@ using System.Linq;
 using StickCricket.Logic.Consumables;
 using StickCricket.Logic.Core;
 using StickCricket.Logic.Data;
+using StickCricket.Logic.DevOptions;
 using StickCricket.Logic.Gacha;
 using StickCricket.Logic.Meta;
 using StickCricket.Logic.PlayerCharacter;
@@ -72,6 +73,37 @@ namespace Game.Tests
             // The local server runs on its own threads, so each frame also gives it real time.
             RunUntil(() => Globals.SectionController.CurrentSection is GameSection, 3000, 5);
             Assert.Equal(100, Amount(ConsumableType.SoftCurrency));
+        }
+
+        [Fact]
+        public void LevelSelect_InfoButtonShowsTheStadiumsFee_AndCloseGoesBack()
+        {
+            StartAtMainMenu();
+            OpenLevelSelect();
+
+            Click(Engine.LiveObjects.OfType<LevelSelectCarouselLayout>().Where(l => l.gameObject.activeInHierarchy).ElementAt(1).InfoButton);
+            RunUntil(() => CurrentScreen == (int)FrontEndScreenType.LevelInfo);
+            TMPro.TMP_Text fee = Engine.LiveObjects.OfType<TMPro.TMP_Text>().Last(t => t.gameObject.name == "RewardText1" && t.gameObject.activeInHierarchy);
+            Assert.Equal(MetaData.Instance.AllStadiums[1].EntryFee.ToString(), fee.text);
+
+            Click(ShownButton("CloseButton"));
+            Assert.Equal((int)FrontEndScreenType.LevelSelect, CurrentScreen);
+        }
+
+        [Fact]
+        public void Lobby_GameLiftWithNoServiceServer_ShowsServerUnavailable_AndOKReturnsToTheMenu()
+        {
+            StartAtMainMenu();
+            FrontEndDevOptionsLogic.ServerType = StickCricket.Logic.Networking.Servers.ServerType.GameLift;
+            SetAmount(ConsumableType.SoftCurrency, (int)MetaData.Instance.AllStadiums[0].EntryFee);
+            OpenLevelSelect();
+
+            TapStadium(0);
+            RunUntil(() => Globals.PopUps.IsShowingPopUp && Globals.PopUps.CurrentPopUp.Type == PopUpScreenType.OK, 3000, 5);
+            Assert.Contains(Engine.LiveObjects.OfType<TMPro.TMP_Text>(), t => t.text == "Server Unavailable" && t.gameObject.activeInHierarchy);
+            Frames(10);
+            Click(ShownButton("OKButton"));
+            RunUntil(() => CurrentScreen == (int)FrontEndScreenType.MainMenu);
         }
 
         [Fact]

@@ -34,7 +34,7 @@ namespace StickCricket.Logic.Networking.Servers
         /// </summary>
         public Future<bool> Connect()
         {
-            var futureConnectResult = NewFuture<bool>();
+            var futureConnectResult = new Future<bool>();
             NewCoroutine(() => findAndConnectToGameServer(futureConnectResult));
             return futureConnectResult;
         }

@@ -62,6 +62,7 @@ namespace StickCricket.Screens.FrontEnd.LevelSelect
             _softRewardsText = _layout.SoftWinText;
             _adWatchButton = _layout.AdWatchButton;
             _adWatchButton.onClick.AddListener(adWatchButtonPressed);
+            _layout.InfoButton.onClick.AddListener(onInfoButtonPressed);
             _layout.TitleImage.sprite = _graphicSprite;
             _layout.ColoredPanel.color = _tintColor;
         }
