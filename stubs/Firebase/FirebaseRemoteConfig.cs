@@ -1,8 +1,10 @@
-// Stands in for Firebase Remote Config (Firebase.RemoteConfig): a fetch completes with no remote
-// values, so every value comes from the defaults set by the caller.
+// Stands in for Firebase Remote Config (Firebase.RemoteConfig): a fetch reads the values an operator set from the
+// JSON file (key -> value text) that the environment variable GAME_REMOTE_CONFIG names; with no file it brings none,
+// so every value comes from the defaults set by the caller.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Threading.Tasks;
 
 namespace Firebase.RemoteConfig
@@ -41,6 +43,8 @@ namespace Firebase.RemoteConfig
     public static class FirebaseRemoteConfig
     {
         private static readonly Dictionary<string, object> Defaults = new Dictionary<string, object>();
+        private static Dictionary<string, string> _fetched = new Dictionary<string, string>();
+        private static readonly Dictionary<string, string> Activated = new Dictionary<string, string>();
 
         public static ConfigSettings Settings { get; set; } = new ConfigSettings();
 
@@ -53,21 +57,39 @@ namespace Firebase.RemoteConfig
             }
         }
 
-        /// <summary>Completes at once: there is no server, so nothing is fetched.</summary>
+        /// <summary>Completes at once with the operator's values, read from the file GAME_REMOTE_CONFIG names.</summary>
         public static Task FetchAsync(TimeSpan cacheExpiration)
         {
-            UnityEngine.Debug.LogFormat("[Firebase Remote Config] fetch: no remote values");
+            string path = Environment.GetEnvironmentVariable("GAME_REMOTE_CONFIG");
+            _fetched = new Dictionary<string, string>();
+            if (!string.IsNullOrEmpty(path) && File.Exists(path))
+            {
+                foreach (var entry in Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(path)))
+                {
+                    _fetched[entry.Key] = entry.Value.Type == Newtonsoft.Json.Linq.JTokenType.String ? (string)entry.Value : entry.Value.ToString(Newtonsoft.Json.Formatting.None);
+                }
+            }
+            UnityEngine.Debug.LogFormat("[Firebase Remote Config] fetch: {0} remote values", _fetched.Count);
             return Task.CompletedTask;
         }
 
-        /// <summary>Nothing was fetched, so nothing is activated.</summary>
+        /// <summary>Makes the fetched values current; false when there were none.</summary>
         public static bool ActivateFetched()
         {
-            return false;
+            foreach (KeyValuePair<string, string> entry in _fetched)
+            {
+                Activated[entry.Key] = entry.Value;
+            }
+            return _fetched.Count > 0;
         }
 
         public static ConfigValue GetValue(string key)
         {
+            if (Activated.TryGetValue(key, out string remote))
+            {
+                return new ConfigValue(remote, ValueSource.RemoteValue);
+            }
+
             if (Defaults.TryGetValue(key, out object value))
             {
                 return new ConfigValue(Convert.ToString(value, CultureInfo.InvariantCulture), ValueSource.DefaultValue);

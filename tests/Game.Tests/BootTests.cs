@@ -48,7 +48,7 @@ namespace Game.Tests
         [Fact]
         public void BuildBelowTheMinimumSupported_ShowsTheForcedUpdateAndGoesNoFurther()
         {
-            Engine.SetPlayerSetting("version", "1.0.3");
+            SetRemoteConfig("{\"minimum_supported_build\": \"1.0.5\"}");
             Assert.True(global::Player.Program.OpenScene(new[] { "StickCricket.View.Core.StickCricketMain" }));
             RunUntil(() => global::Player.Program.Find(ForceStorePopUp) != null, 3000);
             Frames(100);

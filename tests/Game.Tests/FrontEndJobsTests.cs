@@ -214,10 +214,9 @@ namespace Game.Tests
         [Fact]
         public void RatePrompt_AfterTheFirstWin_SendsThePlayerToTheStore()
         {
+            SetRemoteConfig("{\"rating_prompt\": {\"TotalWinsBeforeShowing\": [1], \"VersionControl\": [{\"StoreID\": \"google\", \"Versions\": [{\"Version\": \"1.0.4\"}]}]}}");
             StartAtMainMenu();
             SetAmount(ConsumableType.Trophies, 0);
-            // The shipped prompt settings list only build 0.0.1.
-            Engine.SetPlayerSetting("version", "0.0.1");
             Globals.PlayerData.GetDataModel<StatsTrackingDataModel>().HandleData(new StatsTrackingData { WasWin = true });
             OnBoardingDataModel onBoarding = Globals.PlayerData.GetDataModel<OnBoardingDataModel>();
             Click(Shown<MainMenuScreenLayout>().SettingsButton);

@@ -2,7 +2,6 @@ using System.Linq;
 using StickCricket.Logic.Consumables;
 using StickCricket.Logic.Core;
 using StickCricket.Logic.Data;
-using StickCricket.Logic.DevOptions;
 using StickCricket.Logic.Gacha;
 using StickCricket.Logic.Meta;
 using StickCricket.Logic.PlayerCharacter;
@@ -93,8 +92,8 @@ namespace Game.Tests
         [Fact]
         public void Lobby_GameLiftWithNoServiceServer_ShowsServerUnavailable_AndOKReturnsToTheMenu()
         {
+            SetRemoteConfig("{\"default_server\": \"gamelift\"}");
             StartAtMainMenu();
-            FrontEndDevOptionsLogic.ServerType = StickCricket.Logic.Networking.Servers.ServerType.GameLift;
             SetAmount(ConsumableType.SoftCurrency, (int)MetaData.Instance.AllStadiums[0].EntryFee);
             OpenLevelSelect();
 

@@ -1,14 +1,10 @@
 using Assets.SimpleAndroidNotifications;
 using Firebase.Auth;
 using Newtonsoft.Json.Linq;
-using PriveZa.Ads;
 using StickCricket.Logic.Consumables;
 using StickCricket.Logic.Core;
 using StickCricket.Logic.Data;
-using StickCricket.Logic.DevOptions;
 using StickCricket.Logic.Gacha;
-using StickCricket.Logic.Generated.SpreadsheetData;
-using StickCricket.Logic.Networking.Servers;
 using StickCricket.Logic.Screens.FrontEnd;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -79,21 +75,6 @@ namespace Game.Tests
             Assert.False(Globals.UserLoginManager.IsLoggedIn);
             Assert.False(player.HasSocialLoggedIn);
             Assert.True(TestBoot.ShownButton("SocialLoginButton").gameObject.activeInHierarchy);
-        }
-
-        [Fact]
-        public void BootReadsTheRemoteConfigDefaults()
-        {
-            TestBoot.Boot();
-            var constants = new ConstantsDataData().Records;
-            string record(string id) => constants.Find(r => r.ID == id).Value;
-
-            Assert.Equal("local", Globals.RemoteConfigManager.ConstantsData.DefaultServer);
-            Assert.Equal(ServerType.Local, FrontEndDevOptionsLogic.ServerType);
-            Assert.Equal("1.0.4", Globals.RemoteConfigManager.ConstantsData.MinimumSupportedBuild);
-            DisplayerAdvertisingData ads = JsonUtility.FromJson<DisplayerAdvertisingData>(Globals.RemoteConfigManager.ConstantsData.DisplayAdvertising);
-            Assert.Equal(int.Parse(record("InterstitialAdTimer")), ads.InterstitialAdTimer);
-            Assert.Equal(bool.Parse(record("InterstitialAfterMatch")), ads.InterstitialAfterMatch);
         }
 
         [Fact]

@@ -80,9 +80,19 @@ namespace Game.Tests
             }
             deleteTestData();
             Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA_PATH", Path.Combine(TestData, (++_testNumber).ToString()));
+            Environment.SetEnvironmentVariable("GAME_REMOTE_CONFIG", null);
             Engine.MuteLogs = true;
             // The servers the code names are on this machine, as the host sets them.
             ServerSettings.LiveServerIPAddress = ServerSettings.DevelopmentServerIPAddress = ServerFactory.LocalHost;
+        }
+
+        /// <summary>The remote config values an operator sets (JSON, key to value), fetched at the next boot.</summary>
+        public static void SetRemoteConfig(string json)
+        {
+            string path = Path.Combine(TestData, "remote-config-" + _testNumber + ".json");
+            Directory.CreateDirectory(TestData);
+            File.WriteAllText(path, json);
+            Environment.SetEnvironmentVariable("GAME_REMOTE_CONFIG", path);
         }
 
         private static List<Transient> allTransients => (List<Transient>)typeof(Transient).GetField("AllTransients", Statics).GetValue(null);
