@@ -16,7 +16,7 @@ namespace Player
     /// components named as arguments), fills each stadium scene as it loads, runs the frames at a fixed step and
     /// feeds them typed input.
     /// Commands (standard input, or a file named as the first argument):
-    /// click PATH|LABEL, type PATH TEXT, tap left|right, key KEYCODE, wait SECONDS, show, quit.
+    /// click PATH|LABEL, type PATH TEXT, tap left|right, key KEYCODE, pause on|off, wait SECONDS, show, quit.
     /// With "server" as the argument it runs the dedicated game server instead.
     /// </summary>
     public static class Program
@@ -35,7 +35,7 @@ namespace Player
                 if (File.Exists(arg)) commands = new StreamReader(arg);
                 else components.Add(arg);
             }
-            if (components.Count == 0) components.AddRange(new[] { "StickCricket.View.Core.StickCricketMain", "DevMenuManager" });
+            if (components.Count == 0) components.Add("StickCricket.View.Core.StickCricketMain");
             Network.ConnectivityEndpoint.Start();
             if (!OpenScene(components)) return 1;
 
@@ -61,9 +61,19 @@ namespace Player
                     Console.WriteLine($"The component {name} isn't there.");
                     return false;
                 }
-                new GameObject(type.Name).AddComponent(type);
+                var holder = new GameObject(type.Name);
+                if (type.Name == "StickCricketMain") addForceStorePopUp(holder);
+                holder.AddComponent(type);
             }
             return true;
+        }
+
+        /// <summary>The main scene's force-update pop-up: hidden, its button calling GotoStore.</summary>
+        private static void addForceStorePopUp(GameObject main)
+        {
+            GameObject popUp = main.transform.Find("ScreenCanvas/ForceStorePopUpScreen").gameObject;
+            popUp.SetActive(false);
+            popUp.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(popUp.AddComponent<ForceStorePopUp>().GotoStore);
         }
 
         /// <summary>A stadium scene ("Level...") loads holding the stadium's components; the active scene stays as it was.</summary>
@@ -76,8 +86,22 @@ namespace Player
             SceneManager.SetActiveScene(active);
         }
 
-        /// <summary>Runs one command; false on quit.</summary>
+        /// <summary>Runs one command; false on quit. A handler that throws is logged and the frames go on.</summary>
         public static bool Run(string line)
+        {
+            try
+            {
+                return run(line);
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
+                Wait(FrameStep);
+                return true;
+            }
+        }
+
+        private static bool run(string line)
         {
             var parts = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
             if (parts.Length == 0) return true;
@@ -87,7 +111,9 @@ namespace Player
                     var label = line.Substring(6).Trim();
                     var target = Find(label);
                     var button = target == null ? null : target.GetComponents<UnityEngine.UI.Button>().FirstOrDefault();
+                    var trigger = target == null ? null : target.GetComponents<UnityEngine.EventSystems.EventTrigger>().FirstOrDefault();
                     if (button != null) Engine.Click(button);
+                    else if (trigger != null) tapTrigger(trigger);
                     else Engine.ClickGui(label);
                     Wait(FrameStep);
                     break;
@@ -104,7 +130,16 @@ namespace Player
                     Wait(FrameStep);
                     break;
                 case "key":
-                    Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), parts[1]));
+                    if (!Enum.TryParse(parts[1], out KeyCode key))
+                    {
+                        Console.WriteLine($"Unknown key: {parts[1]}");
+                        break;
+                    }
+                    Engine.PressKey(key);
+                    Wait(FrameStep);
+                    break;
+                case "pause":
+                    Engine.SetPaused(parts[1] == "on");
                     Wait(FrameStep);
                     break;
                 case "wait":
@@ -122,20 +157,35 @@ namespace Player
             return true;
         }
 
+        /// <summary>A tap on an object that listens through an EventTrigger: pointer down, then up.</summary>
+        private static void tapTrigger(UnityEngine.EventSystems.EventTrigger trigger)
+        {
+            Vector2 at = new Vector2(Screen.width * 0.5f, Screen.height * 0.5f);
+            Engine.FireTrigger(trigger, UnityEngine.EventSystems.EventTriggerType.PointerDown, at);
+            Engine.FireTrigger(trigger, UnityEngine.EventSystems.EventTriggerType.PointerUp, at);
+        }
+
         public static void Wait(float seconds)
         {
             for (float t = 0; t < seconds - 0.0001f && !Engine.QuitRequested; t += FrameStep) Engine.Step(FrameStep);
         }
 
-        /// <summary>The active object at a hierarchy path, without creating anything.</summary>
+        /// <summary>
+        /// The active object at a hierarchy path, without creating anything. A segment "Name#N" is the N-th active
+        /// object of that name at its level (from 1); a plain name is the first.
+        /// </summary>
         public static GameObject Find(string path)
         {
             var names = path.Split('/');
             var level = Roots().Select(g => g.transform).ToList();
             Transform found = null;
-            foreach (var name in names)
+            foreach (var segment in names)
             {
-                found = level.FirstOrDefault(t => t.name == name && t.gameObject.activeInHierarchy);
+                var name = segment;
+                int nth = 1, hash = segment.LastIndexOf('#');
+                if (hash > 0 && int.TryParse(segment.Substring(hash + 1), out nth)) name = segment.Substring(0, hash);
+                else nth = 1;
+                found = level.Where(t => t.name == name && t.gameObject.activeInHierarchy).Skip(nth - 1).FirstOrDefault();
                 if (found == null) return null;
                 level = Enumerable.Range(0, found.childCount).Select(found.GetChild).ToList();
             }
