@@ -163,13 +163,11 @@ namespace UnityEngine
         }
 
         private static T get<T>(string key, T fallback) => values.TryGetValue(key, out object v) && v is T t ? t : fallback;
-        private static void set(string key, object value) { values[key] = value; Save(); }
+        private static void set(string key, object value) { values[key] = value; File.WriteAllText(file, JsonConvert.SerializeObject(_values, Formatting.Indented)); }
 
         public static int GetInt(string key, int defaultValue) => get(key, defaultValue);
         public static string GetString(string key, string defaultValue) => get(key, defaultValue);
         public static void SetInt(string key, int value) => set(key, value);
-        public static void SetString(string key, string value) => set(key, value);
-        public static void Save() { if (_values != null) File.WriteAllText(file, JsonConvert.SerializeObject(_values, Formatting.Indented)); }
 
         internal static void Reset() => _values = null;
     }

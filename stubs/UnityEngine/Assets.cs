@@ -17,12 +17,11 @@ namespace UnityEngine
 
     public class Texture2D : Texture
     {
-        public TextureFormat format { get; private set; } = TextureFormat.RGBA32;
         internal Texture2D() { }
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
         public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
         {
-            _width = width; _height = height; format = textureFormat;
+            _width = width; _height = height;
             Engine.Register(this);
         }
         public void Apply() { }
@@ -73,8 +72,6 @@ namespace UnityEngine
 
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
-        public static ScriptableObject CreateInstance(Type type) => CreateInstance(type, type.Name);
         internal static ScriptableObject CreateInstance(Type type, string name)
         {
             var so = (ScriptableObject)Activator.CreateInstance(type, true);
@@ -132,7 +129,7 @@ namespace UnityEngine
             return Directory.GetCurrentDirectory();
         }
 
-        /// <summary>This file's build-time path: finds the root when the build output lives elsewhere (BUILD_SLOT).</summary>
+        /// <summary>This file's build-time path: finds the root when the build output lives outside the tree.</summary>
         private static string sourceFile([System.Runtime.CompilerServices.CallerFilePath] string path = "") => path;
 
         internal static void Reset() { _loaded.Clear(); Inspector.Reset(); }

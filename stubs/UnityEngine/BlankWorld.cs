@@ -213,7 +213,6 @@ namespace UnityEngine
             {
                 if (_data != null) return _data;
                 string path = Path.Combine(Resources.Root, "inspector.json");
-                if (!File.Exists(path) && Directory.Exists(Resources.Root)) File.WriteAllText(path, "{}\n");
                 _data = File.Exists(path) ? JObject.Parse(File.ReadAllText(path)) : new JObject();
                 return _data;
             }

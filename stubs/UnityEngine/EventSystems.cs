@@ -13,7 +13,7 @@ namespace UnityEngine.EventSystems
     public class EventSystem : UIBehaviour
     {
         private static EventSystem _current;
-        public static EventSystem current { get => _current != null ? _current : _current = FindObjectOfType<EventSystem>(); set => _current = value; }
+        public static EventSystem current { get => _current != null ? _current : _current = FindObjectsOfType<EventSystem>().FirstOrDefault(); set => _current = value; }
     }
 
     public abstract class BaseInputModule : UIBehaviour { }

@@ -47,7 +47,6 @@ namespace UnityEngine
             GameObject go = (target as GameObject) ?? (target as Component)?.gameObject;
             if (go != null) go.transform.root.gameObject._scene = Engine.DontDestroyScene;
         }
-        public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
         public static T[] FindObjectsOfType<T>() where T : Object => Engine.LiveObjects.OfType<T>()
             .Where(o => !(o is Component c) || c.gameObject.activeInHierarchy).ToArray();
     }
@@ -178,8 +177,5 @@ namespace UnityEngine
     {
 
         public Coroutine StartCoroutine(IEnumerator routine) => Coroutines.Start(this, routine);
-
-
-        public static void print(object message) => Debug.Log(message);
     }
 }

@@ -12,7 +12,6 @@ namespace UnityEngine.SceneManagement
         internal int _handle;
         public string name => SceneManager.NameOf(_handle);
         public bool isLoaded => SceneManager.IsLoaded(_handle);
-        public bool IsValid() => SceneManager.NameOf(_handle) != null;
         public GameObject[] GetRootGameObjects() { int h = _handle; return Engine.LiveObjects.OfType<GameObject>().Where(g => g.transform._parent == null && !g._template && g._scene == h).ToArray(); }
         public static bool operator ==(Scene a, Scene b) => a._handle == b._handle;
         public static bool operator !=(Scene a, Scene b) => a._handle != b._handle;

@@ -92,7 +92,7 @@ namespace UnityEngine
             get => _parent != null ? _parent.TransformPoint(_localPosition) : _localPosition;
             set => _localPosition = _parent != null ? _parent.InverseTransformPoint(value) : value;
         }
-        public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
+        public Vector3 forward => rotation * Vector3.forward;
         public Vector3 right => rotation * Vector3.right;
         public Vector3 up => rotation * Vector3.up;
 

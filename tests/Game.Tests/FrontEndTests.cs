@@ -106,10 +106,12 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void BoxSlot_Unlocks_AndOpensToTheRevealScreen()
+        public void BoxSlot_UnlocksOneAtATime_FastTracksForGems_AndOpensToItsRewards()
         {
             StartAtMainMenu();
             GachaSlotManager slots = Globals.GachasManager.GachaSlotManager;
+            CardInventoryDataModel inventory = Globals.PlayerData.GetDataModel<CardInventoryDataModel>();
+            slots.AddGacha(1);
             slots.AddGacha(1);
             int index = slots.Slots.FindIndex(s => s.SlotData.SlotState == GachaSlotState.HasBoxNotUnlocking);
             SetAmount(ConsumableType.HardCurrency, 100000);
@@ -119,6 +121,8 @@ namespace Game.Tests
             Click(slot.StartUnlockingButton);
             Click(Shown<GachaPopUpLayout>().UnlockButton);
             Assert.Equal(GachaSlotState.UnlockingGacha, slots.Slots[index].SlotData.SlotState);
+            int other = slots.Slots.FindIndex(s => s.SlotData.SlotState == GachaSlotState.HasBoxNotUnlocking);
+            Assert.Throws<System.InvalidOperationException>(() => slots.StartUnlockingGacha(other));
 
             int cost = slots.Slots[index].GetFastTrackCost();
             Click(slot.FastTrackBoxButton);
@@ -126,9 +130,16 @@ namespace Game.Tests
             Assert.Equal(GachaSlotState.BoxReadyToOpen, slots.Slots[index].SlotData.SlotState);
             Assert.Equal(100000 - cost, Amount(ConsumableType.HardCurrency));
 
+            GachaRewards rewards = slots.Slots[index].SlotData.CurrentGacha.Rewards;
+            int soft = Amount(ConsumableType.SoftCurrency);
+            var owned = rewards.Cards.Keys.ToDictionary(id => id, id => inventory.OwnedCards.ContainsKey(id) ? inventory.OwnedCards[id].CardsCollected : 0);
             Click(slot.OpenBoxButton);
             RunUntil(() => CurrentScreen == (int)FrontEndScreenType.GachaReward);
             Assert.Equal(GachaSlotState.Empty, slots.Slots[index].SlotData.SlotState);
+            Assert.Equal(soft + rewards.SoftCurrencyAmount, Amount(ConsumableType.SoftCurrency));
+            Assert.Equal(100000 - cost + rewards.HardCurrencyAmount, Amount(ConsumableType.HardCurrency));
+            Assert.NotEmpty(rewards.Cards);
+            Assert.All(rewards.Cards, card => Assert.Equal(owned[card.Key] + card.Value, inventory.OwnedCards[card.Key].CardsCollected));
         }
 
         [Fact]

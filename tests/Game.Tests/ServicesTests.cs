@@ -43,7 +43,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void DailyRewardAdIsGrantedOnce()
+        public void DailyRewardAdGrantsItsAmountAndCountsTheWatch()
         {
             TestBoot.StartAtMainMenu();
             MainMenuScreenLayout menu = TestBoot.Shown<MainMenuScreenLayout>();

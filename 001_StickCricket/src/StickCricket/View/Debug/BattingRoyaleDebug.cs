@@ -76,22 +76,11 @@ namespace StickCricket.View.Debug
 
         private void savePrefs()
         {
-            PlayerPrefs.SetInt(DisableTutorialPrefsKey, DisableTutorial ? 1 : 0);
-            PlayerPrefs.SetInt(ResetSaveDataPrefskey, ResetSaveDataOnStart ? 1 : 0);
-            PlayerPrefs.SetInt(DefaultGameModeKey, (int)DefaultGameMode);
-            PlayerPrefs.SetInt(DefaultServerTypeKey, (int)DefaultServerType);
-            PlayerPrefs.SetString(CustomServerIPAddressKey, CustomServerIPAddress);
-            PlayerPrefs.Save();
         }
 
         private void resetPrefs()
         {
-            DisableTutorial = DisableTutorial_Default;
-            ResetSaveDataOnStart = ResetSaveDataOnStart_Default;
-            DefaultGameMode = DefaultGameMode_Default;
-            DefaultServerType = DefaultServerType_Default;
-            CustomServerIPAddress = CustomServerIPAddress_Default;
-            savePrefs();
+
         }
     }
 }
