@@ -37,12 +37,8 @@ namespace Game.Tests
             IServer server = ServerFactory.Create(ServerType.Local, settings, null);
             try
             {
-                Future<bool> connected = server.Connect();
-                TestBoot.RunUntil(() => connected.HasValueBeenSet, 400, 1);
-                Assert.True(connected.Value);
-                Future<Packet> handshake = server.SendPacketAndWaitForResponse(new ConnectToServer(10u), PacketType.ConnectToServerResponse);
-                TestBoot.RunUntil(() => handshake.HasValueBeenSet, 400, 1);
-                Assert.True(new ConnectToServerResponse(handshake.Value.GetBytes()).IsConnectedToServer);
+                GameCreationResult created = Join(server, settings, me, out _, out ClientGameCreator creator);
+                Assert.Contains(creator.Players, p => p.PlayerType == PlayerType.AI);
 
                 var echoedScores = new List<RoundScore>();
                 server.PacketManager.MessageReceived += message =>
@@ -52,13 +48,8 @@ namespace Game.Tests
                         echoedScores.Add(new PlayerRoundScore(message.Packet.GetBytes()).RoundScore);
                     }
                 };
-                var creator = new ClientGameCreator(server, me, settings, new ClientViewFactory(me, server), -1);
-                Future<GameCreationResult> created = creator.CreateGame();
-                TestBoot.RunUntil(() => created.HasValueBeenSet, 400, 1);
-                Assert.Equal(ServerError.None, created.Value.Error);
-                Assert.Contains(creator.Players, p => p.PlayerType == PlayerType.AI);
 
-                GameRunner runner = created.Value.GameRunner;
+                GameRunner runner = created.GameRunner;
                 int rounds = 0;
                 PlayerData winner = null;
                 runner.RoundFinished += r => rounds++;
@@ -77,6 +68,24 @@ namespace Game.Tests
             {
                 server.Dispose();
             }
+        }
+
+        /// <summary>Connects as the lobby does (connect, ConnectToServer handshake, game creator) to the game of these settings.</summary>
+        internal static GameCreationResult Join(IServer server, GameSettings settings, PlayerData me, out ConnectToServerResponse response, out ClientGameCreator creator)
+        {
+            Future<bool> connected = server.Connect();
+            TestBoot.RunUntil(() => connected.HasValueBeenSet, 400, 1);
+            Assert.True(connected.Value);
+            Future<Packet> handshake = server.SendPacketAndWaitForResponse(new ConnectToServer(10u), PacketType.ConnectToServerResponse);
+            TestBoot.RunUntil(() => handshake.HasValueBeenSet, 400, 1);
+            response = new ConnectToServerResponse(handshake.Value.GetBytes());
+            Assert.True(response.IsConnectedToServer);
+
+            creator = new ClientGameCreator(server, me, settings, new ClientViewFactory(me, server), -1);
+            Future<GameCreationResult> created = creator.CreateGame();
+            TestBoot.RunUntil(() => created.HasValueBeenSet, 400, 1);
+            Assert.Equal(ServerError.None, created.Value.Error);
+            return created.Value;
         }
 
         [Fact]
@@ -112,7 +121,7 @@ namespace Game.Tests
         /// bowler and sends a four for every round; each view's round ends when the server relays
         /// that player's score.
         /// </summary>
-        internal class ClientViewFactory : IPlayerViewFactory
+        private class ClientViewFactory : IPlayerViewFactory
         {
             private readonly PlayerData Me;
             private readonly IServer Server;

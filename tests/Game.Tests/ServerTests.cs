@@ -6,11 +6,9 @@ using StickCricket.Logic.Game.Data;
 using StickCricket.Logic.Game.GameCreator;
 using StickCricket.Logic.Game.Modes;
 using StickCricket.Logic.Meta;
-using StickCricket.Logic.Networking;
 using StickCricket.Logic.Networking.Packets;
 using StickCricket.Logic.Networking.Servers;
 using Tech.Flow;
-using Tech.Networking;
 using Xunit;
 
 namespace Game.Tests
@@ -25,7 +23,6 @@ namespace Game.Tests
             TestBoot.Boot();
         }
 
-        /// <summary>Connects as the lobby does (connect, ConnectToServer handshake, game creator) to a head-to-head game.</summary>
         [Fact]
         public void GameLiftClientIsSentByTheServiceServerToTheDedicatedServerAndJoinsAGame()
         {
@@ -35,19 +32,8 @@ namespace Game.Tests
             IServer server = ServerFactory.Create(ServerType.GameLift, settings, null);
             try
             {
-                Future<bool> connected = server.Connect();
-                TestBoot.RunUntil(() => connected.HasValueBeenSet, 400, 1);
-                Assert.True(connected.Value);
-                Future<Packet> handshake = server.SendPacketAndWaitForResponse(new ConnectToServer(10u), PacketType.ConnectToServerResponse);
-                TestBoot.RunUntil(() => handshake.HasValueBeenSet, 400, 1);
-                var response = new ConnectToServerResponse(handshake.Value.GetBytes());
-                Assert.True(response.IsConnectedToServer);
+                MatchTests.Join(server, settings, me, out ConnectToServerResponse response, out ClientGameCreator creator);
                 Assert.Equal(new Guid().ToString(), response.GameServerID);
-
-                var creator = new ClientGameCreator(server, me, settings, new MatchTests.ClientViewFactory(me, server), -1);
-                Future<GameCreationResult> created = creator.CreateGame();
-                TestBoot.RunUntil(() => created.HasValueBeenSet, 400, 1);
-                Assert.Equal(ServerError.None, created.Value.Error);
                 Assert.Contains(creator.Players, p => p.PlayerType == PlayerType.AI);
             }
             finally
