@@ -22,6 +22,7 @@ namespace PriveZa.Data.Deserialiser
         {
             StreamReader = new StreamReader(stream);
             Reader = new JsonTextReader(StreamReader);
+            Reader.DateParseHandling = DateParseHandling.None;
 
             Reader.Read();
             validateData(JsonToken.StartObject, null);
