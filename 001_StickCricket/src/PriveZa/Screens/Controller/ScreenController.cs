@@ -150,8 +150,9 @@ namespace PriveZa.Screens.Controller
         IScreenPresenter newScreen)
     {
         // The transition is a dependant of this controller, so it dies with the controller. The
-        // returned reference is not stored in _transitionCoroutine.
-        return this.AddDependant(new Transition(transition, previousScreen, newScreen));
+        // reference is stored in _transitionCoroutine so a later transition can cancel it.
+        this._transitionCoroutine = new Transition(transition, previousScreen, newScreen);
+        return this.AddDependant(this._transitionCoroutine);
     }
 }
 }
