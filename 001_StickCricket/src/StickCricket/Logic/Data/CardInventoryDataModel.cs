@@ -268,7 +268,11 @@ namespace StickCricket.Logic.Data
                     var cardStats = MetaData.Instance.AllBatStats[(int) inventoryCard.Value.CardData.ItemID-1];
                     int cardLevelForUpgrade = inventoryCard.Value.CardLevel;
                     // Entries is indexed by the current level, so a card already at the last entry
-                    // makes this throw.
+                    // has no further upgrade and is skipped.
+                    if (cardLevelForUpgrade >= cardStats.Entries.Count)
+                    {
+                        continue;
+                    }
                     int upgradeAmount = (int)cardStats.Entries[cardLevelForUpgrade].CardUpgrade;
                     if (upgradeAmount <= inventoryCard.Value.CardsCollected)
                     {  
@@ -281,6 +285,10 @@ namespace StickCricket.Logic.Data
                 {
                     var cardStats = MetaData.Instance.AllBowlerStats[(int) inventoryCard.Value.CardData.ItemID-1];
                     int cardLevelForUpgrade = inventoryCard.Value.CardLevel;
+                    if (cardLevelForUpgrade >= cardStats.Entries.Count)
+                    {
+                        continue;
+                    }
                     int upgradeAmount = (int)cardStats.Entries[cardLevelForUpgrade].CardUpgrade;
                     if (upgradeAmount <= inventoryCard.Value.CardsCollected)
                     {
