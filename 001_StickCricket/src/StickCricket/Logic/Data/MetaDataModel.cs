@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using Firebase.Analytics;
 using StickCricket.Logic.Core;
 using StickCricket.Logic.Consumables;
@@ -42,9 +43,9 @@ namespace StickCricket.Logic.Data
             base.Serialise(serialiser);
 
             serialiser.WriteInt(DailyRewardsData.CurrentWatches, string.Empty);
-            // The reset time is saved as text in the current culture's format and read back with
-            // DateTime.Parse, so the format and culture must match on both sides.
-            serialiser.WriteString(DailyRewardsData.ResetTime.ToString(), string.Empty);
+            // The reset time is saved as text in the culture-independent round-trip format; older
+            // saves in the current culture's format are still read back with DateTime.Parse.
+            serialiser.WriteString(DailyRewardsData.ResetTime.ToString("o", CultureInfo.InvariantCulture), string.Empty);
             serialiser.WriteBool(DailyRewardsData.HasCollectedFreeReward, string.Empty);
 
             serialiser.WriteInt(StadiumsUnlocked.Count, string.Empty);
@@ -67,7 +68,11 @@ namespace StickCricket.Logic.Data
             base.Deserialise(deserialiser);
 
             DailyRewardsData.CurrentWatches = deserialiser.ReadInt(string.Empty);
-            DailyRewardsData.ResetTime = DateTime.Parse(deserialiser.ReadString(string.Empty));
+            string resetTime = deserialiser.ReadString(string.Empty);
+            DateTime parsedResetTime;
+            DailyRewardsData.ResetTime = DateTime.TryParseExact(resetTime, "o", CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out parsedResetTime)
+                ? parsedResetTime
+                : DateTime.Parse(resetTime);
             DailyRewardsData.HasCollectedFreeReward = deserialiser.ReadBool(string.Empty);
 
             // Version 1 saves end after the daily reward fields, so the unlocked stadiums and
