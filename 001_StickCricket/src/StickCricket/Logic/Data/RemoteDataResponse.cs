@@ -1,4 +1,5 @@
 using System;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Tech.General;
 
@@ -69,7 +70,7 @@ namespace StickCricket.Logic.Data
 				return string.Empty;
 			}
 
-			return dataToken.ToString().Replace("\r", string.Empty).Replace("\n", string.Empty).Replace(" ", string.Empty);
+			return dataToken.Type == JTokenType.String ? (string)dataToken : dataToken.ToString(Formatting.None);
 		}
 
 		private static RemoteDataResponse getDefaultFailedResponse()
