@@ -41,7 +41,7 @@ namespace StickCricket.Logic.Data
 			request.Accept = JsonContent;
 			request.Method = "POST";
 
-			byte[] byteArray = Encoding.ASCII.GetBytes(jsonPayload);
+			byte[] byteArray = Encoding.UTF8.GetBytes(jsonPayload);
 			var signature = generateSaltedSHA1(jsonPayload);
 
 			request.Headers.Add("Authorization", "Basic " + DevAuthorisation);
