@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using StickCricket.Logic.Core;
 using StickCricket.Logic.Meta;
 using StickCricket.Logic.Meta.Data.Boxes;
@@ -37,7 +38,7 @@ namespace StickCricket.Logic.Gacha
 			{
 				activeList[i].Save(serialiser);
 			}
-			serialiser.WriteString(manager.FreeGachaManager.NextGachaTime.ToString());
+			serialiser.WriteString(manager.FreeGachaManager.NextGachaTime.ToString("o", CultureInfo.InvariantCulture));
 			serialiser.WriteInt(manager.RunsGachaManager.CurrentRunsTally);
 		}
 
@@ -52,7 +53,9 @@ namespace StickCricket.Logic.Gacha
 				data.Deserialise(deserialiser);
 				SlotData.Add(data);
 			}
-			FreeGachaUnlockTime = DateTime.Parse(deserialiser.ReadString());
+			var unlockText = deserialiser.ReadString();
+			DateTime unlockTime;
+			FreeGachaUnlockTime = DateTime.TryParseExact(unlockText, "o", CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out unlockTime) ? unlockTime : DateTime.Parse(unlockText);
 			CurrentRuns = deserialiser.ReadInt();
 		}
 
@@ -64,9 +67,9 @@ namespace StickCricket.Logic.Gacha
 		public void GachaAdded()
 		{
 			_currentGachaCycleIndex++;
-			if (_currentGachaCycleIndex >= MetaData.Instance.BoxCycles.Count)
+			if (_currentGachaCycleIndex > MetaData.Instance.BoxCycles.Count)
 			{
-				_currentGachaCycleIndex = 0;
+				_currentGachaCycleIndex = 1;
 			}
 		}
 	}
