@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using PriveZa.Data;
 
 namespace StickCricket.Logic.Gacha
@@ -22,7 +23,7 @@ namespace StickCricket.Logic.Gacha
             if (hasGacha) CurrentGacha.Serialise(serialiser);
             // The write order here (state, presence flag, gacha, open time) must match the read
             // order in Deserialise exactly.
-            serialiser.WriteString(OpenTime.ToString());
+            serialiser.WriteString(OpenTime.ToString("o", CultureInfo.InvariantCulture));
         }
 
         public override void Deserialise(IDeserialiser deserialiser)
@@ -40,9 +41,11 @@ namespace StickCricket.Logic.Gacha
 
                 CurrentGacha = newGacha;
             }
-            // Parses with the current culture, the same way ToString wrote it, so a save read
-            // under a different culture may fail to parse.
-            OpenTime = DateTime.Parse(deserialiser.ReadString());
+            // Reads the invariant round-trip format written by Serialise; older saves written with
+            // the current culture are still parsed with the current culture.
+            var openTimeText = deserialiser.ReadString();
+            if (!DateTime.TryParseExact(openTimeText, "o", CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out OpenTime))
+                OpenTime = DateTime.Parse(openTimeText);
         }
     }
 }
