@@ -86,8 +86,8 @@ namespace StickCricket.Logic.Game.Batting
                 var perfectHitTime = 0.25f;
 
                 // For example, a timing of 0 gives 30 / 0.25 / 60 = 2; a timing of 0.05 gives 30 /
-                // 0.2 / 60 = 2.5. A timing of 0.25 divides by zero.
-                swingSpeed = distance / (perfectHitTime - rawTiming) / fps;
+                // 0.2 / 60 = 2.5. The remaining time is held to at least one frame.
+                swingSpeed = distance / Mathf.Max(perfectHitTime - rawTiming, 1f / fps) / fps;
             }
 
             BatterAnimator.SetFloat(swingSpeedAnimationString, swingSpeed);
