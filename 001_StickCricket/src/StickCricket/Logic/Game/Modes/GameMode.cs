@@ -72,7 +72,7 @@ namespace StickCricket.Logic.Game.Modes
                 return true;
             }
 
-            if (this.GetType() != other.GetType())
+            if (!(other is GameMode))
             {
                 return false;
             }
