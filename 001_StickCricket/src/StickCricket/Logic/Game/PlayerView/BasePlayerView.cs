@@ -88,9 +88,8 @@ namespace StickCricket.Logic.Game.PlayerView
             {
                 for (int i = 0; i < PlayerData.CardDeck.BowlerDeckCardIDs.Length; i++)
                 {
-                    // This compares a card ID with a bowler item ID, while the swap uses the item
-                    // ID worked out from the card.
-                    if (PlayerData.CardDeck.BowlerDeckCardIDs[i] != SelectedBowlerID)
+                    // This compares the bowler item ID worked out from the card, as the swap uses.
+                    if (Card.CalculateItemIDFromCardID(CardType.Bowler, PlayerData.CardDeck.BowlerDeckCardIDs[i]) != SelectedBowlerID)
                     {
                         SelectedBowlerID = Card.CalculateItemIDFromCardID(CardType.Bowler, PlayerData.CardDeck.BowlerDeckCardIDs[i]);
                         SelectedBowlerLevel = PlayerData.CardDeck.BowlerDeckCardLevels[i];
