@@ -42,14 +42,17 @@ namespace StickCricket.Logic.Game.Server
         }
 
         /// <summary>
-        /// playerToSend is not forwarded, so every eligible human receives the packet, including
-        /// the sender.
+        /// Every eligible human other than playerToSend receives the packet; a null playerToSend
+        /// reaches all of them.
         /// </summary>
         public void SendPacketToOtherPlayers( ServerPlayerData playerToSend , Packet packet )
         {
             for( int i = 0; i < PlayerData.Count; i++ )
             {
-                SendPacketToPlayer( packet, PlayerData[ i ] );
+                if( shouldSendToPlayer( playerToSend, PlayerData[ i ] ) )
+                {
+                    PacketManager.SendPacket( packet, PlayerData[ i ].IPEndPoint );
+                }
             }
         }
 
