@@ -111,7 +111,7 @@ namespace StickCricket.Logic.Game.Server
         private static void loadUnityServerBotsData()
         {
             var csvFile = Resources.Load<TextAsset>("Bots/botsData");
-            loadServerBotsData(csvFile.text.Split('\n'));
+            loadServerBotsData(csvFile.text.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries));
         }
     }
 }
