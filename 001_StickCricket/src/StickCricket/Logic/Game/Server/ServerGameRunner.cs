@@ -83,10 +83,11 @@ namespace StickCricket.Logic.Game.Server
             Logger.Info("ServerGameRunner.waitForPlayersToBeReadyForGame => Wait for Players to be Ready For Game");
 
             var hasTimedOut = false;
+            var hasTotalTimedOut = false;
             var totalTimer = NewTimerInMilliSeconds(TotalTimeOutTimeInMilliSeconds);
             totalTimer.Elapsed += (t) =>
             {
-                hasTimedOut = true;
+                hasTotalTimedOut = true;
             };
 
             // The loop exits when no human is still playing, so a match with only bots does not
@@ -94,7 +95,7 @@ namespace StickCricket.Logic.Game.Server
             while (!areAnyPlayersReadyForGame() && areThereHumanPlayersInGame())
             {
                 yield return null;
-                if (hasTimedOut)
+                if (hasTotalTimedOut)
                 {
                     Logger.Info("Timed out. Disconnecting players that took too long to respond.");
                     // Disconnecting the stragglers changes their state from Playing, so the
@@ -106,8 +107,8 @@ namespace StickCricket.Logic.Game.Server
 
             Logger.Info("A Player is ready for game. Start timer for others..");
 
-            // The flag is reused, so it must be cleared before the second timer starts. Otherwise
-            // a first-stage timeout would end the second stage at once.
+            // The second-stage flag is cleared before the second timer starts, and the first-stage
+            // timer uses its own flag so it cannot end the second stage.
             hasTimedOut = false;
             var timer = NewTimerInMilliSeconds(TimeOutTimeToBeReadyForGameInMilliSeconds);
             timer.Elapsed += (t) =>
@@ -143,16 +144,17 @@ namespace StickCricket.Logic.Game.Server
             Logger.Info("ServerGameRunner.waitForBowlerSelections => Wait for Bowler Selections For Over");
             
             var hasTimedOut = false;
+            var hasTotalTimedOut = false;
             var totalTimer = NewTimerInMilliSeconds(TotalTimeOutTimeInMilliSeconds);
             totalTimer.Elapsed += (t) =>
             {
-                hasTimedOut = true;
+                hasTotalTimedOut = true;
             };
 
             while (!haveAnyPlayersSelectedBowlers() && areThereHumanPlayersInGame())
             {
                 yield return null;
-                if (hasTimedOut)
+                if (hasTotalTimedOut)
                 {
                     Logger.Info("Timed out. Disconnecting players that took too long to respond.");
                     disconnectPlayersThatHaveNotSelectedBowler();
@@ -199,16 +201,17 @@ namespace StickCricket.Logic.Game.Server
             Logger.Info("ServerGameRunner.waitForPlayersToBeReadyForOver => Wait for Players to be Ready For Over");
 
             var hasTimedOut = false;
+            var hasTotalTimedOut = false;
             var totalTimer = NewTimerInMilliSeconds(TotalTimeOutTimeInMilliSeconds);
             totalTimer.Elapsed += (t) =>
             {
-                hasTimedOut = true;
+                hasTotalTimedOut = true;
             };
 
             while (!areAnyPlayersReadyForOver() && areThereHumanPlayersInGame())
             {
                 yield return null;
-                if (hasTimedOut)
+                if (hasTotalTimedOut)
                 {
                     Logger.Info("Timed out. Disconnecting players that took too long to respond.");
                     disconnectPlayersThatAreNotReadyForOver();
@@ -249,16 +252,17 @@ namespace StickCricket.Logic.Game.Server
             Logger.Info("ServerGameRunner.waitForPlayersToBeReadyForRound => Wait for Players to be Ready For Round");
 
             var hasTimedOut = false;
+            var hasTotalTimedOut = false;
             var totalTimer = NewTimerInMilliSeconds(TotalTimeOutTimeInMilliSeconds);
             totalTimer.Elapsed += (t) =>
             {
-                hasTimedOut = true;
+                hasTotalTimedOut = true;
             };
 
             while (!areAnyPlayersReadyForRound() && areThereHumanPlayersInGame())
             {
                 yield return null;
-                if (hasTimedOut)
+                if (hasTotalTimedOut)
                 {
                     Logger.Info("Timed out. Disconnecting players that took too long to respond.");
                     disconnectPlayersThatAreNotReadyForTurn();
