@@ -45,10 +45,14 @@ namespace StickCricket.Logic.Screens.FrontEnd.Lobby
                     // before entry costs are charged.
                     onGameCreatorFinished(futureGameCreationResult.Value);
 
+                    if (futureGameCreationResult.Value.Error != ServerError.None)
+                    {
+                        return;
+                    }
+
                     MetaDataModel metaDataModel = Globals.PlayerData.GetDataModel<MetaDataModel>();
 
-                    // Entry fee and trophies are charged once creation arrives, whether or not it
-                    // reported an error.
+                    // Entry fee and trophies are charged once creation arrives without an error.
                     Model.TrophiesSpentOnStadium = metaDataModel.RemoveLossTrophiesForStadium(Model.GameSettings.StadiumData);
 
                     Globals.ConsumablesManager.SubtractConsumable(Consumables.ConsumableType.SoftCurrency, (int) Model.GameSettings.StadiumData.EntryFee);
