@@ -18,8 +18,6 @@ namespace StickCricket.Logic.Screens.PopUps.GachaPopUp
         public RunsBagPopUpPresenter(IRunBagPopUpView view) : base(view)
         {
             BagsView = view;
-
-            BagsView.Dismissed += close;
         }
 
         public override PopUpScreenType Type => PopUpScreenType.RunsBag;
@@ -45,8 +43,6 @@ namespace StickCricket.Logic.Screens.PopUps.GachaPopUp
         public FreeBagPopUpPresenter(IFreeBagPopUpView view) : base(view)
         {
             PopupView = view;
-
-            PopupView.Dismissed += close;
         }
 
         public override PopUpScreenType Type => PopUpScreenType.FreeBag;
