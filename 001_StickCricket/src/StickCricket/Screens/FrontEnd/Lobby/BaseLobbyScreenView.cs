@@ -267,8 +267,8 @@ namespace StickCricket.Screens.FrontEnd.Lobby
         }
 
         /// <summary>
-        /// Setting the same player again does nothing. A different occupant is first removed, which
-        /// also shifts the later slots up before the new player is placed.
+        /// Setting the same player again does nothing. A different occupant is first removed from
+        /// this slot only, and the new player takes its place.
         /// </summary>
         public void SetPlayer(PlayerData player, int playerIndex)
         {
@@ -279,7 +279,7 @@ namespace StickCricket.Screens.FrontEnd.Lobby
                     return;
                 }
 
-                RemovePlayer(_playerItems[playerIndex].PlayerData, playerIndex);
+                _playerItems[playerIndex].RemovePlayer();
             }
 
             var playerIdentity = _playerIdentityFinder.GetPlayerIdentityForID(playerIndex);
