@@ -170,7 +170,10 @@ namespace StickCricket.View.Audio
         /// </summary>
         public void HandleEndOfOver()
         {
-            // Only the reference is dropped; the looped heartbeat is not stopped here.
+            // The looped heartbeat is stopped and the reference dropped.
+            if (_loopAudio != null)
+                _loopAudio.Stop();
+
             _loopAudio = null;
         }
 
@@ -189,7 +192,7 @@ namespace StickCricket.View.Audio
                 PlayerData pd = GameScreenModel.GameScorerModel.AllPlayers[n];
                 if (pd == GameScreenModel.Player)
                 {
-                    if (score.HasLostWicket)
+                    if (score.HasLostWicket && playerData != GameScreenModel.Player)
                     {
                         // The null checks stop overlapping buzzers and cheers, and the Deleted
                         // handlers clear them so the next knockout can sound again.
