@@ -97,7 +97,7 @@ namespace StickCricket.View.Screens.Carousels
                 _index++;
                 var pos = Items[_index].GetAnchoredPosition().x;
                 var prev = pos - Items[_index - 1].GetAnchoredPosition().x;
-                _lerpDistance = Mathf.Abs((pos - prev));
+                _lerpDistance = Mathf.Abs(prev);
                 doMove();
             }
         }
@@ -109,7 +109,7 @@ namespace StickCricket.View.Screens.Carousels
                 _index--;
                 var pos = Items[_index].GetAnchoredPosition().x;
                 var prev = pos - Items[_index + 1].GetAnchoredPosition().x;
-                _lerpDistance = Mathf.Abs((pos - prev));
+                _lerpDistance = Mathf.Abs(prev);
                 doMove();
             }
         }
@@ -240,7 +240,7 @@ namespace StickCricket.View.Screens.Carousels
                 {
                     var pos = Items[index].GetAnchoredPosition().x;
                     var prev = pos - Items[_index].GetAnchoredPosition().x;
-                    _lerpDistance = Mathf.Abs((pos - prev));
+                    _lerpDistance = Mathf.Abs(prev);
                 }
                 _index = index;
                 doMove();      
@@ -282,7 +282,7 @@ namespace StickCricket.View.Screens.Carousels
             {
                 var pos = Items[index].GetAnchoredPosition().x;
                 var prev = pos - Items[_index].GetAnchoredPosition().x;
-                _lerpDistance = Mathf.Abs((pos - prev));
+                _lerpDistance = Mathf.Abs(prev);
             }
             _index = index;
             doMove();
