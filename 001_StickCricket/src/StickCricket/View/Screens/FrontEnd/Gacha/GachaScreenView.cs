@@ -306,6 +306,11 @@ namespace StickCricket.View.Screens.FrontEnd.Gacha
         /// </summary>
         private void setupState()
         {
+            if (_layout == null)
+            {
+                return;
+            }
+
             resetPanels();
 
             switch (Data.SlotState)
