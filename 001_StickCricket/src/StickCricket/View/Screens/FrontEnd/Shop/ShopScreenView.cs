@@ -151,7 +151,7 @@ namespace StickCricket.View.Screens.FrontEnd.Shop
 		{
 			// With 3 boxes this targets index 2, the last box card, one before the first hard
 			// currency card.
-			Scrollers[ShopItemType.Currency].GotoIndex(_numberOfBoxShopItems - 1);
+			Scrollers[ShopItemType.Currency].GotoIndex(Math.Max(0, _numberOfBoxShopItems - 1));
 		}
 
 		void onScrollToSoft()
