@@ -48,8 +48,8 @@ namespace StickCricket.View.Screens.FrontEnd.Shop.ShopScroller
 		{
 			var numberOfItems = Items.Count;
 
-			// Width per card is 450 - 250 + 100 = 300, so 10 cards give a 3000-wide container.
-			var totalWidthSubtractedOffset = (_displaySettings.Seperation -  _displaySettings.XOffset + _displaySettings.CutoffAmount) * numberOfItems;
+			// 10 cards give a 450 * 10 - 250 + 100 = 4350-wide container.
+			var totalWidthSubtractedOffset = _displaySettings.Seperation * numberOfItems -  _displaySettings.XOffset + _displaySettings.CutoffAmount;
 			var totalWidthToScroll = Mathf.Max(totalWidthSubtractedOffset, 0);
 			View.SetContainerSize(new Vector2(totalWidthToScroll, View.GetContainer().sizeDelta.y));
 
