@@ -40,11 +40,11 @@ namespace StickCricket.View.Screens.Game.GameBowlerScreen
         private void setup(BowlerData data, UnityEngine.Sprite bowlerSprite)
         {
             // The split is capped at 2 parts, so the first name is the text before the first space
-            // and the rest goes to the second line. A name with no space has no index 1 and
-            // throws.
+            // and the rest goes to the second line. A name with no space leaves the second line
+            // empty.
             string[] splitBowlerName = data.Data.Name.Split(new char[] { ' ' }, 2);
             _firstNameText.text = splitBowlerName[0];
-            _secondNameText.text = splitBowlerName[1];
+            _secondNameText.text = splitBowlerName.Length > 1 ? splitBowlerName[1] : string.Empty;
             _firstNameText.color = data.GameData.BowlerTextColour.ToUnityColour();
             _secondNameText.color = data.GameData.BowlerTextColour.ToUnityColour();
             _typeText.text = data.Data.Description;
