@@ -199,7 +199,7 @@ namespace StickCricket.View.Screens.GameClash.OverInterstitialScreen
             _currentComparisonBowlerView.SetupBowler(bowlerData.CardID, bowlerData.CardLevel, true);
             // Compares against the bat last set on _currentComparisonBatView, so
             // SetBatComparisonUI should run first.
-            calculateFillBar(bowlerData.CardID, bowlerData.CardLevel, _currentComparisonBatView.CardID, _currentComparisonBatView.CardLevel);
+            calculateFillBar(Card.CalculateItemIDFromCardID(CardType.Bowler, bowlerData.CardID), bowlerData.CardLevel, _currentComparisonBatView.CardID, _currentComparisonBatView.CardLevel);
         }
 
         public void SetBatComparisonUI(PlayerCardDeck data)
