@@ -72,6 +72,7 @@ namespace StickCricket.View.Screens.Inventory
         {
             // _layout is read from the prefab here and replaced by the instance's layout in
             // PostInstantiate.
+            _isCollected = isCollected;
             _localPrefabKey = prefab;
             _layout = prefab.GetComponent<BaseCardLayout>();
         }
