@@ -72,8 +72,8 @@ namespace Tech.Flow
 		public override T AddDependant<T>(T dependant)
 		{
 			T addedDependant = base.AddDependant(dependant);
-			// Only this dependant's state is set; its own dependants are not touched and it is not
-			// added to _pausedDependants.
+			// Only this dependant's state is set; its own dependants are not touched. It is added
+			// to _pausedDependants so that Resume resumes it.
 			if( ServiceState == State.Paused )
 			{
 				pauseDependantIfService( addedDependant );
@@ -142,9 +142,10 @@ namespace Tech.Flow
 		private void pauseDependantIfService( Transient dependant )
 		{
 			Service service = dependant as Service;
-			if( service != null )
+			if( service != null && service.ServiceState != Service.State.Paused )
 			{
 				service.ServiceState = Service.State.Paused;
+				_pausedDependants.Add( service );
 			}
 		}
 	}
