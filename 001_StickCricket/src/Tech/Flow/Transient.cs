@@ -239,9 +239,11 @@ namespace Tech.Flow
 		{
 			while( _dependants.Count > 0 )
 			{
-				// Each Delete raises Deleted, which runs removeDependant, so the list shrinks on
-				// every pass.
-				_dependants[0].Delete();
+				// Each dependant is removed before its Delete, so the list shrinks on every pass
+				// even when the dependant is already deleted.
+				Transient dependant = _dependants[0];
+				_dependants.RemoveAt( 0 );
+				dependant.Delete();
 			}
 			_dependants.Clear();
 		}
