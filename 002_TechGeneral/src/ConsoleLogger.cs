@@ -18,18 +18,18 @@ namespace Tech.General
         {
             // Info defaults to verbose, so it prints only when verbose logging is on or the caller
             // passes false.
-            if (LogVerboseMessages || !isVerbose) Console.WriteLine(formatMessage(message), LogLevel.Info);
+            if (LogVerboseMessages || !isVerbose) Console.WriteLine(formatMessage(message));
         }
 
         public override void Warning(object message, bool isVerbose = false)
         {
-            if (LogVerboseMessages || !isVerbose) Console.WriteLine(formatMessage(message), LogLevel.Warning);
+            if (LogVerboseMessages || !isVerbose) Console.WriteLine(formatMessage(message));
         }
 
         public override void Error(object message)
         {
             // Errors have no verbose flag and always print.
-            Console.WriteLine(formatMessage(message), LogLevel.Error);
+            Console.WriteLine(formatMessage(message));
         }
     }
 }
