@@ -89,12 +89,14 @@ namespace StickCricket.Logic.Gacha
 					{
 						var meta_id = MetaData.Instance.Bats[itemID].ID;
 						var stats = MetaData.Instance.BatStats[meta_id];
+						if (level >= stats.Entries.Count) continue;
 						runningTotal += stats.Entries[level].CardProbability;
 					}
 					else
 					{
 						var meta_id = MetaData.Instance.Bowlers[itemID].ID;
 						var stats = MetaData.Instance.BowlerStats[meta_id];
+						if (level >= stats.Entries.Count) continue;
 						runningTotal += stats.Entries[level].CardProbability;
 					}
 				}
@@ -109,12 +111,14 @@ namespace StickCricket.Logic.Gacha
 					{
 						var meta_id = MetaData.Instance.Bats[itemID].ID;
 						var stats = MetaData.Instance.BatStats[meta_id];
+						if (level >= stats.Entries.Count) continue;
 						totalCheck += stats.Entries[level].CardProbability;
 					}
 					else
 					{
 						var meta_id = MetaData.Instance.Bowlers[itemID].ID;
 						var stats = MetaData.Instance.BowlerStats[meta_id];
+						if (level >= stats.Entries.Count) continue;
 						totalCheck += stats.Entries[level].CardProbability;
 					}
 					
