@@ -115,6 +115,15 @@ namespace Game.Tests
             Assert.Equal(1, elapsedCount);
             Assert.True(timer.IsDeleted);
             owner.Delete();
+
+            // A timer started while its owner is paused runs once the owner resumes.
+            var scope = new PrefabScope();
+            scope.Pause();
+            Timer late = scope.NewTimerInSeconds(1f);
+            scope.Resume();
+            Service.UpdateAll(1.2f);
+            Assert.True(late.IsDeleted);
+            scope.Delete();
         }
 
         [Fact]
@@ -131,6 +140,14 @@ namespace Game.Tests
             Assert.True(child.IsDeleted);
             Assert.True(grandChildDeletedFirst);
             Assert.True(parent.NewTransient("Late").IsDeleted);
+
+            // A dependant whose own Deleted handler deletes its owner still leaves the owner's list.
+            var owner = new Transient("Owner");
+            var future = new Future<bool>();
+            future.Deleted += t => owner.Delete();
+            owner.AddDependant(future);
+            Assert.True(System.Threading.Tasks.Task.Run(() => future.Delete()).Wait(5000));
+            Assert.True(owner.IsDeleted);
         }
     
         [Fact]

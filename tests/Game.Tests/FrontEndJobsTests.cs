@@ -133,6 +133,9 @@ namespace Game.Tests
             StartAtMainMenu();
             CardInventoryDataModel inventory = Globals.PlayerData.GetDataModel<CardInventoryDataModel>();
             inventory.AddCards(StickCricket.Logic.Meta.Data.Cards.CardType.Bat, Globals.PlayerData.GetDataModel<PlayerDataModel>().CardDeck.BatDeckCardID, 1000);
+            // A bowler already at its last level has no next level to draw or count toward.
+            InventoryCardData maxed = inventory.OwnedCards.Values.First(c => c.CardType == StickCricket.Logic.Meta.Data.Cards.CardType.Bowler);
+            maxed.CardLevel = MetaData.Instance.BowlerStats[maxed.CardData.ItemID].Entries.Count;
             Assert.False(Shown<MainMenuScreenLayout>().CardIndicator.activeSelf);
             Click(Shown<GachaLayout>().DailyFreeCollectButton);
             RunUntil(() => CurrentScreen == (int)FrontEndScreenType.GachaReward);

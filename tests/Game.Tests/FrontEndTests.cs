@@ -75,6 +75,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Lobby_ServerLostBeforeTheGameIsCreated_ChargesNoFee()
+        {
+            StartAtMainMenu();
+            int fee = (int)MetaData.Instance.AllStadiums[0].EntryFee;
+            SetAmount(ConsumableType.SoftCurrency, fee);
+            OpenLevelSelect();
+
+            TapStadium(0);
+            RunUntil(() => LiveTransients().OfType<StickCricket.Logic.Game.GameCreator.ClientGameCreator>().Any(), 3000, 5);
+            LiveTransients().OfType<StickCricket.Logic.Networking.Servers.LocalRemoteServer>().Single().PacketManager.Disconnect();
+            RunUntil(() => Globals.PopUps.IsShowingPopUp && Globals.PopUps.CurrentPopUp.Type == PopUpScreenType.OK, 3000, 5);
+            Assert.Equal(fee, Amount(ConsumableType.SoftCurrency));
+        }
+
+        [Fact]
         public void LevelSelect_InfoButtonShowsTheStadiumsFee_AndCloseGoesBack()
         {
             StartAtMainMenu();

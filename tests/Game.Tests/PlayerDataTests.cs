@@ -1,3 +1,4 @@
+using System.Globalization;
 using StickCricket.Logic.Consumables;
 using StickCricket.Logic.Core;
 using StickCricket.Logic.Data;
@@ -41,6 +42,23 @@ namespace Game.Tests
             }
             Assert.Equal(Globals.PlayerData.GetDataModel<OnBoardingDataModel>().CurrentOnBoardingState,
                 loaded.GetDataModel<OnBoardingDataModel>().CurrentOnBoardingState);
+
+            // Saved under one device culture and loaded under another, the box's open time comes back whole.
+            slots.StartUnlockingGacha(1);
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("en-GB");
+                Globals.PlayerData.Save();
+                CultureInfo.CurrentCulture = new CultureInfo("en-US");
+                loaded = new LocalSavePlayerData();
+                loaded.Load();
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+            Assert.Equal(slots.Slots[1].SlotData.OpenTime, loaded.GetDataModel<GachaDataModel>().SlotData[1].OpenTime);
         }
 
         [Fact]
