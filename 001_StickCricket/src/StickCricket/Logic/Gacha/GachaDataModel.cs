@@ -21,7 +21,7 @@ namespace StickCricket.Logic.Gacha
 		public GachaDataModel()
 		{
 			_currentGachaCycleIndex = 0;
-			for (int i = 0; i < 4; i++)
+			for (int i = 0; i < GachaSlotManager.TotalSlots; i++)
 			{
 				SlotData.Add(new GachaSlotData());
 			}
@@ -47,7 +47,7 @@ namespace StickCricket.Logic.Gacha
 			base.Deserialise(deserialiser);
 			_currentGachaCycleIndex = deserialiser.ReadUInt();
 			SlotData.Clear();
-			for (var x = 0; x < 4; x++)
+			for (var x = 0; x < GachaSlotManager.TotalSlots; x++)
 			{
 				var data = new GachaSlotData();
 				data.Deserialise(deserialiser);

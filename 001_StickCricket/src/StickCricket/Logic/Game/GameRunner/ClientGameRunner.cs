@@ -79,7 +79,7 @@ namespace StickCricket.Logic.Game.GameRunner
                 while (MessageQueue.Count > 0)
                 {
                     NetworkMessage networkMessage = MessageQueue.Dequeue();
-                    if (networkMessage.Packet.PacketID == 21u)
+                    if (networkMessage.Packet.PacketID == (uint) PacketType.AllPlayersReadyForGame)
                     {
                         yield break;
                     }
@@ -116,7 +116,7 @@ namespace StickCricket.Logic.Game.GameRunner
                 while (MessageQueue.Count > 0)
                 {
                     NetworkMessage networkMessage = MessageQueue.Dequeue();
-                    if (networkMessage.Packet.PacketID == 20u)
+                    if (networkMessage.Packet.PacketID == (uint) PacketType.BowlerDeliveryData)
                     {
                         BowlerDeliveryData message =
                             new BowlerDeliveryData(networkMessage.Packet.GetBytes());
@@ -160,7 +160,7 @@ namespace StickCricket.Logic.Game.GameRunner
                 while (MessageQueue.Count > 0)
                 {
                     NetworkMessage networkMessage = MessageQueue.Dequeue();
-                    if (networkMessage.Packet.PacketID == 8u)
+                    if (networkMessage.Packet.PacketID == (uint) PacketType.OverStart)
                     {
                         OverStart overStart = new OverStart(networkMessage.Packet.GetBytes());
                         // A start packet for another over is logged and dropped, and the wait goes
@@ -191,7 +191,7 @@ namespace StickCricket.Logic.Game.GameRunner
                 while (MessageQueue.Count > 0)
                 {
                     NetworkMessage networkMessage = MessageQueue.Dequeue();
-                    if (networkMessage.Packet.PacketID == 12u)
+                    if (networkMessage.Packet.PacketID == (uint) PacketType.OverResults)
                     {
                         OverResults overResults = new OverResults(networkMessage.Packet.GetBytes());
                         if (overResults.EndOfOverData.OverNumber == GameModel.CurrentOver)
@@ -221,7 +221,7 @@ namespace StickCricket.Logic.Game.GameRunner
                 while (MessageQueue.Count > 0)
                 {
                     NetworkMessage networkMessage = MessageQueue.Dequeue();
-                    if (networkMessage.Packet.PacketID == 10u)
+                    if (networkMessage.Packet.PacketID == (uint) PacketType.RoundStart)
                     {
                         RoundStart overStart = new RoundStart(networkMessage.Packet.GetBytes());
                         if (overStart.RoundNumber == currentRound)

@@ -51,13 +51,13 @@ namespace StickCricket.View.Game.PlayerView {
 		protected override void OnNetworkMessageReceived(NetworkMessage message) {
 			base.OnNetworkMessageReceived(message);
 
-			if (message.Packet.PacketID == 13u) {
+			if (message.Packet.PacketID == (uint) PacketType.PlayerBallStrike) {
 				PlayerBallStrike ballStrike = new PlayerBallStrike(message.Packet.GetBytes());
 				Log.Info(PlayerData + " => Received PlayerBallStrikeOacket: " + ballStrike);
 				if (ballStrike.PlayerID == PlayerData.PlayerID) {
 					NotifyListenersOfBallStrike(ballStrike);
 				}
-			} else if (message.Packet.PacketID == 14u) {
+			} else if (message.Packet.PacketID == (uint) PacketType.PlayerStateChange) {
 				PlayerStateChange playerStateChangePacket = new PlayerStateChange(message.Packet.GetBytes());
 				if (playerStateChangePacket.PlayerID == PlayerData.PlayerID) {
 					Log.Info("Update state for player id: " + PlayerData.PlayerID + " to: " + playerStateChangePacket.State);

@@ -79,13 +79,13 @@ namespace StickCricket.View.Game.PlayerView {
 		//===========================================================================================
 		#region Network Methods
 		protected virtual void OnNetworkMessageReceived(NetworkMessage networkMessage) {
-			if (networkMessage.Packet.PacketID == 11u) {
+			if (networkMessage.Packet.PacketID == (uint) PacketType.PlayerRoundScore) {
 				PlayerRoundScore packet = new PlayerRoundScore(networkMessage.Packet.GetBytes());
 				Log.Info($"{PlayerData} => Received PlayerRoundScorePacket: " + packet);
 				if (packet.PlayerID == PlayerData.PlayerID) {
 					RoundsToScores[packet.RoundNumber] = packet.RoundScore;
 				}
-			} else if (networkMessage.Packet.PacketID == 15u) {
+			} else if (networkMessage.Packet.PacketID == (uint) PacketType.LatencyUpdate) {
 				LatencyUpdate latencyChange = new LatencyUpdate(networkMessage.Packet.GetBytes());
 				if (latencyChange.PlayerID == PlayerData.PlayerID) {
 					_connectivity = latencyChange.Connectivity;
