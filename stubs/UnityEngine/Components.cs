@@ -9,7 +9,7 @@ namespace UnityEngine
         private Material _material;
         public bool enabled { get; set; } = true;
         public Material material { get => _material ??= (Material)BlankWorld.BlankAsset(typeof(Material), name); set => _material = value; }
-        internal override void OnCloned() { if (_material != null) _material = (Material)Object.Instantiate(_material); }
+        internal override void OnCloned() { if (_material != null) _material = Object.Instantiate(_material); }
     }
 
     public class MeshRenderer : Renderer { }

@@ -36,7 +36,7 @@ namespace StickCricket.Logic.Data
 
         protected T CreateDataModel<T>()  where T : IDataModel
         {
-            return (T)Activator.CreateInstance<T>();
+            return Activator.CreateInstance<T>();
         }
 
         public abstract void Save();

@@ -156,7 +156,7 @@ namespace StickCricket.Screens.Game.EndOfRoundScreen
         /// </summary>
         public void SetUI(Bowler data)
         {
-            var bowlerData = (BowlerData)GameGlobals.MetaData.BowlerData[data.ID];
+            var bowlerData = GameGlobals.MetaData.BowlerData[data.ID];
 
             _bowlerName.text = bowlerData.Data.Name;
             _bowlerName.color = bowlerData.GameData.BowlerTextColour.ToUnityColour();

@@ -368,7 +368,7 @@ using System.Collections;
              // is added as a dependant so it shares this screen's lifetime.
              if (!Model.GameRunner.IsRunning)
              {
-                 AddDependant((ClientGameRunner)Model.GameRunner);
+                 AddDependant(Model.GameRunner);
              
                  Model.GameRunner.RunGame();
              }

@@ -63,7 +63,7 @@ namespace StickCricket.View.Screens.Game.TimingBarScreen
         {
             setBarScaling( action );
             // The bar width is set at once, and the needle is placed after the delays in doSetup.
-            AddDependant( NewCoroutine( ( Func<IEnumerator> ) ( () => doSetup( action, timing ) ), true ) );
+            AddDependant( NewCoroutine( () => doSetup( action, timing ), true ) );
         }
 
         private IEnumerator doSetup( BowlingAction action, float timing )

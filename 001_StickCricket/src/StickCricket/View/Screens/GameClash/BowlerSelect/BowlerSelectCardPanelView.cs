@@ -56,8 +56,8 @@ namespace StickCricket.View.Screens.GameClash.BowlerSelect
         /// </summary>
         public void SetupBowler( uint cardDataID, int bowlerLevel, bool showRunRates )
         {
-            var cardData = ( CardData ) GameGlobals.MetaData.CardsData[ cardDataID ];
-            var bowlerData = ( BowlerData ) GameGlobals.MetaData.BowlerData[ cardData.Data.ItemID ];
+            var cardData = GameGlobals.MetaData.CardsData[ cardDataID ];
+            var bowlerData = GameGlobals.MetaData.BowlerData[ cardData.Data.ItemID ];
 
             CurrentBowlerDataID = bowlerData.ID;
             CurrentBowlerDataLevel = bowlerLevel;
