@@ -12,9 +12,9 @@ namespace StickCricket.Logic.Data
         public uint CardID;
         public CardType CardType;
         /// <summary>
-        /// Counting from 0: level 0 reads Entries[0].
+        /// Counting from 1: level 1 reads Entries[0], and Entries[CardLevel] is the next level.
         /// </summary>
-        public int CardLevel; //0 indexed
+        public int CardLevel;
 
         public int CardsCollected;
         public bool IsInDeck { get; set; }
@@ -46,12 +46,12 @@ namespace StickCricket.Logic.Data
             }
             else if (cardType == CardType.Bat)
             {
-                var bowlerInfo = MetaData.Instance.BatStats[CardData.ItemID];
-                for (int i = 0; i < bowlerInfo.Entries.Count; i++)
+                var batInfo = MetaData.Instance.BatStats[CardData.ItemID];
+                for (int i = 0; i < batInfo.Entries.Count; i++)
                 {
-                    if (bowlerInfo.Entries[i].CardUpgrade > 0)
+                    if (batInfo.Entries[i].CardUpgrade > 0)
                     {
-                        CardLevel = (int)bowlerInfo.Entries[i].UpgradeLevel;
+                        CardLevel = (int)batInfo.Entries[i].UpgradeLevel;
                         break;
                     }
                 }

@@ -18,7 +18,7 @@ namespace StickCricket.View.PlayerCharacter
    public class PlayerCharacter : Transient
    {
       private readonly Scope Scope;
-      private readonly Transform SoawnPoint;
+      private readonly Transform SpawnPoint;
 
       public event System.Action Loaded;
 
@@ -27,7 +27,7 @@ namespace StickCricket.View.PlayerCharacter
       public PlayerCharacter(Scope scope, Logic.Game.Data.PlayerData playerData, CharacterDisplay displayLocation, Transform spawnPoint, bool useHelmet)
       {
          Scope = scope;
-         SoawnPoint = spawnPoint;
+         SpawnPoint = spawnPoint;
 
          Character = new BatterPhysical(Scope, playerData, displayLocation, useHelmet);
          Character.Loaded += () =>
@@ -47,7 +47,7 @@ namespace StickCricket.View.PlayerCharacter
       public PlayerCharacter(Scope scope, Logic.PlayerCharacter.CustomisationData customisationData, CharacterDisplay displayLocation, Transform spawnPoint, bool useHelmet)
       {
          Scope = scope;
-         SoawnPoint = spawnPoint;
+         SpawnPoint = spawnPoint;
 
          // When built from customisation data alone, the bat comes from the local player's deck.
          uint defaultBat = Globals.PlayerData.GetDataModel<PlayerDataModel>().CardDeck.BatDeckCardID;
@@ -85,7 +85,7 @@ namespace StickCricket.View.PlayerCharacter
       {
          Character.Instantiate();
          Character.Transform.position = Vector3.zero;
-         Character.SetParent(SoawnPoint, false);
+         Character.SetParent(SpawnPoint, false);
 
          UpdateBatterShader(uniformData);
       }

@@ -81,10 +81,10 @@ namespace StickCricket.View.Screens.FrontEnd.Inventory
             _insertedCardView.SetupCard(cardData);
 
             // Holds the bat's item ID and keys both Bats and BatStats.
-            uint bowlerid = cardData.CardData.ItemID;
+            uint batID = cardData.CardData.ItemID;
 
-            Bat bat = MetaData.Instance.Bats[bowlerid];
-            BatStats stats = MetaData.Instance.BatStats[bowlerid];
+            Bat bat = MetaData.Instance.Bats[batID];
+            BatStats stats = MetaData.Instance.BatStats[batID];
 
             //current levels stats
             BatStatsEntry currentLevelStats = stats.Entries[cardData.CardLevel - 1];
