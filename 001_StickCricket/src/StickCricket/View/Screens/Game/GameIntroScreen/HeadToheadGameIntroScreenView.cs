@@ -84,7 +84,7 @@ namespace StickCricket.View.Screens.Game.GameIntroScreen
                     calculateFillBar(true, opponentBowlerData.ID, gameRunner.HumanPlayerView.CurrentOpponentBowlerLevel, opponentBowlerData.GameData.Style, batCard.ItemID, gameScreenModel.GameScorerModel.AllPlayers[i].CardDeck.BatDeckCardLevel);
                     var opponentBowlerSplitName = opponentBowlerData.Data.Name.Split(new char[] { ' ' }, 2);
                     _layout.OpponentBowlerFirstNameText.text = opponentBowlerSplitName[0];
-                    _layout.OpponentBowlerLastNameText.text = opponentBowlerSplitName[1];
+                    _layout.OpponentBowlerLastNameText.text = opponentBowlerSplitName.Length > 1 ? opponentBowlerSplitName[1] : string.Empty;
                     _opponentBowlerCardView.SetupCard(gameRunner.HumanPlayerView.CurrentOpponentBowlerID,
                                                       gameRunner.HumanPlayerView.CurrentOpponentBowlerLevel);
                 }
@@ -106,7 +106,7 @@ namespace StickCricket.View.Screens.Game.GameIntroScreen
                     calculateFillBar(false, playerBowlerData.ID, gameRunner.HumanPlayerView.SelectedBowlerLevel, playerBowlerData.GameData.Style, batCard.ItemID, gameScreenModel.GameScorerModel.AllPlayers[i].CardDeck.BatDeckCardLevel);
                     var playerBowlerSplitName = playerBowlerData.Data.Name.Split(new char[] { ' ' }, 2);
                     _layout.PlayerBowlerFirstNameText.text = playerBowlerSplitName[0];
-                    _layout.PlayerBowlerLastNameText.text = playerBowlerSplitName[1];
+                    _layout.PlayerBowlerLastNameText.text = playerBowlerSplitName.Length > 1 ? playerBowlerSplitName[1] : string.Empty;
                     _playerBowlerCardView.SetupCard(gameRunner.HumanPlayerView.SelectedBowlerID,
                                                     gameRunner.HumanPlayerView.SelectedBowlerLevel);
                 }
