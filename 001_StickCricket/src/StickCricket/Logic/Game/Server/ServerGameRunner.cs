@@ -107,9 +107,7 @@ namespace StickCricket.Logic.Game.Server
 
             Logger.Info("A Player is ready for game. Start timer for others..");
 
-            // The second-stage flag is cleared before the second timer starts, and the first-stage
-            // timer uses its own flag so it cannot end the second stage.
-            hasTimedOut = false;
+            // The first-stage timer uses its own flag, so it cannot end the second stage.
             var timer = NewTimerInMilliSeconds(TimeOutTimeToBeReadyForGameInMilliSeconds);
             timer.Elapsed += (t) =>
             {
@@ -164,7 +162,6 @@ namespace StickCricket.Logic.Game.Server
 
             Logger.Info("A Player has selected their bowler. Start timer for others..");
 
-            hasTimedOut = false;
             var timer = NewTimerInMilliSeconds(TimeOutTimeToSelectBowlersInMilliSeconds);
             timer.Elapsed += (t) =>
             {
@@ -221,7 +218,6 @@ namespace StickCricket.Logic.Game.Server
 
             Logger.Info("A Player is ready for over. Start timer for others..");
 
-            hasTimedOut = false;
             var timer = NewTimerInMilliSeconds(TimeOutTimeToBeReadyForOverInMilliSeconds);
             timer.Elapsed += (t) =>
             {
@@ -272,7 +268,6 @@ namespace StickCricket.Logic.Game.Server
 
             Logger.Info("A Player is ready for round. Start timer for others..");
 
-            hasTimedOut = false;
             var timer = NewTimerInMilliSeconds(TimeOutTimeToBeReadyForTurnInMilliSeconds);
             timer.Elapsed += (t) =>
             {

@@ -13,11 +13,8 @@ namespace StickCricket.Logic.Screens.PopUps.GachaPopUp
     /// </summary>
     public class RunsBagPopUpPresenter : PopUpScreenPresenter
     {
-        private readonly IRunBagPopUpView BagsView;
-
         public RunsBagPopUpPresenter(IRunBagPopUpView view) : base(view)
         {
-            BagsView = view;
         }
 
         public override PopUpScreenType Type => PopUpScreenType.RunsBag;
@@ -26,11 +23,6 @@ namespace StickCricket.Logic.Screens.PopUps.GachaPopUp
         {
             resetDismissedEvent();
         }
-
-        void close()
-        {
-            DismissPopUp();
-        }
     }
 
     /// <summary>
@@ -38,11 +30,8 @@ namespace StickCricket.Logic.Screens.PopUps.GachaPopUp
     /// </summary>
     public class FreeBagPopUpPresenter : PopUpScreenPresenter
     {
-        private readonly IFreeBagPopUpView PopupView;
-
         public FreeBagPopUpPresenter(IFreeBagPopUpView view) : base(view)
         {
-            PopupView = view;
         }
 
         public override PopUpScreenType Type => PopUpScreenType.FreeBag;
@@ -50,11 +39,6 @@ namespace StickCricket.Logic.Screens.PopUps.GachaPopUp
         public void SetUp()
         {
             resetDismissedEvent();
-        }
-
-        void close()
-        {
-            DismissPopUp();
         }
     }
 
