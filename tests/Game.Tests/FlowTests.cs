@@ -124,6 +124,15 @@ namespace Game.Tests
             Service.UpdateAll(1.2f);
             Assert.True(late.IsDeleted);
             scope.Delete();
+
+            // A timer deleted by an earlier service in the same pass raises nothing.
+            Timer canceller = Timer.CreateTimerForDurationInSeconds(10f);
+            Timer cancelled = Timer.CreateTimerForDurationInSeconds(0.5f);
+            cancelled.Elapsed += t => elapsedCount++;
+            canceller.Tick += () => cancelled.Delete();
+            Service.UpdateAll(1f);
+            Assert.Equal(1, elapsedCount);
+            canceller.Delete();
         }
 
         [Fact]

@@ -40,14 +40,14 @@ namespace Tech.Flow
 		public static void UpdateAll( float deltaTimeInSeconds )
 		{
 			DeltaTimeInSeconds = deltaTimeInSeconds;
-			// The iterator walks a snapshot of all transients, so services created or deleted
-			// during an update do not change this pass.
+			// The iterator walks a snapshot of all transients, so services created during an update
+			// wait for the next pass; one deleted earlier in this pass is skipped.
 			using( IEnumerator<Service> services = IterateOverTransients<Service>() )
 			{
 				while( services.MoveNext() )
 				{
 					Service service = services.Current;
-					if( service.ServiceState == State.Running )
+					if( service.ServiceState == State.Running && !service.IsDeleted )
 					{
 						service.Update();
 					}
