@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using StickCricket.Logic.Ads;
 using StickCricket.Logic.Consumables;
 using StickCricket.Logic.Core;
 using StickCricket.Logic.Data;
@@ -23,6 +24,7 @@ using StickCricket.Logic.Screens.FrontEnd.MainMenu;
 using StickCricket.Logic.Screens.Game;
 using StickCricket.Logic.Screens.PopUps;
 using StickCricket.Logic.Sections;
+using StickCricket.View.Ads;
 using StickCricket.View.Networking;
 using StickCricket.View.Game.PlayerView;
 using StickCricket.View.OnBoarding;
@@ -147,9 +149,14 @@ namespace Game.Tests
             Assert.Equal((int)stadium.EntryFee + 100, Amount(ConsumableType.SoftCurrency));
             Assert.Equal(TrophiesBefore, Amount(ConsumableType.Trophies));
             Assert.True(Globals.PlayerData.GetDataModel<MainMenuScreenModel>().WasDisconnected);
+            // The lobby marks the menu as returning from a game; the lost match still shows no interstitial there.
+            Globals.PlayerData.GetDataModel<MainMenuScreenModel>().WasInGame = true;
+            string placement = AdPlacementUtility.GetPlacmentString(AdPlacementTypes.DisplayAdvertising);
+            RunUntil(() => Globals.AdsManager.CanShowInterstitial(placement, DisplayAdTypes.FromGame), 3000);
             Frames(10);
             Click(ShownButton("OKButton"));
-            RunUntil(() => Globals.SectionController.CurrentSection is FrontEndSection, 1200);
+            RunUntil(() => Globals.SectionController.CurrentSection is FrontEndSection && CurrentScreen == (int)FrontEndScreenType.MainMenu, 1200);
+            Assert.True(Globals.AdsManager.CanShowInterstitial(placement, DisplayAdTypes.FromGame));
         }
 
         /// <summary>

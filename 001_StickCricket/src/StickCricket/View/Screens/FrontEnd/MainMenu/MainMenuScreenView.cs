@@ -86,10 +86,6 @@ namespace StickCricket.View.Screens.FrontEnd.MainMenu
                 _obPopupPresenter = Globals.PopUps.GetPopUp(PopUpScreenType.OnBoarding) as OnBoardingPopUpPresenter;
                 Globals.PopUps.Show(PopUpScreenType.OnBoarding);
             }
-
-            // Starts each menu construction as connected, so a stale disconnect flag cannot
-            // suppress the post-match flow.
-            Model.WasDisconnected = false;
         }
 
         #endregion // Construction
