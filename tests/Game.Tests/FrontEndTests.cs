@@ -3,11 +3,17 @@ using StickCricket.Logic.Consumables;
 using StickCricket.Logic.Core;
 using StickCricket.Logic.Data;
 using StickCricket.Logic.Gacha;
+using StickCricket.Logic.Game;
+using StickCricket.Logic.Game.Modes;
 using StickCricket.Logic.Meta;
+using StickCricket.Logic.Networking.Packets;
+using StickCricket.Logic.Networking.Servers;
 using StickCricket.Logic.PlayerCharacter;
 using StickCricket.Logic.Screens.FrontEnd;
 using StickCricket.Logic.Screens.PopUps;
 using StickCricket.Logic.Sections;
+using StickCricket.View.Networking;
+using Tech.Flow;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -118,6 +124,15 @@ namespace Game.Tests
             Frames(10);
             Click(ShownButton("OKButton"));
             RunUntil(() => CurrentScreen == (int)FrontEndScreenType.MainMenu);
+
+            // A caller told of the failure already sees no server.
+            ServerManager serverManager = LiveTransients().OfType<ServerManager>().Single();
+            var settings = new GameSettings(ModeFactory.Create(ModeType.HeadToHead), MetaData.Instance.AllStadiums[0]);
+            Future<ConnectToServerResponse> failed = serverManager.AttemptToConnectToServer(ServerType.GameLift, settings);
+            bool connectedWhenTold = true;
+            failed.Arrived += response => connectedWhenTold = serverManager.IsConnectedToServer;
+            RunUntil(() => failed.HasValueBeenSet, 3000, 5);
+            Assert.False(connectedWhenTold);
         }
 
         [Fact]

@@ -143,8 +143,8 @@ namespace StickCricket.View.Networking
          }
          else
          {
-            futureServerResponse.SetValue(new ConnectToServerResponse(false, string.Empty, ServerError.FailedToConnect));
             cleanUpServer();
+            futureServerResponse.SetValue(new ConnectToServerResponse(false, string.Empty, ServerError.FailedToConnect));
          }
       }
 
