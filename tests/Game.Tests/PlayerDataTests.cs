@@ -1,7 +1,11 @@
 using System.Globalization;
+using System.IO;
+using PriveZa.Data.Deserialiser;
+using PriveZa.Data.Serialiser;
 using StickCricket.Logic.Consumables;
 using StickCricket.Logic.Core;
 using StickCricket.Logic.Data;
+using StickCricket.Logic.Data.Models;
 using StickCricket.Logic.Gacha;
 using StickCricket.Logic.Meta.Data.Boxes;
 using StickCricket.Logic.Meta.Data.Cards;
@@ -59,6 +63,14 @@ namespace Game.Tests
                 CultureInfo.CurrentCulture = culture;
             }
             Assert.Equal(slots.Slots[1].SlotData.OpenTime, loaded.GetDataModel<GachaDataModel>().SlotData[1].OpenTime);
+
+            // The JSON payload of a remote save carries the profile picture's bytes whole.
+            var user = new UserDataModel { ProfilePicture = new byte[] { 12, 3, 255 } };
+            var stream = new MemoryStream();
+            using (var writer = new JsonSerialiser(stream)) user.Serialise(writer);
+            var readBack = new UserDataModel();
+            using (var reader = new JsonDeserialiser(new MemoryStream(stream.ToArray()))) readBack.Deserialise(reader);
+            Assert.Equal(user.ProfilePicture, readBack.ProfilePicture);
         }
 
         [Fact]

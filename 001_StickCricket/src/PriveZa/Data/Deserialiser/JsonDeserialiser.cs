@@ -194,18 +194,16 @@ namespace PriveZa.Data.Deserialiser
         }
 
         /// <summary>
-        /// Matches the serialiser, which joins the decimal text of each byte; this reads one digit
-        /// per character, so only bytes 0 to 9 survive the round trip, and [12, 3] comes back as
-        /// [1, 2, 3].
+        /// Matches the serialiser, which writes two hex digits per byte.
         /// </summary>
         public byte[] ReadByteArray(string paramaterName = "")
         {
             var hex = ReadString(paramaterName);
 
-            var array = new byte[hex.Length];
-            for (int i = 0; i < hex.Length; i++)
+            var array = new byte[hex.Length / 2];
+            for (int i = 0; i < array.Length; i++)
             {
-                array[i] = byteParser(hex[i]);
+                array[i] = Convert.ToByte(hex.Substring(i * 2, 2), 16);
             }
 
             return array;

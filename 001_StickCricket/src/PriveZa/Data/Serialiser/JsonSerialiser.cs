@@ -198,12 +198,11 @@ namespace PriveZa.Data.Serialiser
         }
 
         /// <summary>
-        /// Stored as a string of decimal byte values joined with no separator, so [1, 23] becomes
-        /// "123".
+        /// Stored as a string of two hex digits per byte, so [1, 23] becomes "0117".
         /// </summary>
         public void WriteByteArray(byte[] value, string paramaterName = "")
         {
-            string hex = string.Join(string.Empty, value);
+            string hex = System.BitConverter.ToString(value).Replace("-", string.Empty);
             WriteString(hex, paramaterName);
         }
     }
