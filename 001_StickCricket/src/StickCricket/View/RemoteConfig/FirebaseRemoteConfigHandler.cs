@@ -153,11 +153,11 @@ namespace StickCricket.View.RemoteConfig
         {
             FetchResult result;
 
-            // Canceled is checked before Completed because a cancelled Task also reports
-            // IsCompleted. For the same reason, a faulted task reaches Completed before Faulted.
+            // Canceled and Faulted are checked before Completed because a cancelled or faulted
+            // Task also reports IsCompleted.
             if (fetchTask.IsCanceled) result = FetchResult.Canceled;
-            else if (fetchTask.IsCompleted) result = FetchResult.Completed;
             else if (fetchTask.IsFaulted) result = FetchResult.Faulted;
+            else if (fetchTask.IsCompleted) result = FetchResult.Completed;
             else result = FetchResult.Failed;
             
             return result;
