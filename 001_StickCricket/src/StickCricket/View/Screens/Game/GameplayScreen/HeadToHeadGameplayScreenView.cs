@@ -53,12 +53,14 @@ namespace StickCricket.View.Screens.Game.GameplayScreen
             _opponentBallScoreView = AddDependant(new GameBallScoreView());
         }
         /// <summary>
-        /// Event hooks are added before the card loads, so a RoundStarted or OnSetupBowlerCard
-        /// raised during loading can reach updateBowlerCard before the cards and _layout exist.
+        /// The cards load before the event hooks are added, so no RoundStarted, GameStarted or
+        /// OnSetupBowlerCard reaches the handlers before the cards and _layout exist.
         /// </summary>
         protected override IEnumerator LoadAllContent()
         {
             yield return base.LoadAllContent();
+            yield return _opponentBowlerCard.LoadAsync();
+            yield return _playerBatCard.LoadAsync();
             
             // Only OnSetupBowlerCard is removed on Deleted; the GameRunner and HumanPlayerView
             // handlers stay attached, including the lambdas, which cannot be removed.
@@ -77,13 +79,10 @@ namespace StickCricket.View.Screens.Game.GameplayScreen
         
             Model.GameRunner.GameStarted += setupProfiles;
 
-            yield return _opponentBowlerCard.LoadAsync();
-            yield return _playerBatCard.LoadAsync();
-
             HumanPlayerView.Batter.BatterBeginsSpecialShot += showSpecialShot;
             HumanPlayerView.EndOfBallDelivery += checkSpecialDelivery;
             
-            // Runs last so _layout is fetched only after both cards have finished loading.
+            // Runs in the same frame as the hooks, so _layout is set before any of them can run.
             finishLoad();
         }
 
