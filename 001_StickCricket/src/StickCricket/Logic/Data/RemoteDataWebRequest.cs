@@ -13,10 +13,10 @@ namespace StickCricket.Logic.Data
 		private const string Salt = "YOUR_SIGNATURE_SALT";
 		private const string DevAuthorisation = "YOUR_BASIC_AUTH_CREDENTIALS";
 
-		private const string BaseDevelopmentURL = "http://dev.example";
+		private const string BaseDevelopmentURL = "https://dev.example";
 
-		private const string UnformattedGetURL = "http://dev.example/api/clash/{0}/get";
-		private const string UnformattedSetURL = "http://dev.example/api/clash/{0}/set";
+		private const string UnformattedGetURL = "https://dev.example/api/clash/{0}/get";
+		private const string UnformattedSetURL = "https://dev.example/api/clash/{0}/set";
 
 		private const string JsonContent = "application/json";
 
