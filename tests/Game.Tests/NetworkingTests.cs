@@ -22,6 +22,18 @@ namespace Game.Tests
             var client = new ClientPacketManager("127.0.0.1");
             try
             {
+                // An attempt that a listener on the port refuses fails, and the retry is reported once.
+                var refuserEvents = new EventBasedNetListener();
+                refuserEvents.ConnectionRequestEvent += request => request.Reject();
+                var refuser = new NetManager(refuserEvents);
+                refuser.Start(port);
+                Future<bool> refused = client.Connect(port);
+                pumpUntil(() => { refuser.PollEvents(); return refused.HasValueBeenSet; }, client);
+                refuser.Stop();
+                Assert.False(refused.Value);
+                int connects = 0;
+                client.ClientConnected += endPoint => connects++;
+
                 Assert.True(server.Connect(port).Value);
                 NetworkMessage? atServer = null;
                 NetworkMessage? atClient = null;
@@ -35,6 +47,7 @@ namespace Game.Tests
                 Future<bool> connected = client.Connect(port);
                 pumpUntil(() => connected.HasValueBeenSet, server, client);
                 Assert.True(connected.Value);
+                Assert.Equal(1, connects);
 
                 client.SendPacket(new Packet(BitConverter.GetBytes(7u).Concat(new byte[] { 1, 2 }).ToArray()));
                 pumpUntil(() => atClient != null, server, client);

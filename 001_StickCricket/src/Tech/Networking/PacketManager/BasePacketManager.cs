@@ -46,10 +46,15 @@ namespace Tech.Networking.PacketManager
             
             State = ConnectionState.Connecting;
             Future<bool> futureResult = ConnectPacketManager( portNumber );
-            // State follows the result: true gives Connected, false gives NotConnected.
+            // State follows the result: true gives Connected, false gives NotConnected. A failed
+            // attempt releases what it started, so a retry starts clean.
             futureResult.Arrived += (bool result) =>
             {
                 State = futureResult.Value ? ConnectionState.Connected : ConnectionState.NotConnected;
+                if( !futureResult.Value )
+                {
+                    DisconnectPacketManager();
+                }
             };
             
             return futureResult;
